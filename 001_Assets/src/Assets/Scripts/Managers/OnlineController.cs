@@ -1,0 +1,385 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using fastJSON;
+using UnityEngine;
+
+/**
+ * 联网控制器
+ */
+public class OnlineController : MonoBehaviour
+{
+	private static String SERVER_PRE = "http://203.0.113.10:9813/d2/";
+	private static String POST_URL_RECODE = "http://www.replay-host.example/projects/replay?matchId={0}&userId={1}&fileName={2}";
+	private static String GET_URL_RECODE = "http://www.replay-host.example/replay/{0}/{1}";
+	private static JSONParameters jsonParam;
+
+	private static JSONParameters JSONParam {
+		get {
+			if (null == jsonParam) {
+				jsonParam = new JSONParameters ();
+				jsonParam.UseExtensions = false;
+				jsonParam.SerializeNullValues = false;
+			}
+			return jsonParam;
+		}
+	}
+
+	private enum InterfaceEnum
+	{
+		user,
+		userQuery,
+		record,
+		recordQuery,
+		update,//更新全部
+		match,
+		matchNewUser,
+		getAward,
+		matchStart,
+		matchFinish,
+		matchRank,
+		smsSupport
+	}
+
+	public enum Error
+	{
+		RESULT_ALREADY_AWARD = -6,//已领取
+		RESULT_NO_MATCH = -5,//榜单上没有数据
+		RESULT_MATCH_FINISHED = -4,//赛事已经结束
+		RESULT_INVALID_MATCHID = -3,//错误的赛事ID
+		RESULT_INVALID_USERID = -2,
+		RESULT_BLACK = -1,
+		SUCCESS,
+		SERVER_ERROR = 1,
+		NETWORK_ERROR = 2,
+		COIN_LACK_ERROR = 3,
+		RECODE_FILE_NO_EXIT = 4
+	}
+
+	private static OnlineController instance = null;
+
+	public static OnlineController Instance {
+		get {
+			return instance;
+		}
+	}
+
+	private static Constant.VoidObjectDelegate currentRequestCallback = null;
+
+	private static Constant.VoidVoidDelegate queueCallback = null;
+
+	private String imei;
+
+	private String imsi;
+
+	private String mac;
+
+	private String gsm;
+
+	private int version;
+
+	private String fileName;
+
+	private String PLAYBACK_UPLOAD_FILE_NAME = "recode.z7";
+
+	private String PLAYBACK_UPLOAD_FILE_HEAD = "recode";
+	/**
+	 * 唯一初始化
+	 */
+	public void Awake ()
+	{
+		instance = this;
+		DontDestroyOnLoad (this.gameObject);
+	}
+
+	public void UpdateUserInfo (Constant.VoidObjectDelegate onRequestCallback)
+	{
+	}
+
+	private bool UserUpdateRequestHasChanged (RequestUserUpdate request)
+	{
+		request.Load ();
+		if (!request.id.HasValue) {
+			request.sign = PlatformUtil.Instance.Sys_GetSign ();
+			request.wmChannel = PlatformUtil.Instance.Pay_GetWMChannelID ();
+			request.umengChannel = PlatformUtil.Instance.Pay_GetUMengChannelID ();
+		}
+		bool changed = request.ChangeName (GameSettings.HeroName);
+		changed |= request.ChangeIcon (GameSettings.AvatarIndex);
+		changed |= request.ChangeCoinCount (GameSettings.CountCoin);
+		changed |= request.ChangeN2OCount (GameSettings.CountN2O);
+		changed |= request.ChangeExamPassCount (ArchiveInfoManager.PassCount);
+		changed |= request.ChangeIMEI (imei);
+		changed |= request.ChangeIMSI (imsi);
+		changed |= request.ChangeSkillPoint (ArchiveInfoManager.SkillPoint);
+		changed |= request.ChangeStarCount (LevelInfoManager.StarCount);
+		changed |= request.ChangeSMSPay (Payment.CurrencyPayedBySMS);
+		changed |= request.ChangeThirdPay (Payment.CurrencyPayedBy3RD);
+		changed |= request.ChangeCarIDs (CarInfoManager.GetUnlockCars ());
+		changed |= request.ChangePaintIDs (PaintInfoManager.GetUnlockedPaints ());
+		changed |= request.ChangeMac (mac);
+		changed |= request.ChangeGsm (gsm);
+		changed |= request.ChangeVersion (version);
+
+		WealthManager.UpdateWealth ();
+		changed |= request.ChangeWealth (WealthManager.Wealth);
+
+		return changed;
+	}
+
+	public void OnUpdateUserInfoCallback (System.Object req, System.Object res)
+	{
+	}
+
+	public void UpdateAll ()
+	{
+	}
+
+	public void OnUpdateAllCallback (System.Object req, System.Object res, int error)
+	{
+	}
+
+	public void ListUsers (System.Object request, Constant.VoidObjectDelegate onRequestCallback)
+	{
+	}
+
+	public void UpdateRecord (System.Object request, Constant.VoidObjectDelegate onRequestCallback)
+	{
+	}
+
+	public void ListRecords (System.Object request, Constant.VoidObjectDelegate onRequestCallback)
+	{
+	}
+
+	public void ListAwardRank (Constant.VoidObjectDelegate onRequestCallback)
+	{
+	}
+
+	public void ListAwardRankUpdate (Constant.VoidObjectDelegate onRequestCallback)
+	{
+	}
+
+	public void UploadGetAwardInfo (Constant.VoidObjectDelegate onRequestCallback)
+	{
+	}
+
+	/**
+	 * 赛事开始
+	 */
+	public void GetMatchStartInfo (Constant.VoidObjectDelegate onRequestCallback)
+	{
+	}
+	/**
+	 * 赛事上传
+	 */
+	public void UploadMatchRecode (Constant.VoidObjectDelegate onRequestCallback, int n2oCount, int crashCount, float recode)
+	{
+	}
+	/**
+	 * 暂无用到
+	 */
+	private IEnumerator doUpload ()
+	{
+		yield return new WaitForEndOfFrame ();
+	}
+	/**
+	 * 上传
+	 */
+	public void UploadRecodeFile (Constant.VoidObjectDelegate onRequestCallback, String filename)
+	{
+	}
+
+	public void ListMatchRank (System.Object request, Constant.VoidObjectDelegate onRequestCallback)
+	{
+	}
+
+	private bool WriteReplayFile (byte[] data, int length)
+	{
+		Stream outs = null;
+		var info = new FileInfo (Playback.UploadPath);
+		if (info.Exists) {
+			info.Delete ();
+		}
+		outs = info.Create ();
+		if (outs == null) {
+			return false;
+		} else {
+			outs.Write (data, 0, length);
+		}
+
+		outs.Flush ();
+		outs.Close ();
+		outs.Dispose ();
+
+		info = new FileInfo (Playback.Filepath);
+		if (info.Exists) {
+			info.Delete ();
+		}
+
+		CompressAndDecompress.DecompressFileLZMA (Playback.UploadPath, Playback.Filepath);
+		info = new FileInfo (Playback.UploadPath);
+		if (info.Exists) {
+			info.Delete ();
+		}
+		return true;
+	}
+
+	private IEnumerator doDownLoad (string name, int filesize, Constant.VoidObjectDelegate onRequestCallback)
+	{
+		OnlineController.currentRequestCallback = onRequestCallback;
+		int matchId = AwardRankManager.CurrentEntity.matchId.Value;
+		String url = String.Format (GET_URL_RECODE, matchId, name);
+		Debug.Log ("file url:" + url);
+		for (int i = 0; i < 3; i++) {
+			WWW www = new WWW (url);
+			yield return www;
+			if (www.error == null) {
+				Debug.Log ("error1 : " + www.size + "         " + (i + 1));
+				if (www.size == filesize) {
+					bool r = WriteReplayFile (www.bytes, www.size);
+					if (r) {
+						FireCallback (null, null, Error.SUCCESS);
+					} else {
+						FireCallback (null, null, Error.SERVER_ERROR);
+					}
+					break;
+				} else {
+					if (i == 2) {
+						FireCallback (null, null, Error.SERVER_ERROR);
+					}
+					yield return new WaitForSeconds (3);
+					continue;
+				}
+			} else {
+				if (i == 2) {
+					FireCallback (null, null, Error.NETWORK_ERROR);
+				}
+				Debug.Log ("error0 : " + www.error + "         " + (i + 1));
+				yield return new WaitForSeconds (3);
+				continue;
+			}
+		}
+	}
+
+	public void GetReplayFile (string filename, int filesize, Constant.VoidObjectDelegate onRequestCallback)
+	{
+		StartCoroutine (doDownLoad (filename, filesize, onRequestCallback));
+	}
+
+	public void QuerySmsSupport (System.Object request, Constant.VoidObjectDelegate onRequestCallback)
+	{
+		StartCoroutine (RequestServerEnumerator<ResponseSmsSupport> (InterfaceEnum.smsSupport, request, onRequestCallback));
+	}
+
+	private IEnumerator RequestServerEnumerator <TypeResponse> (InterfaceEnum action, System.Object request, Constant.VoidObjectDelegate onRequestCallback)
+	{
+		OnlineController.currentRequestCallback = onRequestCallback;
+		string param = fastJSON.JSON.ToJSON (request, JSONParam);
+		WWW www = new WWW (SERVER_PRE + action, Utils.ConvertString2Bytes (param, true));
+		yield return www;
+		if (www.error == null) {
+			try {
+				string str = Utils.ConvertBytes2String (www.bytes, true);
+				TypeResponse response = fastJSON.JSON.ToObject<TypeResponse> (str, JSONParam);
+				FireCallback (request, response, Error.SUCCESS);
+			} catch (Exception e) {
+				Debug.Log ("JSON.ToObject Exception:" + e.Message);
+				FireCallback (request, null, Error.SERVER_ERROR);
+			}
+		} else {
+			Debug.Log ("request User info fail : " + www.error);
+			FireCallback (request, null, Error.NETWORK_ERROR);
+		}
+	}
+
+	private bool HasUnfinishedRequest ()
+	{
+		return (null != currentRequestCallback);
+	}
+
+	private void FireCallback (System.Object request, System.Object response, Error errorCode)
+	{
+		if (null != currentRequestCallback) {
+			Constant.VoidObjectDelegate callback = currentRequestCallback;
+			currentRequestCallback = null;
+			callback (request, response, (int)errorCode);
+			if (null != queueCallback) {
+				queueCallback ();
+				queueCallback = null;
+			}
+		}
+	}
+
+	public void RequestQueue (Constant.VoidVoidDelegate onFinishCallback)
+	{
+		if (null != currentRequestCallback) {
+			queueCallback = onFinishCallback;
+		} else {
+			onFinishCallback ();
+		}
+	}
+
+	public string GetOnlineErrorMsg (int error)
+	{
+		switch (error) {
+		case -6:
+			return i18n.GetString (196);
+		case -5:
+			return i18n.GetString (197);
+		case -4:
+			return i18n.GetString (198);
+		case -3:
+			return i18n.GetString (199);
+		case -2:
+			return i18n.GetString (200);
+		case -1:
+			return i18n.GetString (201);
+		case 1:
+			return i18n.GetString (26);
+		case 2:
+			return i18n.GetString (25);
+		case 3:
+			return i18n.GetString (202);
+		default:
+			return i18n.GetString (203);
+		}
+	}
+
+	public string GetOnlineErrorTitle (int error)
+	{
+		switch (error) {
+		case 1:
+			return i18n.GetString (24);
+		case 2:
+			return i18n.GetString (23);
+		default:
+			return i18n.GetString (42);
+		}
+	}
+
+	//弹窗提示
+	public void ShowErrorMessage (int error, GameObject parent, UIEventListener.VoidDelegate confirm, UIEventListener.VoidDelegate cancel)
+	{
+		string msg = "Retry?";
+		string title = "Error";
+		msg = Instance.GetOnlineErrorMsg (error);
+		title = Instance.GetOnlineErrorTitle (error);
+		if (error != 1 && error != 2) {
+			confirm = null;
+		}
+		if (null == confirm) {
+			AbstractController myController = parent.gameObject.GetComponent<AbstractController> ();
+			AbstractController dialogAbstractController = ComponentConstant.CreateAlert (null, myController,title, msg, cancel, cancel);
+			UIPanel myComponent = dialogAbstractController.GetComponent<UIPanel> ();
+			myComponent.depth = 3;
+		} else {
+			//			显示提示弹窗，点击确定之后，弹窗消失
+			DialogCommonController dialogDialog = null;
+			dialogDialog = ComponentConstant.CreateDialog (null, parent, null, title, 
+                                                    msg, confirm, cancel);
+			dialogDialog.SetDepth (3);
+		}
+
+	}
+}

@@ -1,0 +1,14 @@
+public class ResponseAwardRankUpdate : ResponseQueryBase
+{
+	public ResponseUserUpdate userUpdateRsp
+	{
+		get;
+		set;
+	}
+
+	public ResponseAwardRank matchQueryRsp
+	{
+		get;
+		set;
+	}
+}

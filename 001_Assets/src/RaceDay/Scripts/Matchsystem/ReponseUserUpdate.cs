@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class ResponseUserUpdate
+{
+	public int? status
+	{
+		get;
+		set;
+	}
+
+	public int? userId
+	{
+		get;
+		set;
+	}
+}

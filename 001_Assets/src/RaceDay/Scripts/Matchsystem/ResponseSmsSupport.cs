@@ -1,0 +1,14 @@
+public class ResponseSmsSupport
+{
+	public int? status
+	{
+		get;
+		set;
+	}
+
+	public bool support
+	{
+		get;
+		set;
+	}
+}

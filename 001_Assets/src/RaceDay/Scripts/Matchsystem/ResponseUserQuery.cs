@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class ResponseUserQuery : ResponseQueryBase
+{
+	public List<EntityUserInfo> userList
+	{
+		get;
+		set;
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class NotDestory : MonoBehaviour
+{
+
+    void Awake()
+    {
+        DontDestroyOnLoad(this.gameObject);
+    }
+}

@@ -1,7 +1,5 @@
 using UnityEngine;
 using i18n = Utils.I18n;
-using Melvotix.DataModel;
-using model;
 
 public class Pay_Editor : AbstractPayPlugin
 {

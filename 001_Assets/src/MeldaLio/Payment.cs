@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using Melvotix.DataModel;
-using model;
 
 public class Payment
 {
@@ -57,6 +55,15 @@ public class Payment
         IN = 524288,
         AP = 1073741824,
     }
+
+    public const int kuaiChuanPayment = (int)PayWayEnum.FR;
+    public const int mmPayment = (int)PayWayEnum.MM;
+    public const int qiHuPayment = (int)PayWayEnum.QH;
+    public const int alixPayment = (int)PayWayEnum.AL;
+    public const int wxPayment = (int)PayWayEnum.WX;
+    public const int ktWoStorePayment = (int)PayWayEnum.XM;
+    public const int kaixinMM = (int)PayWayEnum.IN;
+    public const int appleStorePayment = (int)PayWayEnum.AP;
 
     private static int payWay;
 

@@ -26,6 +26,7 @@ public class PreloadController : AbstractController
     // Use this for initialization
     void Start()
     {
+        this.LoadData();
         if (string.IsNullOrEmpty(GameSettings.FirstLaunchTime))
         {
             TimeSpan ts = new TimeSpan(DateTime.Now.Ticks);
@@ -37,7 +38,6 @@ public class PreloadController : AbstractController
 
         this.scene2Load = "MainScene";
         this.StartCoroutine(this.loadScene());
-        this.LoadData();
     }
 
     /// <summary>

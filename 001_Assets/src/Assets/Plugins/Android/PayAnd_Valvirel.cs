@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using i18n = Utils.I18n;
-using Melvotix.DataModel;
-using model;
 
 public class PayAnd_Valvirel : AbstractPayPlugin
 {

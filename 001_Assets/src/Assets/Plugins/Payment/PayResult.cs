@@ -1,8 +1,5 @@
 using UnityEngine;
-using Utils;
 using i18n = Utils.I18n;
-using Melvotix.DataModel;
-using model;
 
 public class PayResult : MonoBehaviour
 {

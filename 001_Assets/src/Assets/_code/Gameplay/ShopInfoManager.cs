@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using fastJSON;
 
 public class ShopInfoManager
 {

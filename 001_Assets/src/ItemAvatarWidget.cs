@@ -1,9 +1,6 @@
 using System;
 
 using UnityEngine;
-using Prideto.CodeUI.MenuSpace;
-using Prideto.CodeUI.TipSpace;
-using Prideto.CodeUI.RaceSpace;
 
 
 public class ItemAvatarWidget : AbstractWidget

@@ -1,7 +1,4 @@
 using UnityEngine;
-using Prideto.CodeUI.MenuSpace;
-using Prideto.CodeUI.TipSpace;
-using Prideto.CodeUI.RaceSpace;
 
 public class ItemAwardRankWidget : AbstractWidget
 {

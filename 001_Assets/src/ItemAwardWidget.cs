@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using UnityEngine;
-using Prideto.CodeUI.MenuSpace;
 
 public class ItemAwardWidget : AbstractWidget {
 	/// <summary>

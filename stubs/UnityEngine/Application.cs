@@ -69,7 +69,7 @@ namespace UnityEngine
         static string SceneName(int index) { return index >= 0 && index < sceneNames.Count ? sceneNames[index] : "#" + index; }
 
         // At the start of a frame: the first pending async load progresses by 0.3 up to 0.9, then
-        // (when scene activation is allowed) the scene loads.
+        // (when scene activation is allowed) reaches 1 and, at the next frame, the scene loads.
         internal static void AdvanceLoads()
         {
             if (loads.Count == 0 || loads[0].Value == null) return;
@@ -77,9 +77,9 @@ namespace UnityEngine
             AsyncOperation op = next.Value;
             if (op.progress < 0.9f) { op.progress = Math.Min(0.9f, op.progress + 0.3f); return; }
             if (!op.allowSceneActivation) return;
+            if (op.progress < 1f) { op.progress = 1f; return; }
             loads.RemoveAt(0);
             Load(next.Key);
-            op.progress = 1f;
             op.isDone = true;
         }
 

@@ -1,5 +1,6 @@
 using Xunit;
 
+[Collection("Game")]
 public class NameFilterTests
 {
     [Fact]

@@ -125,7 +125,7 @@ public class WMA1 : WMB1
 		{
 			return Mathf.Sqrt(2 * accelSlope * this.carSpeedM + startAccel * startAccel);
 		}
-		return Mathf.Lerp(accelAt100, 2f, (carSpeedKM-100)/(topSpeed-100))*0.5f;
+		return Mathf.Lerp(accelAt100, 2f, (carSpeedKM-100)/Mathf.Max(topSpeed-100, 1f))*0.5f;
 	}
 	
 	protected virtual void ApplyAction1()

@@ -56,6 +56,15 @@ public class Payment
         AP = 1073741824,
     }
 
+    //计费插件ID(Pay_GetPluginID)中各运营商的位
+    public enum PayPluginType
+    {
+        CMCC = 1,
+        CU = 2,
+        CT = 4,
+        CM = 8,
+    }
+
     public const int kuaiChuanPayment = (int)PayWayEnum.FR;
     public const int mmPayment = (int)PayWayEnum.MM;
     public const int qiHuPayment = (int)PayWayEnum.QH;

@@ -547,7 +547,7 @@ public class RaceUI_NGUI : RaceUIBase
 		if (this.raceManager.Status == RaceStatus.Racing)
 		{
 			this.StopInputHili();
-			if (this.inputMode == RaceConst.DriverMode.ScreenMode)
+			if (this.inputMode == InputMode.ScreenMode)
 			{
 				this.noticeTurnLeft.SetActive(true);
 				this.noticeTurnRight.SetActive(true);
@@ -595,7 +595,7 @@ public class RaceUI_NGUI : RaceUIBase
 	public void SwitchInputImp()
 	{
 		UMengConstant.CheckFirstSwitchControl();
-		if (this.inputMode == RaceConst.DriverMode.ScreenMode && GameSettings.GravitySensorEnable)
+		if (this.inputMode == InputMode.ScreenMode && GameSettings.GravitySensorEnable)
 		{
 			this.SwitchInputSensor();
 		}

@@ -110,6 +110,15 @@ public class MeldaLio : MonoBehaviour
 
 	public static void doRestore ()
 	{
+		Debug.LogError ("doRestore()");
+		if (Application.platform == RuntimePlatform.Android) {
+			if (null == mPayClass) {
+				mPayClass = new AndroidJavaClass (payPath);
+			}
+			if (null != mPayClass) {
+				mPayClass.CallStatic ("doRestore");
+			}
+		}
 	}
 	public static void newDoCharge (string productId,int position,int level) {
 		Debug.LogError ("doCharge()" + productId);

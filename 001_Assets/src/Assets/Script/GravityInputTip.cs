@@ -30,7 +30,7 @@ public class GravityInputTip : MonoBehaviour
 		Debug.Log("shakeTime:" + elapsedTime);
 		if (elapsedTime > ROTATION_INTERVAL)
 		{
-			elapsedTime = shakeTime = 0;
+			startTime = Time.realtimeSinceStartup; shakeTime = 0;
 			direction = -direction;
 		}
 		else

@@ -29,8 +29,8 @@ public class Playback {
     public float fpsDeltaTime = 0.03f;
 
     private string PLAYBACK_RECODE_FILE_NAME = "recode.bin";
-    public static string Filepath = Application.persistentDataPath + "recode.bin";
-    public static string UploadPath = Application.persistentDataPath + "recode.z7";
+    public static string Filepath = Application.persistentDataPath + "/recode.bin";
+    public static string UploadPath = Application.persistentDataPath + "/recode.z7";
 
     private byte[] _data = null;
     private int fpsCountTotal = 0;

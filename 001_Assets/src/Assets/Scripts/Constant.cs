@@ -30,6 +30,28 @@ public class Constant
     // 需要加载的场景名（Init4Loading 读取）
     public static string SceneName2Load = null;
 
+    // 过渡用的 Loading 场景（场景里的 Init4Loading 再去加载 SceneName2Load）
+    public const string SCENE_LOADING = "Loading";
+
+    /// <summary>
+    /// 经 Loading 场景切换到 sceneName：移除当前界面，记下目标场景，加载 Loading 场景
+    /// </summary>
+    public static void ReplaceSceneWithLoading(AbstractController controller, string sceneName)
+    {
+        if (null != controller)
+        {
+            controller.Remove();
+        }
+        SceneName2Load = sceneName;
+        Application.LoadLevel(SCENE_LOADING);
+    }
+
+    // 状态码（回放文件读取 Playback.ReadRecodeHead/ReadRecodeBody 的结果）
+    public class Status
+    {
+        public const Playback.ReadError kStatusSuccess = Playback.ReadError.READ_ERROR_NONE;
+    }
+
     // 线上配置的 Demo 截止时间
     public static DateTime? OnlineDemoTime = null;
 

@@ -418,6 +418,7 @@ public class EngineSoundController : MonoBehaviour
         if (clip != null)
         {
             gearShiftAudio.clip = clip;
+            gearShiftAudio.volume = 0.4f * engineRatio;
             gearShiftAudio.Play();
         }
     }

@@ -61,12 +61,13 @@ public class AbstractController : MonoBehaviour
         // 删除已经为空的视图
         if (count > 0)
         {
-            while (null == this.viewList[count - 1])
+            while (count > 0 && null == this.viewList[count - 1])
             {
                 this.viewList.RemoveAt(count - 1);
                 --count;
             }
         }
+        if (count == 0) return;
         this.viewList[count - 1].Back(null);
         if (count > 1 && !this.viewList[count-1].IsRetain())
         {

@@ -180,7 +180,7 @@ public class EntityAwardRank
         {
             if (awardList[i] != null && awardList[i].isUser == true)
             {
-                return awardList[i].awardType != 0;
+                return awardList[i].awardType != null && awardList[i].awardType != 0;
             }
         }
 

@@ -1,4 +1,3 @@
-using com.melmelin.mr.protos;
 
 public class PlayerInfoData
 {

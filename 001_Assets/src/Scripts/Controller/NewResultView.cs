@@ -1,8 +1,6 @@
-using com.shephertz.app42.paas.sdk.csharp.game;
 using UnityEngine;
 using System;
 using System.IO;
-using com.u3d.bases.debug;
 using System.Collections.Generic;
 
 /// <summary>

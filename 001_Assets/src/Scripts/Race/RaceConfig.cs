@@ -59,7 +59,7 @@ public class RaceConfig
         }
 
         VehicleInfo[] aiArr = ais.ToArray();
-        RaceConst.RoadDirection direction = info.IsReverse ? RaceConst.RoadDirection.Reverse : RaceConst.RoadDirection.Normal;
+        RaceConst.RoadDirection direction = info.IsReverse ? RaceConst.RoadDirection.Reverse : RaceConst.RoadDirection.Positive;
 
         return new RaceConfig(info, info.RaceType.Id, info.RoundAmount, info.TrackInfo.ModelName, direction, aiArr);
     }
@@ -81,7 +81,7 @@ public class RaceConfig
         VehicleInfo[] aiArr = ais1.ToArray();
 
 
-        RaceConst.RoadDirection direction = info.IsReverse ? RaceConst.RoadDirection.Reverse : RaceConst.RoadDirection.Normal;
+        RaceConst.RoadDirection direction = info.IsReverse ? RaceConst.RoadDirection.Reverse : RaceConst.RoadDirection.Positive;
 
         return new RaceConfig(info, info.RaceType.Id, info.RoundAmount, info.TrackInfo.ModelName, direction, aiArr);
 
@@ -115,7 +115,7 @@ public class RaceConfig
 
         VehicleInfo[] aiArr = ais.ToArray();
         
-        RaceConst.RoadDirection direction = info.IsReverse ? RaceConst.RoadDirection.Reverse : RaceConst.RoadDirection.Normal;
+        RaceConst.RoadDirection direction = info.IsReverse ? RaceConst.RoadDirection.Reverse : RaceConst.RoadDirection.Positive;
 
         return new RaceConfig(info, info.RaceType.Id, info.RoundAmount, info.TrackInfo.ModelName, direction, aiArr);
     }

@@ -67,17 +67,17 @@ public class StoreN20Manager : MonoBehaviour {
     }
 
     public void BuyNitro_1() {
-        BuyInfoModel.Buy(ShopInfoManager.GetShopInfoByShopType(ShopInfoManager.ShopType.SHOP_N2O.ToString())[0].BuyInfo, interFaceID, 9999, null, BuySuccess);
+        BuyInfoModel.Buy(ShopInfoManager.GetShopInfoByShopType(ShopInfoManager.ShopType.SHOP_N2O.ToString())[0].BuyInfo, interFaceID, 9999, null, BuySuccess, null);
     }
 
     public void BuyNitro_2()
     {
-        BuyInfoModel.Buy(ShopInfoManager.GetShopInfoByShopType(ShopInfoManager.ShopType.SHOP_N2O.ToString())[1].BuyInfo, interFaceID, 9999, null, BuySuccess);
+        BuyInfoModel.Buy(ShopInfoManager.GetShopInfoByShopType(ShopInfoManager.ShopType.SHOP_N2O.ToString())[1].BuyInfo, interFaceID, 9999, null, BuySuccess, null);
     }
 
     public void BuyNitro_3()
     {
-        BuyInfoModel.Buy(ShopInfoManager.GetShopInfoByShopType(ShopInfoManager.ShopType.SHOP_N2O.ToString())[2].BuyInfo, interFaceID, 9999, null, BuySuccess);
+        BuyInfoModel.Buy(ShopInfoManager.GetShopInfoByShopType(ShopInfoManager.ShopType.SHOP_N2O.ToString())[2].BuyInfo, interFaceID, 9999, null, BuySuccess, null);
     }
 
     public void BuySuccess(String msg)

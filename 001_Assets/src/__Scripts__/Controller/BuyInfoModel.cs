@@ -113,6 +113,7 @@ public class BuyInfoModel
                             }),
                             new System.Action(delegate()
                             {
+                                BuyCancel(null);
                             })
             );
 		}
@@ -356,7 +357,7 @@ public class BuyInfoModel
         {
             UnityEngine.Object.Instantiate(Resources.Load("Prefab/Component/ObjPay")).name = "ObjPay";
         }
-        Payment.Pay(buyInfo.Id, PayConfirmResult);
+        Payment.Pay(buyInfo.Id, PayConfirmResult, null);
     }
 
     /// <summary>

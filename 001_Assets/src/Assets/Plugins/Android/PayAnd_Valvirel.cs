@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using i18n = Utils.I18n;
 
 public class PayAnd_Valvirel : AbstractPayPlugin
 {

@@ -84,11 +84,11 @@ public class NewResultController : AbstractController
                 }
                 if (resultView.IsCurrentWin)
                 {
-                    BuyInfoModel.Buy(LevelInfoManager.GetSelectedLevelInfo().TicketInfo.BuyInfo, BuyType.EXAM_SUCCESS_RETRY, LevelInfoManager.GetSelectedLevelInfo().Id, ac, RetrySuccess);
+                    BuyInfoModel.Buy(LevelInfoManager.GetSelectedLevelInfo().TicketInfo.BuyInfo, BuyType.EXAM_SUCCESS_RETRY, LevelInfoManager.GetSelectedLevelInfo().Id, ac, RetrySuccess, null);
                 }
                 else
                 {
-                    BuyInfoModel.Buy(LevelInfoManager.GetSelectedLevelInfo().TicketInfo.BuyInfo, BuyType.EXAM_FAILED_RETRY, LevelInfoManager.GetSelectedLevelInfo().Id, ac, RetrySuccess);
+                    BuyInfoModel.Buy(LevelInfoManager.GetSelectedLevelInfo().TicketInfo.BuyInfo, BuyType.EXAM_FAILED_RETRY, LevelInfoManager.GetSelectedLevelInfo().Id, ac, RetrySuccess, null);
                 }
             }
         }
@@ -109,7 +109,7 @@ public class NewResultController : AbstractController
             LevelInfo levelInfo = LevelInfoManager.GetSelectedLevelInfo();
             VehicleInfo playerVehicleInfo = new VehicleInfo(true, GameSettings.HeroName, GameSettings.HeroHead, CarInfoManager.GetCurrentCarInfo());
             AIInfo[] aIInfos = AIInfoManager.GetAIInfosByLevelId(levelInfo.Id);
-            RaceGhostManager.StartNornalLevel(RaceConfig.GetLevelConfig(levelInfo, playerVehicleInfo), playerVehicleInfo, aIInfos.Length + 1);
+            RaceGhostManager.StartNornalLevel(RaceConfig.GetLevelConfig(levelInfo, playerVehicleInfo), playerVehicleInfo, aIInfos.Length + 1, true);
         }
     }
     public override void Back(GameObject button)
@@ -307,7 +307,7 @@ public class NewResultController : AbstractController
             {
                 isPassNew = true;
             }
-            resultView.UpdateResult(isPassNew, hero.standing + 1, hero, registers);
+            resultView.UpdateResult(isPassNew, hero.standing + 1, hero, registers, false, 0);
         }
     }
     void RateGame(GameObject go)

@@ -276,11 +276,11 @@ public class OnlineController : MonoBehaviour
 	{
 		OnlineController.currentRequestCallback = onRequestCallback;
 		string param = fastJSON.JSON.ToJSON (request, JSONParam);
-		WWW www = new WWW (SERVER_PRE + action, Utils.ConvertString2Bytes (param, true));
+		WWW www = new WWW (SERVER_PRE + action, RIA.ConvertString2Bytes (param));
 		yield return www;
 		if (www.error == null) {
 			try {
-				string str = Utils.ConvertBytes2String (www.bytes, true);
+				string str = RIA.ConvertBytes2String (www.bytes);
 				TypeResponse response = fastJSON.JSON.ToObject<TypeResponse> (str, JSONParam);
 				FireCallback (request, response, Error.SUCCESS);
 			} catch (Exception e) {
@@ -359,7 +359,7 @@ public class OnlineController : MonoBehaviour
 	}
 
 	//弹窗提示
-	public void ShowErrorMessage (int error, GameObject parent, UIEventListener.VoidDelegate confirm, UIEventListener.VoidDelegate cancel)
+	public void ShowErrorMessage (int error, GameObject parent, UIEventListener.VoidDelegate confirm = null, UIEventListener.VoidDelegate cancel = null)
 	{
 		string msg = "Retry?";
 		string title = "Error";

@@ -84,7 +84,7 @@ public class PaintInfo
 		bIsLocked = (PlayerPrefs.GetInt (PAINT_UNLOCKED + mId, 0) == 0);
 
 		mNeedVideoTimes = times;
-		mNowVideoTimes = PlayerPrefs.GetInt ("VideoTimes" + mId, 0);
+		mNowVideoTimes = PlayerPrefs.GetInt ("PaintVideoTimes" + mId, 0);
 	}
 
 	public int NowVideoTimes {
@@ -93,7 +93,7 @@ public class PaintInfo
 		}
 		set {
 			mNowVideoTimes = value;
-			PlayerPrefs.SetInt ("VideoTimes" + mId, mNowVideoTimes);
+			PlayerPrefs.SetInt ("PaintVideoTimes" + mId, mNowVideoTimes);
 		}
 	}
 
@@ -197,7 +197,7 @@ public class PaintInfo
 		if (null == delUpdateUI) {
 			delUpdateUI = delAfterSuccess;
 			BuyInfoModel
-                .Buy (mShopInfo.BuyInfo,
+                .Buy (ShopInfo.BuyInfo,
                       (int)BuyInfoCode.BUYINFO_PAINT,
                       9999,
                       parent,

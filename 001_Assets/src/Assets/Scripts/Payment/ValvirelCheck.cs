@@ -1,5 +1,4 @@
 using UnityEngine;
-using Payment;
 
 public class ValvirelCheck : MonoBehaviour
 {
@@ -12,7 +11,7 @@ public class ValvirelCheck : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		PayPlugin.DealWithMissOrder ();
-		PayPlugin.DealWithProductInfo ();
+		Payment.PayPlugin.DealWithMissOrder ();
+		Payment.PayPlugin.DealWithProductInfo ();
 	}
 }

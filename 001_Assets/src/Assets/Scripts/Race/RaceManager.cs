@@ -508,6 +508,7 @@ public class RaceManager : MonoBehaviour
         }
 
         sound.StopAll();
+        isFinish = false;
 
         // Reset the UI, preview races.
 		SwitchStatus(RaceStatus.Idle);

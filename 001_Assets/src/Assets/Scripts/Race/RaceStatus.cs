@@ -2,7 +2,7 @@ using UnityEngine;
 
 public enum RaceStatus
 {
-    Invalid = -1, Idle, Ready, Racing, Paused, Resume, Stoped, ReplayReady, Replay, EndReplay, ARPaused
+    Invalid = -1, Idle, Ready, Racing, Paused, Resume, Stoped, ReplayReady, Replay, EndReplay, ARPaused, Pause = Paused, WaitPB = ReplayReady, StopPB = Replay, StopAfterGamePB = EndReplay
 }
 
 public class RaceStatusARPaused : RaceStatusItem

@@ -91,7 +91,7 @@ public class EnvCamera : CarCamera {
         this.target = this.targetCar.bodyTransform;
         this.myTransform = this.transform;
 
-        this.mainCamera.far = this.far;
+        this.mainCamera.farClipPlane = this.far;
         this.mainCamera.fieldOfView = this.fieldOfView;
 
         this.position = this.myTransform.position;

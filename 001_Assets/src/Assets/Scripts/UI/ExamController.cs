@@ -27,7 +27,7 @@ public class ExamController : AbstractController
 
     public void EnterCarView()
     {
-        ShowDetail(new GameObject());
+        ShowDetail(null);
     }
 	
     private void ShowDetail(GameObject btn)
@@ -155,6 +155,7 @@ public class ExamController : AbstractController
 	public void Init(CommonController controller)
 	{
         commonController = controller;
+        examView.commonController = controller;
         if (commonController)
         {
             commonController.HideCarView();

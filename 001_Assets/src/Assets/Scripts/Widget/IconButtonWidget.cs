@@ -1,14 +1,13 @@
 using UnityEngine;
 using System;
 using System.IO;
-using GameData;
 
 public class IconButtonWidget : ImageButtonWidget
 {
 	private const string IMG_BG_0 = "btn_small_color";
 	private const string IMG_BG_1 = "btn_small2_color";
-	private static string IMG_COIN = ItemImgEnum.item_coin.ToString ();
-	private static string IMG_DIAMOND = ItemImgEnum.item_diamond.ToString ();
+	private static string IMG_COIN = GameData.ItemImgEnum.item_coin.ToString ();
+	private static string IMG_DIAMOND = GameData.ItemImgEnum.item_diamond.ToString ();
 	private ItemMarkCornerWidget markLabel;
 	public UISprite icon;
 	public UILabel label;

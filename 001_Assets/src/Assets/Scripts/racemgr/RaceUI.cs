@@ -6,7 +6,7 @@ using System.Text;
 /// <summary>
 /// Race UI.
 /// </summary>
-public abstract class RaceUIBase : AbstractController, ItemSettingWidget.SettingChangedListener, PE_IUserInput, RaceUI {
+public abstract class RaceUIBase : AbstractController, ItemSettingWidget.SettingChangedListener, PE_IUserInput {
 
 	public enum InputMode {
 		ScreenMode,
@@ -86,7 +86,7 @@ public abstract class RaceUIBase : AbstractController, ItemSettingWidget.Setting
     /// 显示插页广告奖励
     /// </summary>
     private void showPauseAd() {
-        StartCoroutine(AdTool.ShowAdAndVideoDelay(AdTool.AdShowType.TableScreenAd02));
+        StartCoroutine(AdTool.ShowAdAndVideoDelay(AdTool.AdShowType.TableScreenAd02, 0f));
     }
 
     public void SetIsPause(bool isj) {
@@ -150,8 +150,8 @@ public abstract class RaceUIBase : AbstractController, ItemSettingWidget.Setting
     {
         if (raceManager != null && nextCarMeter != null )
         {
-            int playCarIndex = raceManager.cars.Length - 1;
-            for (int i = 0; i < raceManager.cars.Length; i++)
+            int playCarIndex = raceManager.PlayerCount - 1;
+            for (int i = 0; i < raceManager.PlayerCount; i++)
             {
                 if (raceManager.cars[i] == raceManager.racer)
                 {
@@ -159,7 +159,7 @@ public abstract class RaceUIBase : AbstractController, ItemSettingWidget.Setting
                     break;
                 }
             }
-            if (playCarIndex == raceManager.cars.Length - 1)
+            if (playCarIndex == raceManager.PlayerCount - 1)
             {
                 nextCarMeter.gameObject.SetActive(false);
             }
@@ -256,7 +256,7 @@ public abstract class RaceUIBase : AbstractController, ItemSettingWidget.Setting
         string title = "Error";
         title = i18n.GetString(42);
         message = i18n.GetString(213);
-        DialogCommonController alert = ComponentConstant.CreateDialog(null, raceManager.raceUI.panelControl, null, title, message, ExitMatchConfirm);
+        DialogCommonController alert = ComponentConstant.CreateDialog(null, raceManager.raceUI.panelControl, null, title, message, ExitMatchConfirm, null);
         alert.SetDepth(3);
     }
     /// <summary>

@@ -388,7 +388,7 @@ public class CarView : AbstractView
 
             int payPoint = PaymentSettings.GetPayPointFromBuyID(52);
 
-            if ((payPoint != -1) && Payment.CurrentPayWay == (int)Payment.PayNumber.AND_VALVIREL)
+            if ((payPoint != -1) && Payment.CurrentPayWay == (int)Payment.PayWayEnum.IN)
             {
                 PayAnd_Valvirel valvirel = (PayAnd_Valvirel)(Payment.PayPlugin);
                 string strAibeiCode = valvirel.GetPayCode(payPoint);
@@ -403,14 +403,14 @@ public class CarView : AbstractView
             {
                 switch (Payment.CurrentPayWay)
                 {
-                    case (int)Payment.PayNumber.AND_VALVIREL:
+                    case (int)Payment.PayWayEnum.IN:
                         btnUnlockAllPaint.SetLabel(string.Format(i18n.GetString(484)
-                            , string.Format(i18n.GetString(496), (ShopInfoData.datas[52].BuyInfo.Currency / 100).ToString())
+                            , string.Format(i18n.GetString(496), (ShopInfoData.datas[52].BuyInfo.Currency / 100.0f).ToString())
                             , string.Empty));
                         break;
                     default:
                         btnUnlockAllPaint.SetLabel(string.Format(i18n.GetString(484)
-                           , string.Format(i18n.GetString(496), (ShopInfoData.datas[52].BuyInfo.Currency / 100).ToString())
+                           , string.Format(i18n.GetString(496), (ShopInfoData.datas[52].BuyInfo.Currency / 100.0f).ToString())
                            , string.Empty));
                         break;
                 }
@@ -999,7 +999,7 @@ public class CarView : AbstractView
                     ProductInfo product = null;
                     int payPoint = PaymentSettings.GetPayPointFromBuyID(info.BuyShopInfo.Id);
 
-                    if ((payPoint != -1) && Payment.CurrentPayWay == (int)Payment.PayNumber.AND_VALVIREL)
+                    if ((payPoint != -1) && Payment.CurrentPayWay == (int)Payment.PayWayEnum.IN)
                     {
                         PayAnd_Valvirel valvirel = (PayAnd_Valvirel)(Payment.PayPlugin);
                         string strAibeiCode = valvirel.GetPayCode(payPoint);
@@ -1012,7 +1012,7 @@ public class CarView : AbstractView
 
                     if (product == null)
                     {
-                        if (Payment.CurrentPayWay != (int)Payment.PayNumber.AND_VALVIREL)
+                        if (Payment.CurrentPayWay != (int)Payment.PayWayEnum.IN)
                         {
                             btnUnlockCarRMB.SetLabel("$ " + info.BuyShopInfo.PharseCurrency / 100.0f);
                             btnUnlockCarRMB.label.fontSize = 55;

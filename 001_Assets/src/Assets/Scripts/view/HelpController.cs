@@ -29,7 +29,6 @@ public class HelpController : AbstractController
 	
 	protected void CloseInvoke ()
 	{
-		delOnBack (null);
 		Back (null);
 	}
 	

@@ -3,6 +3,7 @@ using UnityEngine;
 public class AbstractDriver
 {
     public WMH1 wmh1_0; // the car controller instance
+    protected WMH1 wmh1 { get { return wmh1_0; } }
     public WMRaceWayAwareness wayKnow;
     public PE_IUserInput userInput;
     

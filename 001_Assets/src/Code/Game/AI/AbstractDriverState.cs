@@ -4,6 +4,7 @@ public class AbstractDriverState
 {
     protected AbstractDriver driver;
     protected WMH1 wmh1_0;
+    protected WMH1 wmh1 { get { return wmh1_0; } }
     protected WMRaceWayAwareness wayKnow;
     protected PE_IUserInput userInput;
     protected WMSectionPositionInfo posInfo; 

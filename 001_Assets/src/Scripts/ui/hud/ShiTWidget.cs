@@ -1,5 +1,3 @@
-using Lanmeren;
-using Lanmeren.MonoGame;
 using UnityEngine;
 
 

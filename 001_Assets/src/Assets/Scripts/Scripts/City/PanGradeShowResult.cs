@@ -61,6 +61,7 @@ public class PanGradeShowResult : MonoBehaviour
 
     public void UpdateCoin()
     {
+        StopAllCoroutines();
         GradeInfo info = GradeInfoManager.GetGradeInfoById(PlayerInfoData.PlayerLevel);
         double_1.SetActive(false);
         double_2.SetActive(false);

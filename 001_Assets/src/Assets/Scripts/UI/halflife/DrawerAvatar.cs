@@ -1,5 +1,4 @@
 using UnityEngine;
-using fastJSON;
 
 public class DrawerAvatar : AbstractWidget
 {

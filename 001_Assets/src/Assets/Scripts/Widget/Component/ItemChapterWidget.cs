@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Constant;
-using Thinking;
 
 public class ItemChapterWidget : AbstractWidget {
 	public const int WIDTH = 1920;
@@ -93,7 +91,7 @@ public class ItemChapterWidget : AbstractWidget {
 		}
 		else
         {
-			this.panLock.SetActive(false);
+			this.panLock.SetActive(true);
 			this.labelTitle.depth = 70;
 		}
 
@@ -152,6 +150,7 @@ public class ItemChapterWidget : AbstractWidget {
 
 	void GotoExamView(GameObject btn)
 	{
+		SceneConstant.ReplaceScene(this.controller, 0, 2);
 	}
 
     void UnlockChapter(GameObject button)

@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using Constant;
-using Thinking;
 
 public class ItemExamWidget : AbstractWidget {
 
@@ -53,7 +51,7 @@ public class ItemExamWidget : AbstractWidget {
     LevelInfo chapterInfo;
     public LevelInfo ExamInfo
     {
-        get { return this.chapterInfo; }
+        get { return this.levelInfo; }
     }
 
     bool isFirstPageOfChapter;

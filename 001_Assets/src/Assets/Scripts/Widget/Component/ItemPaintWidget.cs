@@ -144,10 +144,10 @@ public class ItemPaintWidget : AbstractWidget {
                     if (productInfo == null)
                     {
                         if (Payment.CurrentPayWay == Constant.PayWay.PAY_GOOGLE) {
-                            this.btnUnlock.SetLabel(string.Format(i18n.GetString(StringName.SHOP_BUY), "USD " + this.info.ShopInfo.BuyInfo.Currency / 100) + i18n.GetString(StringName.ABD));
+                            this.btnUnlock.SetLabel(string.Format(i18n.GetString(StringName.SHOP_BUY), "USD " + this.info.ShopInfo.BuyInfo.Currency / 100.0f) + i18n.GetString(StringName.ABD));
                             this.btnUnlock.label.fontSize = 28;
                         } else {
-                            this.btnUnlock.SetLabel(string.Format(i18n.GetString(StringName.SHOP_BUY), this.info.ShopInfo.BuyInfo.Currency / 100) + i18n.GetString(StringName.ABD));
+                            this.btnUnlock.SetLabel(string.Format(i18n.GetString(StringName.SHOP_BUY), this.info.ShopInfo.BuyInfo.Currency / 100.0f) + i18n.GetString(StringName.ABD));
                         }
                     }
                     else

@@ -20,7 +20,7 @@ public class TenSecondsCountDown : MonoBehaviour
 
     void OnDisable()
     {
-        RaceManager.instance.sound.Pause10SCountDown();
+        if (RaceManager.instance != null) RaceManager.instance.sound.Pause10SCountDown();
   
     }
 

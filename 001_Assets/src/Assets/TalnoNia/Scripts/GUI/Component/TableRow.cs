@@ -59,7 +59,7 @@ public class TableRow : AbstractWidget
 	private CellWidget CreateCell(Vector3 leftPos, Vector3 size, CellLayout layout,int col, UIEventListener.VoidDelegate click = null)
 	{
 		leftPos.x += size.x * layout.width * 0.5f;
-		if (layout.type == CellLayout.CellType.STRING)
+		if (layout.type == CellLayout.CellType.STR)
 		{
 			return CreateCellStr(leftPos, size, layout);
 		}
@@ -145,7 +145,7 @@ public class TableRow : AbstractWidget
         cachedGameObject.SetActive(false);
 	}
 
-    protected override void Start()
+    public override void Start()
     {
 
         base.Start();

@@ -191,7 +191,7 @@ public class RaceConst
 	/// </summary>
 	public const float GLOBAL_ACCEL_RATIO = 0.8f;
 
-	public static float GLOBAL_SPEED_RATIO_DIV;
+	public static float GLOBAL_SPEED_RATIO_DIV = 1f / GLOBAL_SPEED_RATIO;
 
 	public const float GLOBAL_ACCEL_RATIO_DIV = 1.25f;
 

@@ -8,6 +8,10 @@ public class SceneConstant
     // 0 关卡 1 车库 2 考试 3 奖杯赛
     public static int sceneIndex = 0;
     public static bool isAwardRank = false;
+    // 上一个界面序号，-1 表示没有
+    public static int SceneLast = -1;
+
+    private const string MAIN_SCENE = "MainScene";
 
     private static CommonController commonController;
     public static CommonController CommonController
@@ -25,5 +29,43 @@ public class SceneConstant
     public static void CreateScene(int index)
     {
         sceneIndex = index;
+        switch (index)
+        {
+            case 0:
+                isAwardRank = false;
+                LevelInfoController.Create(CommonController);
+                break;
+            case 1:
+                CarController.Create(CommonController);
+                break;
+            case 2:
+                isAwardRank = false;
+                ExamController.Create(CommonController);
+                break;
+            case 3:
+                isAwardRank = true;
+                AwardRankController.Create(CommonController);
+                break;
+        }
+    }
+
+    /// <summary>
+    /// 主场景内切换界面：隐藏当前界面，创建目标界面
+    /// </summary>
+    public static void ReplaceScene(AbstractController controller, int from, int to)
+    {
+        SceneLast = from;
+        controller.gameObject.SetActive(false);
+        CreateScene(to);
+    }
+
+    /// <summary>
+    /// 从比赛场景返回主场景，并显示指定界面
+    /// </summary>
+    public static void ShowCommonScene(int index)
+    {
+        sceneIndex = index;
+        SceneLast = -1;
+        Application.LoadLevel(MAIN_SCENE);
     }
 }

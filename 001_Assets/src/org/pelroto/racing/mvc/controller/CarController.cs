@@ -103,7 +103,7 @@ public class CarController : AbstractController
 	{
 		carView.SetUnlockParticle(true);
 		Invoke("HideParticle", 1);
-		carView.titleBar.UpdateData();
+		carView.titleBar.UpdateData(null);
 		carView.UpdateCarInfo();	
 		commonController.EnableView();
 	}
@@ -122,7 +122,7 @@ public class CarController : AbstractController
 		carView.SetUpgradeParticle(true);
 		Invoke("HideParticle", 1);
 		AudioUtil.PlaySoundEffect(carView.soundUpgrade);
-		carView.titleBar.UpdateData();
+		carView.titleBar.UpdateData(null);
 		carView.UpdateCarInfo();
 		commonController.EnableView();
 	}
@@ -181,7 +181,7 @@ public class CarController : AbstractController
 		{
 			if(carView.CheckLimit())
 			{
-				carView.ChangeToLimitCar();
+				carView.ChangeToLimitCar(null);
 				return;
 			}
 			

@@ -69,7 +69,7 @@ public class AwardRankManager
                 {
                     if (((ResponseAwardRankUpdate)response).status.HasValue == false || ((ResponseAwardRankUpdate)response).status.Value!=0)
                     {
-                        error = ((ResponseAwardRankUpdate)response).status.Value;
+                        error = ((ResponseAwardRankUpdate)response).status ?? (int)OnlineController.Error.SERVER_ERROR;
                     }
                 }
                 onRequestCallback(request, response, error);

@@ -5,12 +5,12 @@ public class UpgradeInfo
 {
     private int mCarId;
     private int mLevel;
-    private float mMaxSpeed;
-    private float mAccele;
+    private int mMaxSpeed;
+    private int mAccele;
     private float mRealAccele;
     private int mShopInfoId;
 
-    public UpgradeInfo(int carId, int level, float maxSpeed, float accele, float realAccele, int shopInfoId)
+    public UpgradeInfo(int carId, int level, int maxSpeed, int accele, float realAccele, int shopInfoId)
     {
         mCarId = carId;
         mLevel = level;
@@ -30,12 +30,12 @@ public class UpgradeInfo
         get { return mLevel; }
     }
 
-    public float MaxSpeed
+    public int MaxSpeed
     {
         get { return mMaxSpeed; }
     }
 
-    public float Accele
+    public int Accele
     {
         get { return mAccele; }
     }

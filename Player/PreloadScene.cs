@@ -1,0 +1,56 @@
+// The Preload scene, the game's first: what Unity would load from the scene file, built as objects
+// with the values its inspector holds.
+using UnityEngine;
+
+public static class PreloadScene
+{
+    public static PreloadView Build()
+    {
+        MeldaLioSdk.NativeSdks.Install();
+        PreloadView view = null;
+        PlayerLoop.Build(() =>
+        {
+            GameObject initAccess = new GameObject("InitAccess");
+            initAccess.AddComponent<NotDestory>();
+            ControllerTool tool = initAccess.AddComponent<ControllerTool>();
+            for (int i = 0; i < MoneyGoods.Length; i++)
+            {
+                tool.productName[i] = new GoodInfo(i, MoneyGoods[i], "good_" + MoneyGoods[i]);
+            }
+            AdController ad = initAccess.AddComponent<AdController>();
+            ad.FreeVideoCoolTime = 30f;
+            ad.FirstDiscount = 0.05f;
+            ad.SecondDiscount = 0.1f;
+            ad.winVideoBagTime = 2f;
+            ad.videoBag = new int[] { 2000, 2, 5000, 3, 10000, 5 };
+
+            GameObject soundEffect = new GameObject("SoundEffect");
+            soundEffect.tag = "SoundEffect";
+            soundEffect.AddComponent<AudioSource>();
+
+            GameObject root = new GameObject("Preload");
+            view = root.AddComponent<PreloadView>();
+            view.labelLoading = Label(root, "labelLoading");
+            view.labelProgress = Label(root, "labelProgress");
+            view.soundLoading = Resources.Load<AudioClip>("Sound/loading");
+            root.AddComponent<PreloadController>();
+        });
+        return view;
+    }
+
+    // The goods sold for money (ShopInfoData ids), each with its store product.
+    private static readonly int[] MoneyGoods = {
+        ShopInfoData.GOOD_COIN_1, ShopInfoData.GOOD_COIN_2, ShopInfoData.GOOD_COIN_3,
+        ShopInfoData.GOOD_N2O_1, ShopInfoData.GOOD_N2O_2, ShopInfoData.GOOD_N2O_3,
+        ShopInfoData.GOOD_PSCH911, ShopInfoData.GOOD_ASTNV8, ShopInfoData.GOOD_FERRARILA, ShopInfoData.GOOD_LAMBOVEN,
+        ShopInfoData.GOOD_PAGANI, ShopInfoData.GOOD_KONEI, ShopInfoData.GOOD_LYKAN, ShopInfoData.GOOD_SHELBY,
+        ShopInfoData.GOOD_PNT_ALL, ShopInfoData.GOOD_GIFT_1, ShopInfoData.GOOD_GIFT_2, ShopInfoData.GOOD_GIFT_3,
+    };
+
+    private static UILabel Label(GameObject parent, string name)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.parent = parent.transform;
+        return go.AddComponent<UILabel>();
+    }
+}

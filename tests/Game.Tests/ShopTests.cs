@@ -1,0 +1,791 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using MeldaLioSdk;
+using UnityEngine;
+using Xunit;
+
+// Issue 4: purchases, pay channels, ads, gift packs, N2O shop and daily sign-in, run through the game's own
+// code down to the SDK stand-ins (billing answers unpaid unless the test's own call says paid; no ad is ready).
+[Collection("Game")]
+public class ShopTests
+{
+    const string SKU_COIN_1 = "com.realroadracing.speedchasinggame.coin1";
+    const string SKU_GIFT_2 = "com.realroadracing.speedchasinggame.gift2";
+    const string SKU_CAR_2 = "com.realroadracing.speedchasinggame.cash1";
+
+    const BindingFlags STATIC = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static;
+
+    // ---- set-up ----
+
+    // A fresh game: no saves, the SDK stand-ins installed, the objects the shop needs (PanelRoot, ControllerTool
+    // with the SKUs, the SDK callback objects, AdController, AudioManager, GiftShowManager), the settings loaded.
+    private static void StartShop()
+    {
+        PlayerLoop.Reset();
+        PlayerPrefs.DeleteAll();
+        NativeSdks.Install();
+        // What the game caches across scenes: the Java classes (bound to the stand-ins at their creation) and the
+        // SDK wrapper that creates the callback objects; a new game process starts without them.
+        typeof(MeldaLio).GetField("mAdClass", STATIC).SetValue(null, null);
+        typeof(MeldaLio).GetField("mPayClass", STATIC).SetValue(null, null);
+        typeof(Adunion4Unity).GetField("mInstance", STATIC).SetValue(null, null);
+        SetPlatform(null);
+
+        GameObject panelRoot = new GameObject("PanelRoot");
+        panelRoot.tag = "PanelRoot";
+        panelRoot.transform.parent = new GameObject("UIRoot").transform;
+
+        PlayerLoop.Build(() =>
+        {
+            GameObject tools = new GameObject("ControllerTool");
+            ControllerTool controllerTool = tools.AddComponent<ControllerTool>();
+            controllerTool.productName = new GoodInfo[]
+            {
+                new GoodInfo(0, ShopInfoData.GOOD_COIN_1, SKU_COIN_1),
+                new GoodInfo(1, ShopInfoData.GOOD_COIN_2, "com.realroadracing.speedchasinggame.coin2"),
+                new GoodInfo(2, ShopInfoData.GOOD_COIN_3, "com.realroadracing.speedchasinggame.coin3"),
+                new GoodInfo(3, ShopInfoData.GOOD_N2O_1, "com.realroadracing.speedchasinggame.n2o1"),
+                new GoodInfo(4, ShopInfoData.GOOD_N2O_2, "com.realroadracing.speedchasinggame.n2o2"),
+                new GoodInfo(5, ShopInfoData.GOOD_N2O_3, "com.realroadracing.speedchasinggame.n2o3"),
+                new GoodInfo(6, ShopInfoData.GOOD_PSCH911, SKU_CAR_2),
+                new GoodInfo(7, ShopInfoData.GOOD_GIFT_1, "com.realroadracing.speedchasinggame.gift1"),
+                new GoodInfo(8, ShopInfoData.GOOD_GIFT_2, SKU_GIFT_2),
+                new GoodInfo(9, ShopInfoData.GOOD_GIFT_3, "com.realroadracing.speedchasinggame.gift3"),
+            };
+
+            AdController adController = new GameObject("AdController").AddComponent<AdController>();
+            adController.FreeVideoCoolTime = 30f;
+            adController.videoBag = new int[] { 1000, 2, 2000, 3, 3000, 4 };
+
+            new GameObject("AudioManager").AddComponent<AudioManager>();
+
+            GiftShowManager gifts = new GameObject("GiftShowManager").AddComponent<GiftShowManager>();
+            gifts.gift_More_1 = new int[] { 3, 5000, 5 };
+            gifts.gift_More_2 = new int[] { 5, 8000, 8 };
+            gifts.gift_More_3 = new int[] { 9, 10000, 10 };
+        });
+
+        // the settings load after the SDK entry (ControllerTool) is up: unlocking the first car reports to it
+        GameSettings.isLoaded = false;
+        GameSettings.LoadData();
+
+        RegisterRewardToast();
+        PlayerLoop.Frame();
+    }
+
+    // PlatformUtil's platform (the phone's side of the pay plug-ins): null puts back the default one.
+    private static void SetPlatform(PlatformInterface platform)
+    {
+        typeof(PlatformUtil).GetField("platformImp", STATIC).SetValue(null, platform);
+    }
+
+    // The phone's pay side for a given channel: the active plug-in id and the charge orders it receives.
+    private class ChannelPlatform : PlatformEditor, PlatformInterface
+    {
+        public int payWay;
+        public int pluginId;
+        public readonly List<string[]> orders = new List<string[]>();
+
+        int PlatformInterface.Pay_GetActivePluginID() { return payWay; }
+        int PlatformInterface.Pay_GetPluginID() { return pluginId; }
+        void PlatformInterface.Pay_Order(string code, string name, string ext, string desc) { orders.Add(new[] { code, name, ext, desc }); }
+    }
+
+    private static GameObject Child(GameObject parent, string name)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.parent = parent.transform;
+        return go;
+    }
+
+    private static UILabel Label(GameObject parent, string name)
+    {
+        return Child(parent, name).AddComponent<UILabel>();
+    }
+
+    private static T Button<T>(GameObject parent, string name) where T : ImageButtonWidget
+    {
+        GameObject go = Child(parent, name);
+        go.AddComponent<UIButton>();
+        T button = go.AddComponent<T>();
+        button.imgBG = Child(go, "bg").AddComponent<UISprite>();
+        button.imgFG = Child(go, "fg").AddComponent<UISprite>();
+        if (button is LabelButtonWidget labelButton)
+        {
+            labelButton.label = Label(go, "label");
+        }
+        return button;
+    }
+
+    private static void Click(Component button)
+    {
+        UIEventListener.Get(button.gameObject).onClick(button.gameObject);
+    }
+
+    private static void RegisterRewardToast()
+    {
+        GameObject toast = new GameObject("RewardToast");
+        Resources.Register("Prefab/Component/RewardToast", toast);
+        toast.AddComponent<UIPanel>();
+        toast.AddComponent<RewardToastManager>();
+        Label(toast, "count");
+        Child(toast, "icon").AddComponent<UISprite>();
+    }
+
+    private static void RegisterBuyWithCoinDialog()
+    {
+        GameObject dialog = new GameObject("DialogBuyWithCoin");
+        Resources.Register("Prefab/Component/DialogBuyWithCoin", dialog);
+        DialogBuyWithCoinView view = dialog.AddComponent<DialogBuyWithCoinView>();
+        view.panMain = Child(dialog, "panMain");
+        view.panMain.AddComponent<SwitchScaleWidget>();
+        view.title = Label(dialog, "title");
+        view.titleCurrentCoin = Label(dialog, "titleCurrentCoin");
+        view.labelCurrentCoin = Label(dialog, "labelCurrentCoin");
+        view.titleLackCoin = Label(dialog, "titleLackCoin");
+        view.labelLackCoin = Label(dialog, "labelLackCoin");
+        view.titleSuggestCoin = Label(dialog, "titleSuggestCoin");
+        view.labelSuggestCoin = Label(dialog, "labelSuggestCoin");
+        view.btnConfirm = Button<LabelButtonWidget>(dialog, "btnConfirm");
+        view.btnCancel = Button<LabelButtonWidget>(dialog, "btnCancel");
+        view.btnVideo = Button<LabelButtonWidget>(dialog, "btnVideo");
+        dialog.AddComponent<DialogBuyWithCoinController>();
+    }
+
+    private static void RegisterSignInView()
+    {
+        GameObject root = new GameObject("ViewSignIn");
+        Resources.Register("Prefab/View/ViewSignIn", root);
+        SignInView view = root.AddComponent<SignInView>();
+        view.switchScaleArray = new SwitchScaleWidget[0];
+        view.btnSignIn = Button<ImageButtonWidget>(root, "btnSignIn");
+        view.btnDoubleSignIn = Button<ImageButtonWidget>(root, "btnDoubleSignIn");
+        view.btnClose = Button<ImageButtonWidget>(root, "btnClose");
+        view.btnAutoAlert = Button<LabelButtonWidget>(root, "btnAutoAlert");
+        view.checkAutoAlert = Child(root, "checkAutoAlert");
+        view.labelTitle = Label(root, "labelTitle");
+        view.labelGet = Label(root, "labelGet");
+        for (int i = 0; i < 7; i++)
+        {
+            view.signItem[i] = Child(root, "item" + i);
+            Child(view.signItem[i], "ImgSelected");
+            Child(view.signItem[i], "Mask");
+            view.signTime[i] = Label(root, "time" + i);
+        }
+        root.AddComponent<SignInController>();
+    }
+
+    // Opens the sign-in view from a controller, as the main menu does, and returns it.
+    private static SignInView ShowSignIn()
+    {
+        AbstractController menu = new GameObject("Menu").AddComponent<AbstractController>();
+        SignInController.ShowSignIn(menu, null);
+        PlayerLoop.Frame();
+        return UnityEngine.Object.FindObjectOfType<SignInView>();
+    }
+
+    private static float WealthMultiples()
+    {
+        return WealthLevelData.datas[WealthManager.GetWealthLevel()].multiples;
+    }
+
+    // ---- buy with coins ----
+
+    [Fact]
+    public void BuyingWithCoinsTakesTheCoinsAndGrantsTheItem()
+    {
+        StartShop();
+        GameSettings.CountCoin = 30000;
+        BuyInfo tesla = ShopInfoData.datas[ShopInfoData.GOOD_TESLA].BuyInfo;
+        Assert.Equal(1, tesla.TypeCurrency);
+        string granted = null;
+        bool failed = false;
+
+        BuyInfoModel.Buy(tesla, 2, 9999, null, msg => granted = msg, go => failed = true);
+
+        Assert.Equal(30000 - tesla.Currency, GameSettings.CountCoin);
+        Assert.Equal((30000 - tesla.Currency).ToString(), PlayerPrefs.GetString("count_coin"));
+        Assert.Equal(tesla.Desc, granted);
+        Assert.False(failed);
+        Assert.Contains("consumeGoods:Coin," + tesla.Currency + ",2,9999", UnityApiNovAcademic.Events);
+        Assert.Empty(UnityPayNovAcademic.Charges);
+    }
+
+    [Fact]
+    public void LackOfCoinsSuggestsTheSmallestCoinPackThatCoversTheGapAndBuysItWithMoney()
+    {
+        StartShop();
+        RegisterBuyWithCoinDialog();
+        BuyInfo tesla = ShopInfoData.datas[ShopInfoData.GOOD_TESLA].BuyInfo;
+        GameSettings.CountCoin = 10000;
+        string granted = null;
+        int fails = 0;
+
+        BuyInfoModel.Buy(tesla, 2, 9999, null, msg => granted = msg, go => fails++);
+        PlayerLoop.Frame();
+
+        DialogBuyWithCoinView dialog = UnityEngine.Object.FindObjectOfType<DialogBuyWithCoinView>();
+        Assert.NotNull(dialog);
+        ShopInfo coinPack = ShopInfoData.datas[ShopInfoData.GOOD_COIN_1];
+        Assert.Equal(string.Format(i18n.GetString(525), coinPack.PharseCurrency / 100f, coinPack.GoodAmountOrId), dialog.labelSuggestCoin.text);
+        Assert.Equal(10000, GameSettings.CountCoin);
+
+        // confirm: the pack is a money purchase; the billing side answers unpaid
+        Click(dialog.btnConfirm);
+        PlayerLoop.Frames(2);
+        Assert.Contains(SKU_COIN_1 + ",0,0", UnityPayNovAcademic.Charges);
+        Assert.Equal(10000, GameSettings.CountCoin);
+        Assert.Null(granted);
+        Assert.Equal(1, fails);
+
+        // again, this time the test's own call has the billing side answer paid: the pack, then the car
+        BuyInfoModel.Buy(tesla, 2, 9999, null, msg => granted = msg, go => fails++);
+        PlayerLoop.Frame();
+        dialog = UnityEngine.Object.FindObjectOfType<DialogBuyWithCoinView>();
+        UnityPayNovAcademic.PaidAnswer = true;
+        Click(dialog.btnConfirm);
+        PlayerLoop.Frames(2);
+        Assert.Equal(10000 + coinPack.GoodAmountOrId - tesla.Currency, GameSettings.CountCoin);
+        Assert.Equal(tesla.Desc, granted);
+        Assert.Equal(1, fails);
+    }
+
+    [Fact]
+    public void GetSuitedShopInfoPicksTheSmallestPackCoveringTheGapOrElseTheLargestCoinPack()
+    {
+        StartShop();
+        string coin = ShopInfoManager.ShopType.SHOP_COIN.ToString();
+        string n2o = ShopInfoManager.ShopType.SHOP_N2O.ToString();
+
+        Assert.Null(ShopInfoManager.GetSuitedShopInfo(coin, 0));
+        Assert.Equal(ShopInfoData.GOOD_COIN_1, ShopInfoManager.GetSuitedShopInfo(coin, 1).Id);
+        Assert.Equal(ShopInfoData.GOOD_COIN_1, ShopInfoManager.GetSuitedShopInfo(coin, 50000).Id);
+        Assert.Equal(ShopInfoData.GOOD_COIN_2, ShopInfoManager.GetSuitedShopInfo(coin, 50001).Id);
+        Assert.Equal(ShopInfoData.GOOD_COIN_3, ShopInfoManager.GetSuitedShopInfo(coin, 200000).Id);
+        Assert.Equal(ShopInfoData.GOOD_COIN_3, ShopInfoManager.GetSuitedShopInfo(coin, 9000000).Id);
+        Assert.Equal(ShopInfoData.GOOD_N2O_2, ShopInfoManager.GetSuitedShopInfo(n2o, 31).Id);
+        Assert.Null(ShopInfoManager.GetSuitedShopInfo(n2o, 1000));
+        Assert.Empty(ShopInfoManager.GetShopInfoByShopType("SHOP_NONE"));
+    }
+
+    // ---- buy with money ----
+
+    [Fact]
+    public void AMoneyPurchaseUnpaidGrantsNothingAndAPaidOneGrantsThePack()
+    {
+        StartShop();
+        ShopInfo n2oPack = ShopInfoManager.GetShopInfoByShopType(ShopInfoManager.ShopType.SHOP_N2O.ToString())[1];
+        int n2o = GameSettings.CountN2O;
+        string granted = null;
+        int fails = 0;
+
+        BuyInfoModel.Buy(n2oPack.BuyInfo, 3, 9999, null, msg => granted = msg, go => fails++);
+        PlayerLoop.Frames(3);
+
+        Assert.Equal(new[] { "com.realroadracing.speedchasinggame.n2o2,3,9999" }, UnityPayNovAcademic.Charges);
+        Assert.Equal(n2o, GameSettings.CountN2O);
+        Assert.Null(granted);
+        Assert.Equal(1, fails);
+        Assert.Equal(string.Empty, PlayerPrefs.GetString("IsPrice"));
+
+        UnityPayNovAcademic.PaidAnswer = true;
+        BuyInfoModel.Buy(n2oPack.BuyInfo, 3, 9999, null, msg => granted = msg, go => fails++);
+        PlayerLoop.Frames(3);
+
+        Assert.Equal(n2o + n2oPack.GoodAmountOrId, GameSettings.CountN2O);
+        Assert.Equal(string.Format(i18n.GetString(457), n2oPack.GoodAmountOrId), granted);
+        Assert.Equal(1, fails);
+        Assert.Equal("true", PlayerPrefs.GetString("IsPrice"));
+        Assert.False(UnityPayNovAcademic.PaidAnswer);
+    }
+
+    [Fact]
+    public void RestoreAsksTheBillingSideAndUnlocksTheCarsItHolds()
+    {
+        StartShop();
+        GameObject settings = new GameObject("DialogSetting");
+        settings.SetActive(false);
+        NewSettingView view = settings.AddComponent<NewSettingView>();
+
+        view.OnClickRestore(null);
+        PlayerLoop.Frames(2);
+        Assert.True(CarInfoManager.GetCarInfoById(2).IsLocked);
+
+        UnityPayNovAcademic.Purchases.Add(SKU_CAR_2);
+        view.OnClickRestore(null);
+        PlayerLoop.Frames(2);
+        Assert.False(CarInfoManager.GetCarInfoById(2).IsLocked);
+    }
+
+    // ---- pay channels ----
+
+    [Fact]
+    public void ThePayChannelChoosesItsShopTableAndThePlugInOrdersAtThatPrice()
+    {
+        StartShop();
+        ShopInfo[] baseTable = ShopInfoData.datas;
+        ChannelPlatform platform = new ChannelPlatform();
+        try
+        {
+            // editor/default channel: the base table stays
+            ShopInfoManager.PreparePayChannel();
+            Assert.Same(baseTable, ShopInfoData.datas);
+
+            platform.payWay = Payment.mmPayment;
+            SetPlatform(platform);
+            ShopInfoManager.PreparePayChannel();
+            Assert.Same(ShopInfoMMData.datas, ShopInfoData.datas);
+            Assert.Equal(ShopInfoData._ID_MAX, ShopInfoMMData.datas.Length);
+            Assert.Equal(100, ShopInfoManager.GetShopInfoByShopType(ShopInfoManager.ShopType.SHOP_COIN.ToString())[0].PharseCurrency);
+            for (int i = 0; i < ShopInfoData._ID_MAX; i++)
+            {
+                Assert.Equal(i, ShopInfoMMData.datas[i].Id);
+                Assert.Equal(baseTable[i].GoodAmountOrId, ShopInfoMMData.datas[i].GoodAmountOrId);
+            }
+
+            platform.payWay = Payment.kaixinMM;
+            platform.pluginId = 0x80000;
+            ShopInfoData.datas = baseTable;
+            ShopInfoManager.PreparePayChannel();
+            Assert.Same(ShopInfoINData.datas, ShopInfoData.datas);
+            Assert.Equal(60, ShopInfoData.datas[ShopInfoData.GOOD_COIN_1].PharseCurrency);
+
+            Payment.PayPlugin.Pay(PaymentSettings.GetPayPointFromBuyID((int)BuyFlag.BUY_COIN_4));
+            string[] order = Assert.Single(platform.orders);
+            Assert.Equal("5001", order[0]);
+            Assert.Equal(0.6, double.Parse(order[2].Split('&')[0]), 3);
+
+            platform.payWay = Payment.alixPayment;
+            ShopInfoData.datas = baseTable;
+            ShopInfoManager.PreparePayChannel();
+            Assert.Same(ShopInfoAXData.datas, ShopInfoData.datas);
+        }
+        finally
+        {
+            SetPlatform(null);
+            ShopInfoData.datas = baseTable;
+            ShopInfoManager.PreparePayChannel();
+        }
+    }
+
+    // ---- gift packs ----
+
+    [Fact]
+    public void AGiftPackGrantsItsCoinsN2OAndCarOnlyWhenPaidAndStopsAds()
+    {
+        StartShop();
+        int giftId = ShopInfoData.GOOD_GIFT_2;
+        ShopInfo gift = ShopInfoData.datas[giftId];
+        int coins = GameSettings.CountCoin;
+        int n2o = GameSettings.CountN2O;
+        GiftBuyManager manager = null;
+        PlayerLoop.Build(() =>
+        {
+            manager = new GameObject("gift2").AddComponent<GiftBuyManager>();
+            manager.giftId = giftId;
+        });
+
+        manager.Btn_BuyGift();
+        PlayerLoop.Frames(2);
+        Assert.Equal(coins, GameSettings.CountCoin);
+        Assert.False(gift.IsGot);
+        Assert.True(CarInfoManager.GetCarInfoById(5).IsLocked);
+        Assert.Equal(0, PlayerPrefs.GetInt("no_ads"));
+
+        UnityPayNovAcademic.PaidAnswer = true;
+        manager.Btn_BuyGift();
+        PlayerLoop.Frames(2);
+        Assert.Equal(coins + gift.GoodAmountOrId, GameSettings.CountCoin);
+        Assert.Equal(n2o + gift.GoodAmountOrId2, GameSettings.CountN2O);
+        Assert.False(CarInfoManager.GetCarInfoById(5).IsLocked);
+        Assert.True(gift.IsGot);
+        Assert.Equal(1, PlayerPrefs.GetInt("no_ads"));
+        Assert.True(manager == null);
+        Assert.Contains(SKU_GIFT_2 + ",2,9999", UnityPayNovAcademic.Charges);
+    }
+
+    [Fact]
+    public void TheMainMenuGiftButtonOpensItsPackAndHidesOnceBought()
+    {
+        StartShop();
+        GiftShowManager shows = GiftShowManager.instance;
+        GameObject[] packs = new GameObject[3];
+        for (int i = 0; i < 3; i++)
+        {
+            packs[i] = new GameObject("gift" + (i + 1));
+            Resources.Register("Test/gift" + (i + 1), packs[i]);
+            packs[i].AddComponent<GiftBuyManager>().giftId = ShopInfoData.GOOD_GIFT_1 + i;
+        }
+        shows.gift1 = packs[0];
+        shows.gift2 = packs[1];
+        shows.gift3 = packs[2];
+        MainView menu = null;
+        PlayerLoop.Build(() =>
+        {
+            menu = new GameObject("MainView").AddComponent<MainView>();
+            menu.btnGiftFirst = Button<LabelButtonWidget>(menu.gameObject, "btnGiftFirst");
+            menu.btnGiftSecond = Button<LabelButtonWidget>(menu.gameObject, "btnGiftSecond");
+        });
+        PlayerLoop.Frame();
+        Assert.True(menu.btnGiftFirst.gameObject.activeSelf);
+
+        // the random pick for a new player is one of the three packs
+        shows.ShowGiftPopup(-1, null);
+        Assert.True(GiftShowManager.giftBagObj == null || GiftShowManager.giftBagObj.GetComponent<GiftBuyManager>().giftId >= ShopInfoData.GOOD_GIFT_1);
+        if (GiftShowManager.giftBagObj != null)
+        {
+            UnityEngine.Object.Destroy(GiftShowManager.giftBagObj);
+            GiftShowManager.giftBagObj = null;
+            PlayerLoop.Frame();
+        }
+
+        Click(menu.btnGiftFirst);
+        GiftBuyManager pack = GiftShowManager.giftBagObj.GetComponent<GiftBuyManager>();
+        Assert.Equal(ShopInfoData.GOOD_GIFT_1, pack.giftId);
+        int coins = GameSettings.CountCoin;
+
+        UnityPayNovAcademic.PaidAnswer = true;
+        pack.Btn_BuyGift();
+        PlayerLoop.Frames(2);
+        Assert.Equal(coins + ShopInfoData.datas[ShopInfoData.GOOD_GIFT_1].GoodAmountOrId, GameSettings.CountCoin);
+        Assert.False(CarInfoManager.GetCarInfoById(3).IsLocked);
+        Assert.False(menu.btnGiftFirst.gameObject.activeSelf);
+        Assert.True(menu.btnGiftSecond.gameObject.activeSelf);
+        Assert.Equal(0, PlayerPrefs.GetInt("no_ads"));
+    }
+
+    [Fact]
+    public void TheVideoGiftBagAsksForAnAdAndGrantsNothingWithoutOne()
+    {
+        StartShop();
+        GiftBuyManager bag = null;
+        PlayerLoop.Build(() =>
+        {
+            bag = new GameObject("giftVideo").AddComponent<GiftBuyManager>();
+            bag.giftId = -1;
+            bag.bags = new[] { new GameObject("bag0"), new GameObject("bag1"), new GameObject("bag2") };
+        });
+        bag.ShowVideoBagById(1);
+        int coins = GameSettings.CountCoin;
+
+        bag.Btn_VideoBag();
+        PlayerLoop.Frames(2);
+
+        Assert.Contains("newShowAd:" + (int)AdTool.AdShowType.VideoAd14 + ",2", UnityApiNovAcademic.Events);
+        Assert.Equal(coins, GameSettings.CountCoin);
+        Assert.True(bag != null);
+    }
+
+    // ---- N2O shop ----
+
+    [Fact]
+    public void FreeN2OByVideoNeedsAWatchedAdAndCoolsDownAfterTheSecond()
+    {
+        StartShop();
+        StoreN20Manager shop = null;
+        PlayerLoop.Build(() =>
+        {
+            GameObject go = new GameObject("StoreN20");
+            shop = go.AddComponent<StoreN20Manager>();
+            shop.N20Shop = new GameObject("N20Shop");
+            shop.CoolTime = new GameObject("CoolTime").AddComponent<UILabel>();
+            shop.VideoButton = new GameObject("VideoButton").AddComponent<UIButton>();
+            shop.Button_1 = new GameObject("Button_1");
+            shop.Button_2 = new GameObject("Button_2");
+        });
+        shop.ShowN20Store();
+        int n2o = GameSettings.CountN2O;
+
+        // no ad is ready: nothing
+        shop.WatchVideoNitro();
+        PlayerLoop.Frames(2);
+        Assert.Equal(n2o, GameSettings.CountN2O);
+        Assert.Equal(1, shop.index);
+        Assert.Equal("Free", shop.CoolTime.text);
+
+        // the test's own call answers each ad as watched to the end: +2, then +3 and the cool-down
+        shop.WatchVideoNitro();
+        AndroidJNIHost.UnitySendMessage("AdVedioCallBack", "handleResult", "1");
+        PlayerLoop.Frames(2);
+        Assert.Equal(n2o + 2, GameSettings.CountN2O);
+        Assert.Equal(2, PlayerPrefs.GetInt("saveindex_n20"));
+        Assert.True(shop.VideoButton.enabled);
+
+        shop.WatchVideoNitro();
+        AndroidJNIHost.UnitySendMessage("AdVedioCallBack", "handleResult", "1");
+        PlayerLoop.Frames(2);
+        Assert.Equal(n2o + 5, GameSettings.CountN2O);
+        Assert.Equal(1, shop.index);
+        DateTime until = DateTime.Parse(PlayerPrefs.GetString("savedata_n20"));
+        Assert.InRange((until - DateTime.Now).TotalMinutes, 29, 30.1);
+        Assert.False(shop.VideoButton.enabled);
+        Assert.False(shop.Button_1.activeSelf);
+        Assert.NotEqual("Free", shop.CoolTime.text);
+        Assert.StartsWith("00:29", shop.CoolTime.text);
+    }
+
+    [Fact]
+    public void TheN2OShopSellsItsPacksAsMoneyPurchases()
+    {
+        StartShop();
+        StoreN20Manager shop = null;
+        PlayerLoop.Build(() =>
+        {
+            shop = new GameObject("StoreN20").AddComponent<StoreN20Manager>();
+            shop.interFaceID = 2;
+            shop.N20Shop = new GameObject("N20Shop");
+            shop.CoolTime = new GameObject("CoolTime").AddComponent<UILabel>();
+            shop.VideoButton = new GameObject("VideoButton").AddComponent<UIButton>();
+            shop.Button_1 = new GameObject("Button_1");
+            shop.Button_2 = new GameObject("Button_2");
+        });
+        int n2o = GameSettings.CountN2O;
+
+        shop.BuyNitro_3();
+        PlayerLoop.Frames(2);
+        Assert.Equal(n2o, GameSettings.CountN2O);
+
+        UnityPayNovAcademic.PaidAnswer = true;
+        shop.BuyNitro_3();
+        PlayerLoop.Frames(2);
+        Assert.Equal(n2o + ShopInfoData.datas[ShopInfoData.GOOD_N2O_3].GoodAmountOrId, GameSettings.CountN2O);
+    }
+
+    // ---- coin shop and shop list item ----
+
+    [Fact]
+    public void TheCoinShopSellsItsPacksAndGivesNoFreeCoinsWithoutAnAd()
+    {
+        StartShop();
+        StoreCoinManager shop = null;
+        PlayerLoop.Build(() =>
+        {
+            shop = new GameObject("StoreCoin").AddComponent<StoreCoinManager>();
+            shop.interFaceID = 2;
+            shop.CoinShop = new GameObject("CoinShop");
+            shop.CoolTime = new GameObject("CoolTime").AddComponent<UILabel>();
+            shop.VideoButton = new GameObject("VideoButton").AddComponent<UIButton>();
+            shop.Button_1 = new GameObject("Button_1");
+            shop.Button_2 = new GameObject("Button_2");
+        });
+        shop.CoinShop.SetActive(false);
+        shop.ShowStoreCoin();
+        Assert.True(shop.CoinShop.activeSelf);
+        int coins = GameSettings.CountCoin;
+
+        shop.WatchVideoCoin();
+        PlayerLoop.Frames(2);
+        Assert.Contains("newShowAd:" + (int)AdTool.AdShowType.VideoAd03 + ",9999", UnityApiNovAcademic.Events);
+        Assert.Equal(coins, GameSettings.CountCoin);
+        Assert.Equal("Free", shop.CoolTime.text);
+
+        shop.BuyCoin_2();
+        PlayerLoop.Frames(2);
+        Assert.Equal(coins, GameSettings.CountCoin);
+
+        UnityPayNovAcademic.PaidAnswer = true;
+        shop.BuyCoin_2();
+        PlayerLoop.Frames(2);
+        Assert.Equal(coins + ShopInfoData.datas[ShopInfoData.GOOD_COIN_2].GoodAmountOrId, GameSettings.CountCoin);
+        Assert.Contains("com.realroadracing.speedchasinggame.coin2,2,9999", UnityPayNovAcademic.Charges);
+
+        // a second watched video (answered by the test's own call) starts the cool-down
+        shop.WatchVideoCoin();
+        AndroidJNIHost.UnitySendMessage("AdVedioCallBack", "handleResult", "1");
+        PlayerLoop.Frames(2);
+        shop.WatchVideoCoin();
+        AndroidJNIHost.UnitySendMessage("AdVedioCallBack", "handleResult", "1");
+        PlayerLoop.Frames(2);
+        Assert.Equal(coins + ShopInfoData.datas[ShopInfoData.GOOD_COIN_2].GoodAmountOrId + shop.videoCoins[0] + shop.videoCoins[1], GameSettings.CountCoin);
+        Assert.False(shop.VideoButton.enabled);
+    }
+
+    [Fact]
+    public void AShopItemShowsItsPackAndBuysIt()
+    {
+        StartShop();
+        GameObject prefab = new GameObject("ItemNewStoreGoodsCoin");
+        Resources.Register("Prefab/Component/ItemNewStoreGoodsCoin", prefab);
+        prefab.AddComponent<UIButton>();
+        ItemNewStoreGoodsWidget widget = prefab.AddComponent<ItemNewStoreGoodsWidget>();
+        widget.labelItem = Label(prefab, "labelItem");
+        widget.labelPurchase = Label(prefab, "labelPurchase");
+        widget.widgetBenefit = Child(prefab, "widgetBenefit");
+        widget.labelBenefitHint = Label(prefab, "labelBenefitHint");
+        GameObject toast = new GameObject("Toast");
+        Resources.Register("Prefab/Component/Toast", toast);
+        toast.AddComponent<ToastWidget>().label = Label(toast, "label");
+
+        ShopInfo pack = ShopInfoData.datas[ShopInfoData.GOOD_COIN_1];
+        int updates = 0;
+        ItemNewStoreGoodsWidget item = ItemNewStoreGoodsWidget.Create(null, GameObject.FindGameObjectWithTag("PanelRoot"), pack, 0, go => updates++);
+        PlayerLoop.Frame();
+        Assert.Equal("x" + pack.GoodAmountOrId, item.labelItem.text);
+        Assert.Equal(string.Format(i18n.GetString(StringName.SHOP_BUY), pack.PharseCurrency / 100f), item.labelPurchase.text);
+        Assert.False(item.widgetBenefit.activeSelf);
+        int coins = GameSettings.CountCoin;
+
+        Click(item);
+        PlayerLoop.Frames(2);
+        Assert.Equal(coins, GameSettings.CountCoin);
+        Assert.Equal(0, updates);
+
+        UnityPayNovAcademic.PaidAnswer = true;
+        Click(item);
+        PlayerLoop.Frames(2);
+        Assert.Equal(coins + pack.GoodAmountOrId, GameSettings.CountCoin);
+        Assert.Equal(1, updates);
+        Assert.Equal(string.Format(i18n.GetString(453), pack.GoodAmountOrId), UnityEngine.Object.FindObjectOfType<ToastWidget>().label.text);
+    }
+
+    // ---- daily sign-in ----
+
+    [Fact]
+    public void SigningInTodayGrantsTheFirstDaysRewardAndSavesTheRun()
+    {
+        StartShop();
+        RegisterSignInView();
+        int coins = GameSettings.CountCoin;
+
+        SignInView view = ShowSignIn();
+        Assert.True(view.btnSignIn.gameObject.activeSelf);
+        Assert.Equal(0, view.doubleCount);
+        Assert.Equal(i18n.GetString((int)ConstStringKey.SIGNIN_TITLE), view.labelTitle.text);
+
+        // the double-reward button asks for an ad; none is ready: nothing
+        Click(view.btnDoubleSignIn);
+        PlayerLoop.Frames(2);
+        Assert.Contains("newShowAd:" + (int)AdTool.AdShowType.VideoAd12 + ",9999", UnityApiNovAcademic.Events);
+        Assert.Equal(coins, GameSettings.CountCoin);
+
+        Click(view.btnSignIn);
+        PlayerLoop.Frame();
+
+        DailyInfo day1 = DailyInfoData.datas[0];
+        Assert.Equal(TypeInfoData.TYPE_COIN, day1.GoodType.Id);
+        Assert.Equal(coins + (int)(day1.GoodCount * WealthMultiples()), GameSettings.CountCoin);
+        Assert.Equal(DateTime.Now.Date.ToString(), PlayerPrefs.GetString("signin_date_time"));
+        Assert.Equal(0, PlayerPrefs.GetInt("count_signin"));
+        Assert.Equal(1, PlayerPrefs.GetInt("count_signin_continue"));
+        Assert.False(view.btnSignIn.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void SigningInAgainTheSameDayGrantsNothing()
+    {
+        StartShop();
+        RegisterSignInView();
+        SignInView view = ShowSignIn();
+        Click(view.btnSignIn);
+        PlayerLoop.Frame();
+        int coins = GameSettings.CountCoin;
+        int n2o = GameSettings.CountN2O;
+        UnityEngine.Object.Destroy(view.gameObject);
+        PlayerLoop.Frame();
+
+        view = ShowSignIn();
+
+        Assert.False(view.btnSignIn.gameObject.activeSelf);
+        Assert.Equal(coins, GameSettings.CountCoin);
+        Assert.Equal(n2o, GameSettings.CountN2O);
+        Assert.Equal(0, GameSettings.CountSignIn);
+    }
+
+    [Fact]
+    public void SigningInTheNextDayGrantsTheNextDaysReward()
+    {
+        StartShop();
+        RegisterSignInView();
+        GameSettings.SignInDataTime = DateTime.Now.Date.AddDays(-1).ToString();
+        GameSettings.CountSignIn = 0;
+        GameSettings.CountSigninContinue = 1;
+        int n2o = GameSettings.CountN2O;
+
+        SignInView view = ShowSignIn();
+        Assert.Equal(1, view.doubleCount);
+        Click(view.btnSignIn);
+        PlayerLoop.Frame();
+
+        DailyInfo day2 = DailyInfoData.datas[1];
+        Assert.Equal(TypeInfoData.TYPE_N2O, day2.GoodType.Id);
+        Assert.Equal(n2o + (int)(day2.GoodCount * WealthMultiples()), GameSettings.CountN2O);
+        Assert.Equal(1, GameSettings.CountSignIn);
+        Assert.Equal(2, GameSettings.CountSigninContinue);
+    }
+
+    [Fact]
+    public void TheSignInDayWrapsAfterTheSeventhAndRestartsAfterAGap()
+    {
+        StartShop();
+        RegisterSignInView();
+        Assert.Equal(7, DailyInfoData.datas.Length);
+
+        // yesterday was the seventh day: today is the first again
+        GameSettings.SignInDataTime = DateTime.Now.Date.AddDays(-1).ToString();
+        GameSettings.CountSignIn = 6;
+        GameSettings.CountSigninContinue = 7;
+        SignInView view = ShowSignIn();
+        Assert.Equal(0, view.doubleCount);
+        Click(view.btnSignIn);
+        PlayerLoop.Frame();
+        Assert.Equal(0, GameSettings.CountSignIn);
+        Assert.Equal(8, GameSettings.CountSigninContinue);
+        UnityEngine.Object.Destroy(view.gameObject);
+        PlayerLoop.Frame();
+
+        // a day missed: back to the first day and a run of one
+        GameSettings.SignInDataTime = DateTime.Now.Date.AddDays(-2).ToString();
+        GameSettings.CountSignIn = 3;
+        view = ShowSignIn();
+        Assert.Equal(0, view.doubleCount);
+        Assert.True(view.btnSignIn.gameObject.activeSelf);
+        Click(view.btnSignIn);
+        PlayerLoop.Frame();
+        Assert.Equal(1, GameSettings.CountSigninContinue);
+    }
+
+    [Fact]
+    public void TheAutoAlertBoxSwitchesTheDailyCheckinAutoAlert()
+    {
+        StartShop();
+        RegisterSignInView();
+        Assert.Equal((int)ObscuredDailyCheckinAutoAlert.Open, GameSettings.DailyCheckinAutoAlert);
+        SignInView view = ShowSignIn();
+        Assert.True(view.checkAutoAlert.activeSelf);
+
+        Click(view.btnAutoAlert);
+        Assert.Equal((int)ObscuredDailyCheckinAutoAlert.Disable, PlayerPrefs.GetInt("daily_checkin_auto_alert"));
+        Assert.False(view.checkAutoAlert.activeSelf);
+
+        Click(view.btnAutoAlert);
+        Assert.Equal((int)ObscuredDailyCheckinAutoAlert.Open, GameSettings.DailyCheckinAutoAlert);
+        Assert.True(view.checkAutoAlert.activeSelf);
+    }
+
+    // ---- SDK start-up ----
+
+    [Fact]
+    public void TheSdksStartThroughControllerToolAndNeverGrantOnTheirOwn()
+    {
+        StartShop();
+
+        Assert.Equal("PayCallback", UnityPayNovAcademic.HandleName);
+        Assert.Equal("AdVedioCallBack", UnityApiNovAcademic.HandleName);
+        Assert.Equal(AndroidJavaClass.Activity, UnityPayNovAcademic.Activity.JavaClassName);
+        Assert.NotNull(AdPayCallback.Instance);
+        Assert.NotNull(AdVedioCallBack.Instance);
+
+        bool rewarded = false;
+        AdTool.ShowAdAndVideo(AdTool.AdShowType.VideoAd01, 9999, () => rewarded = true);
+        PlayerLoop.Frames(2);
+        Assert.False(rewarded);
+
+        // no_ads stops the delayed ads from being asked for at all
+        PlayerPrefs.SetInt("no_ads", 1);
+        UnityApiNovAcademic.Events.Clear();
+        ControllerTool.Instance.StartCoroutine(AdTool.ShowAdAndVideoDelay(AdTool.AdShowType.TableScreenAd01, 0.1f));
+        PlayerLoop.Frames(10);
+        Assert.Empty(UnityApiNovAcademic.Events);
+    }
+}

@@ -1,7 +1,7 @@
 /// <summary>
 /// 支付宝/微信渠道（Payment.alixPayment、wxPayment）的商品表：与 ShopInfoData 相同的商品（同样的 id 顺序），价格为本渠道的价格
 /// </summary>
-public class ShopInfoAXData
+public class ShopInfoAXData : ShopInfoChannelData
 {
 	/// <summary>
 	/// 本渠道现金商品的价格：商品 id，价格。第三方支付按分计价，与基础表相同
@@ -32,25 +32,5 @@ public class ShopInfoAXData
 	/// <summary>
 	/// 配置表中的配置的内容
 	/// </summary>
-	public static ShopInfo[] datas;
-
-	static ShopInfoAXData()
-	{
-		datas = new ShopInfo[ShopInfoData._ID_MAX];
-		for (int i = 0; i < datas.Length; i++)
-		{
-			ShopInfo info = ShopInfoData.datas[i];
-			int price = info.PharseCurrency;
-			for (int j = 0; j < prices.GetLength(0); j++)
-			{
-				if (prices[j, 0] == info.Id)
-				{
-					price = prices[j, 1];
-				}
-			}
-			datas[i] = new ShopInfo(info.Id, info.GID, info.GoodNameId, info.ShopType, info.Platform, info.CanBuyMulti ? 1 : 0,
-				info.PharseType.Id, price, info.Discount, info.GoodType.Id, info.GoodAmountOrId,
-				info.GoodType2.Id, info.GoodAmountOrId2, null, null, info.DescId, null, info.HintId, info.HintId);
-		}
-	}
+	public static readonly ShopInfo[] datas = CreateDatas(prices);
 }

@@ -1,7 +1,7 @@
 /// <summary>
 /// 海外渠道（Payment.kaixinMM）的商品表：与 ShopInfoData 相同的商品（同样的 id 顺序），价格为本渠道的价格
 /// </summary>
-public class ShopInfoINData
+public class ShopInfoINData : ShopInfoChannelData
 {
 	/// <summary>
 	/// 本渠道现金商品的价格：商品 id，价格。美元价格（美分），见 PaymentSettings.PayPointInfo_IN；没有计费点的商品沿用基础表价格
@@ -32,25 +32,5 @@ public class ShopInfoINData
 	/// <summary>
 	/// 配置表中的配置的内容
 	/// </summary>
-	public static ShopInfo[] datas;
-
-	static ShopInfoINData()
-	{
-		datas = new ShopInfo[ShopInfoData._ID_MAX];
-		for (int i = 0; i < datas.Length; i++)
-		{
-			ShopInfo info = ShopInfoData.datas[i];
-			int price = info.PharseCurrency;
-			for (int j = 0; j < prices.GetLength(0); j++)
-			{
-				if (prices[j, 0] == info.Id)
-				{
-					price = prices[j, 1];
-				}
-			}
-			datas[i] = new ShopInfo(info.Id, info.GID, info.GoodNameId, info.ShopType, info.Platform, info.CanBuyMulti ? 1 : 0,
-				info.PharseType.Id, price, info.Discount, info.GoodType.Id, info.GoodAmountOrId,
-				info.GoodType2.Id, info.GoodAmountOrId2, null, null, info.DescId, null, info.HintId, info.HintId);
-		}
-	}
+	public static readonly ShopInfo[] datas = CreateDatas(prices);
 }

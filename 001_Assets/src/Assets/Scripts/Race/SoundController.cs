@@ -60,6 +60,8 @@ public class SoundController : MonoBehaviour
     private AudioSource resumeAudio;
 
     private float targetVolume;
+    private bool backgroundPaused;
+    private bool playBackPaused;
     private WMCar watchCar;
 
     void Awake()
@@ -147,7 +149,7 @@ public class SoundController : MonoBehaviour
             backgroundAudio.clip = Res.BackgroundMusic;
         if (restart || !backgroundAudio.isPlaying)
         {
-            backgroundAudio.Stop();
+            StopBackgroundMusic();
             backgroundAudio.volume = 0;
             backgroundAudio.Play();
         }
@@ -155,18 +157,27 @@ public class SoundController : MonoBehaviour
 
     public void PauseBackgroundMusic()
     {
-        backgroundAudio.Pause();
+        if (backgroundAudio.isPlaying)
+        {
+            backgroundAudio.Pause();
+            backgroundPaused = true;
+        }
     }
 
+    /// <summary>
+    /// 继续播放暂停了的背景音乐
+    /// </summary>
     public void ResumeBackgroundMusic()
     {
-        if (MusicOn && backgroundAudio.clip != null)
+        if (backgroundPaused && MusicOn)
             backgroundAudio.Play();
+        backgroundPaused = false;
     }
 
     public void StopBackgroundMusic()
     {
         backgroundAudio.Stop();
+        backgroundPaused = false;
     }
 
     /// <summary>
@@ -188,7 +199,7 @@ public class SoundController : MonoBehaviour
         playBackAudio.clip = playBackMusic != null ? playBackMusic : (Res != null ? Res.BackgroundMusic : null);
         if (restart || !playBackAudio.isPlaying)
         {
-            playBackAudio.Stop();
+            StopPlayBackMusic();
             playBackAudio.volume = 0;
             playBackAudio.Play();
         }
@@ -196,18 +207,27 @@ public class SoundController : MonoBehaviour
 
     public void PausePlayBackMusic()
     {
-        playBackAudio.Pause();
+        if (playBackAudio.isPlaying)
+        {
+            playBackAudio.Pause();
+            playBackPaused = true;
+        }
     }
 
+    /// <summary>
+    /// 继续播放暂停了的回放音乐
+    /// </summary>
     public void ResumePlayBackMusic()
     {
-        if (MusicOn && playBackAudio.clip != null)
+        if (playBackPaused && MusicOn)
             playBackAudio.Play();
+        playBackPaused = false;
     }
 
     public void StopPlayBackMusic()
     {
         playBackAudio.Stop();
+        playBackPaused = false;
     }
 
     #endregion

@@ -3,8 +3,8 @@
 /// </summary>
 public enum ConstStringKey
 {
-    SIGNIN_TITLE = 600,
-    SIGNIN_GET = 601,
-    WEALTH_LEVEL_CURRENT = 602,
-    WEALTH_LEVEL_NEXT = 603,
+    SIGNIN_TITLE = 770,
+    SIGNIN_GET = 771,
+    WEALTH_LEVEL_CURRENT = 772,
+    WEALTH_LEVEL_NEXT = 773,
 }

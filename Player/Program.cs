@@ -14,7 +14,7 @@ public static class Program
         bool loaded = PlayerLoop.RunUntil(() =>
         {
             string progress = view.labelProgress.text;
-            if (progress != shown)
+            if (progress != shown && !string.IsNullOrEmpty(progress))
             {
                 shown = progress;
                 Console.WriteLine("screen: " + view.labelLoading.text + " " + progress);

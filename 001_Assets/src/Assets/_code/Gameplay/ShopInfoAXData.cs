@@ -4,33 +4,7 @@
 public class ShopInfoAXData : ShopInfoChannelData
 {
 	/// <summary>
-	/// 本渠道现金商品的价格：商品 id，价格。第三方支付按分计价，与基础表相同
+	/// 配置表中的配置的内容。第三方支付按分计价，与基础表相同
 	/// </summary>
-	private static readonly int[,] prices = new int[,]
-	{
-		{ ShopInfoData.GOOD_COIN_1, 99 },
-		{ ShopInfoData.GOOD_COIN_2, 199 },
-		{ ShopInfoData.GOOD_COIN_3, 299 },
-		{ ShopInfoData.GOOD_N2O_1, 99 },
-		{ ShopInfoData.GOOD_N2O_2, 199 },
-		{ ShopInfoData.GOOD_N2O_3, 299 },
-		{ ShopInfoData.GOOD_PSCH911, 99 },
-		{ ShopInfoData.GOOD_ASTNV8, 199 },
-		{ ShopInfoData.GOOD_FERRARILA, 299 },
-		{ ShopInfoData.GOOD_LAMBOVEN, 399 },
-		{ ShopInfoData.GOOD_PAGANI, 499 },
-		{ ShopInfoData.GOOD_KONEI, 599 },
-		{ ShopInfoData.GOOD_LYKAN, 799 },
-		{ ShopInfoData.GOOD_SHELBY, 999 },
-		{ ShopInfoData.GOOD_PNT_ALL, 299 },
-		{ ShopInfoData.GOOD_GIFT_1, 299 },
-		{ ShopInfoData.GOOD_GIFT_2, 199 },
-		{ ShopInfoData.GOOD_GIFT_3, 1499 },
-		{ ShopInfoData.GOOD_COIN_4, 299 },
-	};
-
-	/// <summary>
-	/// 配置表中的配置的内容
-	/// </summary>
-	public static readonly ShopInfo[] datas = CreateDatas(prices);
+	public static readonly ShopInfo[] datas = CreateDatas(null, false);
 }

@@ -3,15 +3,20 @@
 /// </summary>
 public class ShopInfoChannelData
 {
-	/// <param name="prices">本渠道现金商品的价格：商品 id，价格</param>
-	protected static ShopInfo[] CreateDatas(int[,] prices)
+	/// <param name="prices">本渠道现金商品的价格：商品 id，价格（分）；没有列出的沿用基础表价格</param>
+	/// <param name="roundToYuan">计费点只能按整元计价时，现金商品的价格（分）向上取整到元</param>
+	protected static ShopInfo[] CreateDatas(int[,] prices, bool roundToYuan)
 	{
 		ShopInfo[] datas = new ShopInfo[ShopInfoData._ID_MAX];
 		for (int i = 0; i < datas.Length; i++)
 		{
 			ShopInfo info = ShopInfoData.datas[i];
 			int price = info.PharseCurrency;
-			for (int j = 0; j < prices.GetLength(0); j++)
+			if (roundToYuan && info.PharseType.Id == TypeInfoData.TYPE_RMB)
+			{
+				price = (price + 99) / 100 * 100;
+			}
+			for (int j = 0; prices != null && j < prices.GetLength(0); j++)
 			{
 				if (prices[j, 0] == info.Id)
 				{

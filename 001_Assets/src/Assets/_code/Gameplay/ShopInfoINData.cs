@@ -32,5 +32,5 @@ public class ShopInfoINData : ShopInfoChannelData
 	/// <summary>
 	/// 配置表中的配置的内容
 	/// </summary>
-	public static readonly ShopInfo[] datas = CreateDatas(prices);
+	public static readonly ShopInfo[] datas = CreateDatas(prices, false);
 }

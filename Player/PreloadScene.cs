@@ -7,6 +7,8 @@ public static class PreloadScene
     public static PreloadView Build()
     {
         MeldaLioSdk.NativeSdks.Install();
+        Prefabs.Register();
+        Scenes.Register();
         PreloadView view = null;
         PlayerLoop.Build(() =>
         {

@@ -122,3 +122,18 @@ public class UIButtonScale : MonoBehaviour
         TweenScale.Begin(tweenTarget.gameObject, duration, scale).method = UITweener.Method.EaseInOut;
     }
 }
+
+// The editor's way to wire a button to a method: a click sends functionName to target (the button
+// itself when none is set). In this stand-in the click is the listener's onClick, which it joins.
+public class UIButtonMessage : MonoBehaviour
+{
+    public GameObject target;
+    public string functionName;
+
+    void Awake() { UIEventListener.Get(gameObject).onClick += Send; }
+
+    void Send(GameObject go)
+    {
+        if (enabled && !string.IsNullOrEmpty(functionName)) (target != null ? target : gameObject).SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+    }
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+using Xunit;
+
+// Starts the game as the Player does, on the Player's own prefabs and scenes, and plays the user's
+// part: clicks as NGUI's camera sends them.
+public static class Play
+{
+    // An empty scene set with the game's prefabs and scenes registered and empty PlayerPrefs.
+    public static void Fresh()
+    {
+        PlayerLoop.Reset();
+        PlayerPrefs.DeleteAll();
+        GameSettings.isLoaded = false;
+        MeldaLioSdk.NativeSdks.Install();
+        Prefabs.Register();
+        Scenes.Register();
+    }
+
+    // From the Preload scene to MainScene, as the Player starts, and frames until its first screen shows.
+    public static void ToMainScene()
+    {
+        PlayerLoop.Reset();
+        GameSettings.isLoaded = false;
+        PreloadScene.Build();
+        Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == "MainScene", 300));
+        PlayerLoop.Frames(3);
+    }
+
+    public static void Click(Component button)
+    {
+        Click(button.gameObject);
+    }
+
+    public static void Click(GameObject go)
+    {
+        UIEventListener listener = UIEventListener.Get(go);
+        Assert.NotNull(listener.onClick);
+        listener.onClick(go);
+    }
+}

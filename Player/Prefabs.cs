@@ -32,6 +32,10 @@ public static partial class Prefabs
     static partial void RegisterResult();
     static partial void RegisterOnline();
 
+    // The exam's grade-up panel (GradeResult), which the result view (NewViewResult) holds: built by
+    // the exam's file, called by the result's.
+    static partial void BuildGradeResult(GameObject resultRoot);
+
     // ---- building blocks ----
 
     // A prefab: registered before any script is added, so that its scripts don't wake.

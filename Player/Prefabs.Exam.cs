@@ -53,12 +53,14 @@ public static partial class Prefabs
         Fill(Prefab("Prefab/Component/ItemExam", "ItemExam").AddComponent<ItemExamWidget>());
     }
 
-    // The grade-up part of the result view: the container of the result's own panels, the "grade
-    // reached" toast (PanGradeSuccess) and the rewards' count-up (PanGradeShowResult).
+    // The grade-up part of the result view: the container of the result's own panels (its child
+    // "container" if it has one), the "grade reached" toast (PanGradeSuccess) and the rewards'
+    // count-up (PanGradeShowResult).
     static partial void BuildGradeResult(GameObject resultRoot)
     {
         GradeResult gradeResult = resultRoot.AddComponent<GradeResult>();
-        gradeResult.container = Child(resultRoot, "container");
+        Transform container = resultRoot.transform.Find("container");
+        gradeResult.container = container != null ? container.gameObject : Child(resultRoot, "container");
 
         PanGradeSuccess success = gradeResult.panGradeSuccess = Add<PanGradeSuccess>(resultRoot, "PanGradeSuccess");
         Fill(success);

@@ -143,7 +143,7 @@ public static partial class Prefabs
         drawer.playOnStart = false;
         drawer.positionOffSetIn = new Vector2(0f, -100f);
         drawer.positionOffSetOut = new Vector2(0f, 400f);
-        anchor.pixelOffset = drawer.positionOffSetIn;
+        anchor.pixelOffset = drawer.positionOffSetOut;
         return drawer;
     }
 }

@@ -23,11 +23,38 @@ public static class Program
         }, 600);
 
         Console.WriteLine("scene: " + (loaded ? Application.loadedLevelName : "MainScene not loaded"));
+        if (loaded) PrintLevelMap();
         Console.WriteLine("coins: " + GameSettings.CountCoin);
         Console.WriteLine("N2O: " + GameSettings.CountN2O);
         Console.WriteLine("first launch: " + GameSettings.FirstLaunchTime);
         Console.WriteLine("hero: " + GameSettings.HeroName);
         Console.WriteLine("saved in: " + Application.persistentDataPath);
         return loaded ? 0 : 1;
+    }
+
+    // The first screen, the level map: the chapter shown (GameSettings.IndexLevelPage), its title and
+    // its levels as their widgets show them.
+    static void PrintLevelMap()
+    {
+        ItemChapterWidget chapter = null;
+        PlayerLoop.RunUntil(() =>
+        {
+            LevelView map = LevelInfoController.instance != null ? LevelInfoController.instance.GetComponent<LevelView>() : null;
+            if (map == null || !map.gameObject.activeInHierarchy) return false;
+            chapter = Array.Find(map.GetComponentsInChildren<ItemChapterWidget>(true), c => c.ChapterInfo.Id == GameSettings.IndexLevelPage);
+            return chapter != null && chapter.NewItemLevelList.Count > 0;
+        }, 120);
+        if (chapter == null || chapter.NewItemLevelList.Count == 0)
+        {
+            Console.WriteLine("screen: level map not shown");
+            return;
+        }
+        Console.WriteLine("screen: level map (" + LevelInfoController.instance.name + ")");
+        Console.WriteLine("chapter: " + chapter.labelTitle.text);
+        foreach (NewItemLevelWidget level in chapter.NewItemLevelList)
+        {
+            Console.WriteLine("  " + level.labelIndex.text + " " + level.labelTrack.text + " / " + level.labelMode.text
+                + (level.imgLock.activeSelf ? " (locked)" : ""));
+        }
     }
 }

@@ -28,6 +28,7 @@ public static partial class Scenes
         panelRoot.AddComponent<UIPanel>();
         GameObject uiCamera = Prefabs.Child(uiRoot, "Camera");
         uiCamera.AddComponent<Camera>();
+        BuildCommon(uiRoot);
 
         GameObject common = new GameObject("CommonController");
         CarShowWidget carShow = Prefabs.Add<CarShowWidget>(common, "CarShow");

@@ -1,0 +1,68 @@
+// The shop's prefabs: the daily sign-in, the shop list items, the gift packs and the video gift bag,
+// the gift dialog, the pay result object and the corner mark.
+using UnityEngine;
+
+public static partial class Prefabs
+{
+    static partial void RegisterShop()
+    {
+        GameObject signIn = Prefab("Prefab/View/ViewSignIn", "ViewSignIn");
+        SignInView signInView = signIn.AddComponent<SignInView>();
+        for (int i = 0; i < signInView.signItem.Length; i++)
+        {
+            signInView.signItem[i] = Child(signIn, "item" + i);
+            Child(signInView.signItem[i], "ImgSelected");
+            Child(signInView.signItem[i], "Mask");
+            signInView.signTime[i] = Add<UILabel>(signInView.signItem[i], "time");
+        }
+        Fill(signInView);
+        signInView.switchScaleArray = new SwitchScaleWidget[] { signInView.panItem.AddComponent<SwitchScaleWidget>() };
+        signIn.AddComponent<SignInController>();
+
+        StoreItem("ItemNewStoreGoodsCoin");
+        StoreItem("ItemNewStoreGoodsN2O");
+
+        for (int i = 0; i < 3; i++)
+        {
+            GameObject gift = Prefab("Prefab/Component/gift" + (i + 1), "gift" + (i + 1));
+            gift.AddComponent<UIPanel>();
+            GiftBuyManager pack = gift.AddComponent<GiftBuyManager>();
+            pack.giftId = ShopInfoData.GOOD_GIFT_1 + i;
+            Wire(Button<ImageButtonWidget>(gift, "btnBuy").gameObject, gift, "Btn_BuyGift");
+            Wire(Button<ImageButtonWidget>(gift, "btnCancel").gameObject, gift, "Btn_Cancel");
+        }
+
+        GameObject video = Prefab("Prefab/Component/giftVideo", "giftVideo");
+        video.AddComponent<UIPanel>();
+        GiftBuyManager bag = video.AddComponent<GiftBuyManager>();
+        bag.giftId = -1;
+        bag.bags = new GameObject[3];
+        for (int i = 0; i < bag.bags.Length; i++)
+        {
+            bag.bags[i] = Child(video, "bag" + i);
+            bag.bags[i].SetActive(false);
+            Wire(Button<ImageButtonWidget>(bag.bags[i], "btnVideo").gameObject, video, "Btn_VideoBag");
+        }
+        Wire(Button<ImageButtonWidget>(video, "btnCancel").gameObject, video, "Btn_Cancel");
+
+        GameObject giftDialog = Prefab("Prefab/Component/DialogGift", "DialogGift");
+        giftDialog.AddComponent<UIPanel>();
+        Fill(giftDialog.AddComponent<GiftDialogView>());
+        giftDialog.AddComponent<GiftDialogController>();
+
+        GameObject pay = Prefab("Prefab/Component/ObjPay", "ObjPay");
+        pay.tag = "ObjPay";
+        pay.AddComponent<PayResult>();
+
+        GameObject mark = Prefab("Prefab/Component/ItemMarkCorner", "ItemMarkCorner");
+        Fill(mark.AddComponent<ItemMarkCornerWidget>());
+    }
+
+    // An item of the coin or N2O shop list: a button showing the pack, its price and its benefit.
+    static void StoreItem(string name)
+    {
+        GameObject item = Prefab("Prefab/Component/" + name, name);
+        item.AddComponent<UIButton>();
+        Fill(item.AddComponent<ItemNewStoreGoodsWidget>());
+    }
+}

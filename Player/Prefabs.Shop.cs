@@ -1,5 +1,5 @@
 // The shop's prefabs: the daily sign-in, the shop list items, the gift packs and the video gift bag,
-// the gift dialog, the pay result object and the corner mark.
+// the gift dialog, the pay result object, the corner mark, and the buttons of the title bar's shops.
 using UnityEngine;
 
 public static partial class Prefabs
@@ -56,6 +56,20 @@ public static partial class Prefabs
 
         GameObject mark = Prefab("Prefab/Component/ItemMarkCorner", "ItemMarkCorner");
         Fill(mark.AddComponent<ItemMarkCornerWidget>());
+    }
+
+    // The title bar's N2O and coin shops: the buttons the prefab wires to the shops' methods.
+    static void ShopButtons(StoreN20Manager n2o, StoreCoinManager coin)
+    {
+        for (int i = 1; i <= 3; i++)
+        {
+            Wire(Child(n2o.N20Shop, "btnBuy" + i), n2o.gameObject, "BuyNitro_" + i);
+            Wire(Child(coin.CoinShop, "btnBuy" + i), coin.gameObject, "BuyCoin_" + i);
+        }
+        Wire(n2o.VideoButton.gameObject, n2o.gameObject, "WatchVideoNitro");
+        Wire(coin.VideoButton.gameObject, coin.gameObject, "WatchVideoCoin");
+        Wire(Child(n2o.N20Shop, "btnClose"), n2o.gameObject, "HideN20Store");
+        Wire(Child(coin.CoinShop, "btnClose"), coin.gameObject, "HideStoreCoin");
     }
 
     // An item of the coin or N2O shop list: a button showing the pack, its price and its benefit.

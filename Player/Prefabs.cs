@@ -131,6 +131,7 @@ public static partial class Prefabs
         coinShop.VideoButton = Add<UIButton>(coin, "VideoButton");
         coinShop.Button_1 = Child(coin, "Button_1");
         coinShop.Button_2 = Child(coin, "Button_2");
+        ShopButtons(n2oShop, coinShop);
         Fill(bar);
         return bar;
     }

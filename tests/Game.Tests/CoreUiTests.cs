@@ -1,21 +1,23 @@
-using System.Reflection;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 // Issue 3: the view framework, the common dialogs, settings, help, title bar, reward toast,
-// audio, avatar and name. Each prefab is built here as GameObjects with its view components and
-// their inspector fields set, and registered for Resources.Load as the engine would load it.
+// audio, avatar and name, on the Player's own prefabs and MainScene.
 [Collection("Game")]
 public class CoreUiTests
 {
     // ---- scene and prefab helpers ----
 
-    // Every test starts from an empty scene and empty PlayerPrefs, with the settings these screens
-    // read at their first-launch values (as GameSettings.LoadData gives them).
+    // The log lines before the test's own steps (the start's) are not the test's.
+    private static int logMark;
+
+    // Every test starts in MainScene from empty PlayerPrefs, with the settings these screens read at
+    // their first-launch values.
     private static void Begin()
     {
-        PlayerLoop.Reset();
         PlayerPrefs.DeleteAll();
+        Play.ToMainScene();
         GameSettings.GravitySensorEnable = false;
         GameSettings.CountCoin = GameData.VAL_INIT_COIN;
         GameSettings.CountN2O = GameData.VAL_INIT_N2O;
@@ -30,97 +32,25 @@ public class CoreUiTests
         GameSettings.PhoneNumber = null;
         ArchiveInfoManager.Init();
         NGUITools.soundVolume = 1f;
-    }
-
-    private static GameObject Child(GameObject parent, string name)
-    {
-        GameObject go = new GameObject(name);
-        if (parent != null) go.transform.parent = parent.transform;
-        return go;
-    }
-
-    private static T Add<T>(GameObject parent, string name) where T : Component
-    {
-        return Child(parent, name).AddComponent<T>();
-    }
-
-    // A prefab: registered before any script is added, so that its scripts don't wake.
-    private static GameObject Prefab(string path, string name)
-    {
-        GameObject root = new GameObject(name);
-        Resources.Register(path, root);
-        return root;
-    }
-
-    private static ImageButtonWidget ImageButton(GameObject parent, string name)
-    {
-        GameObject go = Child(parent, name);
-        go.AddComponent<UIButton>();
-        go.AddComponent<UIButtonScale>();
-        ImageButtonWidget button = go.AddComponent<ImageButtonWidget>();
-        button.imgBG = Add<UISprite>(go, "BG");
-        button.imgFG = Add<UISprite>(go, "FG");
-        return button;
-    }
-
-    private static LabelButtonWidget LabelButton(GameObject parent, string name)
-    {
-        GameObject go = Child(parent, name);
-        go.AddComponent<UIButton>();
-        go.AddComponent<UIButtonScale>();
-        LabelButtonWidget button = go.AddComponent<LabelButtonWidget>();
-        button.imgBG = Add<UISprite>(go, "BG");
-        button.imgFG = Add<UISprite>(go, "FG");
-        button.label = Add<UILabel>(go, "Label");
-        return button;
-    }
-
-    // Sets each inspector field of the view still empty (labels, sprites, buttons, objects) to a
-    // child object of its own, named after the field.
-    private static void Fill(Component view)
-    {
-        foreach (FieldInfo f in view.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
-        {
-            if (f.DeclaringType == typeof(AbstractWidget)) continue;
-            UnityEngine.Object current = f.GetValue(view) as UnityEngine.Object;
-            if (current != null) continue;
-            object value = null;
-            if (f.FieldType == typeof(UILabel)) value = Add<UILabel>(view.gameObject, f.Name);
-            else if (f.FieldType == typeof(UISprite)) value = Add<UISprite>(view.gameObject, f.Name);
-            else if (f.FieldType == typeof(UITexture)) value = Add<UITexture>(view.gameObject, f.Name);
-            else if (f.FieldType == typeof(LabelButtonWidget)) value = LabelButton(view.gameObject, f.Name);
-            else if (f.FieldType == typeof(ImageButtonWidget)) value = ImageButton(view.gameObject, f.Name);
-            else if (f.FieldType == typeof(SwitchScaleWidget)) value = Add<SwitchScaleWidget>(view.gameObject, f.Name);
-            else if (f.FieldType == typeof(GameObject)) value = Child(view.gameObject, f.Name);
-            if (value != null) f.SetValue(view, value);
-        }
+        logMark = Debug.Logs.Count;
     }
 
     private static GameObject PanelRoot()
     {
-        GameObject uiRoot = new GameObject("UI Root");
-        GameObject panelRoot = Child(uiRoot, "PanelRoot");
-        panelRoot.tag = "PanelRoot";
-        return panelRoot;
+        return GameObject.FindGameObjectWithTag("PanelRoot");
     }
 
-    // The screen's controller, holding the view stack the dialogs are pushed on.
+    // The controller of the screen shown (the level map; MainScene's common controller while none
+    // shows), holding the view stack the dialogs are pushed on.
     private static AbstractController Host()
     {
-        return new GameObject("Host").AddComponent<AbstractController>();
+        if (LevelInfoController.instance != null) return LevelInfoController.instance;
+        return SceneConstant.CommonController;
     }
 
     private static void Click(Component button)
     {
-        Click(button.gameObject);
-    }
-
-    // As NGUI's camera calls it.
-    private static void Click(GameObject go)
-    {
-        UIEventListener listener = UIEventListener.Get(go);
-        Assert.NotNull(listener.onClick);
-        listener.onClick(go);
+        Play.Click(button);
     }
 
     private static void PressEscape()
@@ -133,52 +63,18 @@ public class CoreUiTests
 
     private static void AssertNoException()
     {
-        Assert.DoesNotContain(Debug.Logs, line => line.StartsWith("Exception"));
-    }
-
-    private static AudioManager AudioManagerObject()
-    {
-        AudioManager manager = null;
-        PlayerLoop.Build(() =>
-        {
-            GameObject go = new GameObject("AudioManager");
-            manager = go.AddComponent<AudioManager>();
-            manager.source_1 = go.AddComponent<AudioSource>();
-            manager.source_2 = go.AddComponent<AudioSource>();
-            manager.source_3 = go.AddComponent<AudioSource>();
-            manager.getGoods = Resources.Load<AudioClip>("Sound/getGoods");
-            manager.buttonOnClick = Resources.Load<AudioClip>("Sound/buttonOnClick");
-        });
-        return manager;
+        Assert.DoesNotContain(Debug.Logs.Skip(logMark), line => line.StartsWith("Exception"));
     }
 
     // ---- settings ----
-
-    private static void RegisterSettings()
-    {
-        GameObject root = Prefab("Prefab/View/NewViewSetting", "NewViewSetting");
-        NewSettingView view = root.AddComponent<NewSettingView>();
-        Fill(view);
-        root.AddComponent<NewSettingController>();
-    }
-
-    private static AudioSource MusicObject()
-    {
-        GameObject go = new GameObject("SoundBackground");
-        go.tag = "SoundBackground";
-        AudioSource source = go.AddComponent<AudioSource>();
-        go.AddComponent<TweenVolume>().enabled = false;
-        source.Play();
-        return source;
-    }
 
     [Fact]
     public void SettingsDialogKeepsEachSwitchAndClosesBack()
     {
         Begin();
         GameSettings.GravitySensorEnable = true;
-        AudioSource music = MusicObject();
-        RegisterSettings();
+        AudioSource music = GameObject.FindGameObjectWithTag("SoundBackground").audio;
+        Assert.True(music.isPlaying);
         int updates = 0;
         AbstractController settings = NewSettingController.Create(go => updates++);
         PlayerLoop.Frame();
@@ -226,22 +122,11 @@ public class CoreUiTests
 
     // ---- common dialogs ----
 
-    private static void RegisterDialogCommon()
-    {
-        GameObject root = Prefab("Prefab/Component/DialogCommon", "DialogCommon");
-        root.AddComponent<UIPanel>();
-        DialogCommonView view = root.AddComponent<DialogCommonView>();
-        Fill(view);
-        view.panMain.AddComponent<SwitchScaleWidget>();
-        root.AddComponent<DialogCommonController>();
-    }
-
     [Fact]
     public void ConfirmDialogCallsBackAndItsCancelClosesIt()
     {
         Begin();
         GameObject panelRoot = PanelRoot();
-        RegisterDialogCommon();
         AbstractController host = Host();
         int confirms = 0, cancels = 0;
         DialogCommonController dialog = ComponentConstant.CreateDialog(null, host, "提示", "确定要退出吗？", go => confirms++, go => cancels++);
@@ -270,7 +155,6 @@ public class CoreUiTests
     {
         Begin();
         PanelRoot();
-        RegisterDialogCommon();
         AbstractController host = Host();
         int cancels = 0;
         AbstractController alert = ComponentConstant.CreateAlert(null, host, "提示", "网络连接失败", null, go => cancels++);
@@ -290,10 +174,6 @@ public class CoreUiTests
     {
         Begin();
         PanelRoot();
-        GameObject root = Prefab("Prefab/Component/DialogRate", "DialogRate");
-        root.AddComponent<UIPanel>();
-        Fill(root.AddComponent<DialogRateView>());
-        root.AddComponent<DialogRateController>();
         AbstractController host = Host();
         int rated = 0, later = 0;
 
@@ -316,11 +196,6 @@ public class CoreUiTests
     {
         Begin();
         PanelRoot();
-        GameObject root = Prefab("Prefab/Component/DialogLoading", "DialogLoading");
-        DialogLoadingView view = root.AddComponent<DialogLoadingView>();
-        Fill(view);
-        view.panMain.AddComponent<SwitchScaleWidget>();
-        root.AddComponent<DialogLoadingController>();
         AbstractController host = Host();
 
         DialogLoadingController loading = ComponentConstant.CreateDialogLoading(null, null, host, "正在提交...");
@@ -335,22 +210,11 @@ public class CoreUiTests
         Assert.True(loading == null);
     }
 
-    private static void RegisterBuyDialog()
-    {
-        GameObject root = Prefab("Prefab/Component/DialogBuyWithCoin", "DialogBuyWithCoin");
-        root.AddComponent<UIPanel>();
-        DialogBuyWithCoinView view = root.AddComponent<DialogBuyWithCoinView>();
-        Fill(view);
-        view.panMain.AddComponent<SwitchScaleWidget>();
-        root.AddComponent<DialogBuyWithCoinController>();
-    }
-
     [Fact]
     public void BuyWithCoinsDialogShowsTheMissingCoinsAndClosesAfterEachAnswer()
     {
         Begin();
         PanelRoot();
-        RegisterBuyDialog();
         AbstractController host = Host();
         ShopInfo suggest = ShopInfoData.datas[ShopInfoData.GOOD_COIN_1];
         int confirms = 0, cancels = 0;
@@ -378,34 +242,11 @@ public class CoreUiTests
         AssertNoException();
     }
 
-    private static UILabel InputRow(GameObject parent, string name, out GameObject row)
-    {
-        row = Child(parent, name);
-        Add<UILabel>(row, "title");
-        UILabel value = Add<UILabel>(row, "value");
-        Add<UILabel>(row, "hint");
-        return value;
-    }
-
-    private static void RegisterInputDialog()
-    {
-        GameObject root = Prefab("Prefab/Component/InputUserInfoCommon", "InputUserInfoCommon");
-        root.AddComponent<UIPanel>();
-        InputCommonView view = root.AddComponent<InputCommonView>();
-        view.inputNick = InputRow(root, "inputNickName", out view.inputNickName);
-        view.inputName = InputRow(root, "inputRelName", out view.inputRelName);
-        view.inputPhone = InputRow(root, "inputPhoneNumber", out view.inputPhoneNumber);
-        Fill(view);
-        view.panMain.AddComponent<SwitchScaleWidget>();
-        root.AddComponent<InputCommonController>();
-    }
-
     [Fact]
     public void UserInfoDialogRefusesABadNameOrPhoneAndKeepsValidOnes()
     {
         Begin();
         PanelRoot();
-        RegisterInputDialog();
         AbstractController host = Host();
         string oldName = GameSettings.HeroName;
         int answers = 0, answeredType = -1;
@@ -488,9 +329,6 @@ public class CoreUiTests
     public void HelpShowsTheTenQuestionsAndClosesBackOnce()
     {
         Begin();
-        GameObject root = Prefab("Prefab/View/ViewHelp", "ViewHelp");
-        Fill(root.AddComponent<HelpView>());
-        root.AddComponent<HelpController>();
         int backs = 0;
 
         AbstractController help = HelpController.Create(go => backs++);
@@ -513,45 +351,6 @@ public class CoreUiTests
 
     // ---- title bar ----
 
-    private static DrawerAnimationWidget Drawer(GameObject parent, string name)
-    {
-        GameObject go = Child(parent, name);
-        UIAnchor anchor = go.AddComponent<UIAnchor>();
-        DrawerAnimationWidget drawer = go.AddComponent<DrawerAnimationWidget>();
-        drawer.playOnStart = false;
-        drawer.positionOffSetIn = new Vector2(0f, -100f);
-        drawer.positionOffSetOut = new Vector2(0f, 400f);
-        anchor.pixelOffset = drawer.positionOffSetIn;
-        return drawer;
-    }
-
-    private static StoreN20Manager N2OShop(GameObject parent)
-    {
-        GameObject go = Child(parent, "n20shop");
-        StoreN20Manager shop = go.AddComponent<StoreN20Manager>();
-        shop.N20Shop = Child(go, "N20Shop");
-        shop.N20Shop.SetActive(false);
-        shop.CoolTime = Add<UILabel>(go, "CoolTime");
-        shop.VideoButton = Add<UIButton>(go, "VideoButton");
-        shop.Button_1 = Child(go, "Button_1");
-        shop.Button_2 = Child(go, "Button_2");
-        return shop;
-    }
-
-    private static void RegisterTitleBar()
-    {
-        GameObject root = Prefab("Prefab/Component/TitleBarInfo", "TitleBarInfo");
-        root.tag = "TitleBarInfo";
-        NewTitleBarInfoWidget bar = root.AddComponent<NewTitleBarInfoWidget>();
-        GameObject lines = Child(root, "Lines");
-        bar.btnSingleLine = LabelButton(lines, "btnSingleLine");
-        bar.btnDoubleLine = LabelButton(lines, "btnDoubleLine");
-        bar.panelCoinShop = Drawer(root, "panelCoinShop");
-        bar.panelN2OShop = Drawer(root, "panelN2OShop");
-        bar.n20shop = N2OShop(root);
-        Fill(bar);
-    }
-
     [Fact]
     public void TitleBarShowsCoinsN2OAvatarAndNameAndRefreshesAfterAReward()
     {
@@ -559,13 +358,11 @@ public class CoreUiTests
         GameSettings.AvatarIndex = 4;
         GameSettings.HeroName = "车神小王";
         GameObject panelRoot = PanelRoot();
-        AudioManagerObject();
-        RegisterTitleBar();
         AbstractController host = Host();
 
         NewTitleBarInfoWidget.Create(panelRoot, host, null);
         PlayerLoop.Frame();
-        NewTitleBarInfoWidget bar = GameObject.FindGameObjectWithTag("TitleBarInfo").GetComponent<NewTitleBarInfoWidget>();
+        NewTitleBarInfoWidget bar = panelRoot.transform.FindChild("TitleBarInfo(Clone)").GetComponent<NewTitleBarInfoWidget>();
         Assert.Same(panelRoot.transform, bar.transform.parent);
         Assert.Equal("10000", bar.btnCoin.label.text);
         Assert.Equal("5", bar.btnN2O.label.text);
@@ -596,12 +393,7 @@ public class CoreUiTests
     {
         Begin();
         GameObject panelRoot = PanelRoot();
-        AudioManager audio = AudioManagerObject();
-        GameObject root = Prefab("Prefab/Component/RewardToast", "RewardToast");
-        root.AddComponent<UIPanel>();
-        Add<UILabel>(root, "count");
-        Add<UISprite>(root, "icon");
-        root.AddComponent<RewardToastManager>();
+        AudioManager audio = AudioManager.instance;
 
         RewardToastManager.RewardToast(1, 20);
         PlayerLoop.Frame();
@@ -614,7 +406,7 @@ public class CoreUiTests
         Assert.True(audio.source_1.isPlaying);
         Assert.Same(audio.getGoods, audio.source_1.clip);
 
-        toast.GetComponent<RewardToastManager>().Btn_CloseRewardToast();
+        Play.Click(toast.transform.FindChild("btnClose").gameObject);
         PlayerLoop.Frame();
         Assert.True(toast == null);
 
@@ -631,8 +423,6 @@ public class CoreUiTests
     {
         Begin();
         GameObject panelRoot = PanelRoot();
-        GameObject prefab = Prefab("Prefab/Component/Toast", "Toast");
-        prefab.AddComponent<ToastWidget>().label = Add<UILabel>(prefab, "label");
 
         string msg = string.Format(i18n.GetString(453), 100);
         ToastWidget toast = ToastWidget.Toast(msg);
@@ -642,7 +432,7 @@ public class CoreUiTests
         Assert.True(toast != null);
         Assert.True(PlayerLoop.RunUntil(() => toast == null, 120));
 
-        GameObject other = Child(panelRoot, "other");
+        GameObject other = panelRoot.transform.parent.gameObject;
         ToastWidget second = ToastWidget.Toast(other, i18n.GetString(104));
         Assert.Same(other.transform, second.transform.parent);
         Assert.Equal(i18n.GetString(104), second.label.text);
@@ -654,22 +444,6 @@ public class CoreUiTests
     public void AudioFollowsTheMusicAndSoundSwitches()
     {
         Begin();
-        GameObject musicPrefab = Prefab("Prefab/Sound/SoundBackground", "SoundBackground");
-        musicPrefab.tag = "SoundBackground";
-        musicPrefab.AddComponent<AudioSource>();
-        musicPrefab.AddComponent<TweenVolume>();
-        musicPrefab.AddComponent<AlwayAudio>();
-        GameObject effectPrefab = Prefab("Prefab/Sound/SoundEffect", "SoundEffect");
-        effectPrefab.tag = "SoundEffect";
-        effectPrefab.AddComponent<AudioSource>();
-        effectPrefab.AddComponent<AlwayAudio>();
-
-        PlayerLoop.Build(() =>
-        {
-            AudioControl control = new GameObject("AudioControl").AddComponent<AudioControl>();
-            control.soundBackgroundPrefab = musicPrefab;
-            control.soundEffectPrefab = effectPrefab;
-        });
         PlayerLoop.Frames(40);
         AudioSource music = GameObject.FindGameObjectWithTag("SoundBackground").audio;
         AudioSource effect = GameObject.FindGameObjectWithTag("SoundEffect").audio;
@@ -684,7 +458,7 @@ public class CoreUiTests
         AudioUtil.PlaySoundEffect(click);
         Assert.False(effect.isPlaying);
 
-        AudioManager manager = AudioManagerObject();
+        AudioManager manager = AudioManager.instance;
         manager.PlayButtonOnClick();
         Assert.False(manager.source_2.isPlaying);
         GameSettings.SoundSwitch = 1;
@@ -698,9 +472,9 @@ public class CoreUiTests
         AudioUtil.PlayBackgroundMusic();
         Assert.True(music.isPlaying);
 
-        // the music and the effects stay across scenes
-        Application.RegisterScene("Garage", () => { });
-        PlayerLoop.LoadScene("Garage");
+        // the music and the effects stay across scenes, MainScene loaded again not making others
+        PlayerLoop.LoadScene("MainScene");
+        PlayerLoop.Frame();
         Assert.Same(music.gameObject, GameObject.FindGameObjectWithTag("SoundBackground"));
         Assert.True(music.isPlaying);
         Assert.NotNull(GameObject.FindGameObjectWithTag("SoundEffect"));
@@ -712,20 +486,7 @@ public class CoreUiTests
     public void AvatarDrawerKeepsThePickedAvatarAndOnlyAValidNickname()
     {
         Begin();
-        GameObject item = Prefab("Prefab/Component/ItemAvatar", "ItemAvatar");
-        item.AddComponent<ItemAvatarWidget>().avatar = Add<UISprite>(item, "avatar");
-        DrawerAvatar drawer = null;
-        PlayerLoop.Build(() =>
-        {
-            GameObject root = new GameObject("DrawerAvatar");
-            drawer = root.AddComponent<DrawerAvatar>();
-            drawer.container = Child(root, "container");
-            drawer.avatar = Add<UISprite>(root, "avatar");
-            drawer.btnClose = ImageButton(root, "btnClose");
-            drawer.input = Add<UIInput>(root, "input");
-            drawer.input.label = Add<UILabel>(drawer.input.gameObject, "label");
-            drawer.input.eventReceiver = root;
-        });
+        DrawerAvatar drawer = Object.FindObjectOfType<DrawerAvatar>();
         int updates = 0;
         drawer.delupdate = go => updates++;
         PlayerLoop.Frame();
@@ -775,8 +536,9 @@ public class CoreUiTests
     [Fact]
     public void EscapeBacksTheTopViewAndDropsItUnlessRetainedOrLast()
     {
-        Begin();
-        AbstractController host = Host();
+        Play.Fresh();
+        logMark = Debug.Logs.Count;
+        AbstractController host = new GameObject("Host").AddComponent<AbstractController>();
         CountingController first = View("first");
         CountingController second = View("second");
         CountingController kept = View("kept");
@@ -827,7 +589,7 @@ public class CoreUiTests
     [Fact]
     public void TheTopViewIsTheLastOneEnabled()
     {
-        Begin();
+        Play.Fresh();
         int before = AbstractView.ViewCount;
         AbstractView lower = new GameObject("lower").AddComponent<AbstractView>();
         AbstractView upper = new GameObject("upper").AddComponent<AbstractView>();
@@ -848,13 +610,13 @@ public class CoreUiTests
     [Fact]
     public void WidgetsAdaptToTheScreenAndSwitchTheirClick()
     {
-        Begin();
+        Play.Fresh();
         Screen.width = 1440;
         Screen.height = 720;
         LabelButtonWidget button = null;
         PlayerLoop.Build(() =>
         {
-            button = LabelButton(null, "button");
+            button = Prefabs.Button<LabelButtonWidget>(null, "button");
             button.transform.localPosition = new Vector3(100f, 50f, 0f);
         });
         Assert.Equal(112.5f, button.transform.localPosition.x, 3);

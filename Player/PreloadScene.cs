@@ -17,7 +17,7 @@ public static class PreloadScene
             ControllerTool tool = initAccess.AddComponent<ControllerTool>();
             for (int i = 0; i < MoneyGoods.Length; i++)
             {
-                tool.productName[i] = new GoodInfo(i, MoneyGoods[i], "good_" + MoneyGoods[i]);
+                tool.productName[i] = new GoodInfo(i, MoneyGoods[i], "com.realroadracing.speedchasinggame." + Products[i]);
             }
             AdController ad = initAccess.AddComponent<AdController>();
             ad.FreeVideoCoolTime = 30f;
@@ -47,6 +47,13 @@ public static class PreloadScene
         ShopInfoData.GOOD_PSCH911, ShopInfoData.GOOD_ASTNV8, ShopInfoData.GOOD_FERRARILA, ShopInfoData.GOOD_LAMBOVEN,
         ShopInfoData.GOOD_PAGANI, ShopInfoData.GOOD_KONEI, ShopInfoData.GOOD_LYKAN, ShopInfoData.GOOD_SHELBY,
         ShopInfoData.GOOD_PNT_ALL, ShopInfoData.GOOD_GIFT_1, ShopInfoData.GOOD_GIFT_2, ShopInfoData.GOOD_GIFT_3,
+    };
+
+    // Their store products: the six cars that a restore gives back (BuyInfoModel.restore) are cash1-6.
+    private static readonly string[] Products = {
+        "coin1", "coin2", "coin3", "n2o1", "n2o2", "n2o3",
+        "cash1", "cash2", "cash3", "cash4", "cash7", "cash8", "cash5", "cash6",
+        "paint", "gift1", "gift2", "gift3",
     };
 
     private static UILabel Label(GameObject parent, string name)

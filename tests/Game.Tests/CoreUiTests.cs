@@ -370,12 +370,16 @@ public class CoreUiTests
         Assert.Equal("车神小王", bar._name.text);
         Assert.Equal(i18n.GetString(4), bar.labelCoinCancel.text);
 
+        // the shops' panels start closed: a screen's Back reads a panel at its In offset as open
+        UIAnchor n2oPanel = bar.panelN2OShop.GetComponent<UIAnchor>();
+        UIAnchor coinPanel = bar.panelCoinShop.GetComponent<UIAnchor>();
+        Assert.NotEqual(bar.panelN2OShop.positionOffSetIn, n2oPanel.pixelOffset);
+        Assert.NotEqual(bar.panelCoinShop.positionOffSetIn, coinPanel.pixelOffset);
+
         Click(bar.btnN2O);
         Assert.True(bar.n20shop.N20Shop.activeSelf);
         Click(bar.btnCloseN2OShop);
         Click(bar.btnCloseCoinShop);
-        UIAnchor n2oPanel = bar.panelN2OShop.GetComponent<UIAnchor>();
-        UIAnchor coinPanel = bar.panelCoinShop.GetComponent<UIAnchor>();
         Assert.True(PlayerLoop.RunUntil(() => n2oPanel.pixelOffset == bar.panelN2OShop.positionOffSetOut
             && coinPanel.pixelOffset == bar.panelCoinShop.positionOffSetOut, 60));
 

@@ -6,72 +6,48 @@ using UnityEngine;
 using Xunit;
 
 // Issue 4: purchases, pay channels, ads, gift packs, N2O shop and daily sign-in, run through the game's own
-// code down to the SDK stand-ins (billing answers unpaid unless the test's own call says paid; no ad is ready).
+// code down to the SDK stand-ins (billing answers unpaid unless the test's own call says paid; no ad is ready),
+// on the Player's own prefabs and scenes.
 [Collection("Game")]
 public class ShopTests
 {
-    const string SKU_COIN_1 = "com.realroadracing.speedchasinggame.coin1";
-    const string SKU_GIFT_2 = "com.realroadracing.speedchasinggame.gift2";
-    const string SKU_CAR_2 = "com.realroadracing.speedchasinggame.cash1";
-
     const BindingFlags STATIC = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static;
 
     // ---- set-up ----
 
-    // A fresh game: no saves, the SDK stand-ins installed, the objects the shop needs (PanelRoot, ControllerTool
-    // with the SKUs, the SDK callback objects, AdController, AudioManager, GiftShowManager), the settings loaded.
+    // A fresh game started as the Player starts it, from no saves, into MainScene.
     private static void StartShop()
     {
-        PlayerLoop.Reset();
         PlayerPrefs.DeleteAll();
-        NativeSdks.Install();
         // What the game caches across scenes: the Java classes (bound to the stand-ins at their creation) and the
         // SDK wrapper that creates the callback objects; a new game process starts without them.
         typeof(MeldaLio).GetField("mAdClass", STATIC).SetValue(null, null);
         typeof(MeldaLio).GetField("mPayClass", STATIC).SetValue(null, null);
         typeof(Adunion4Unity).GetField("mInstance", STATIC).SetValue(null, null);
         SetPlatform(null);
+        Play.ToMainScene();
+    }
 
-        GameObject panelRoot = new GameObject("PanelRoot");
-        panelRoot.tag = "PanelRoot";
-        panelRoot.transform.parent = new GameObject("UIRoot").transform;
+    // The store product that ControllerTool sells a good as.
+    private static string Sku(int shopId)
+    {
+        return Array.Find(ControllerTool.Instance.productName, good => good.shopId == shopId).productName;
+    }
 
-        PlayerLoop.Build(() =>
-        {
-            GameObject tools = new GameObject("ControllerTool");
-            ControllerTool controllerTool = tools.AddComponent<ControllerTool>();
-            controllerTool.productName = new GoodInfo[]
-            {
-                new GoodInfo(0, ShopInfoData.GOOD_COIN_1, SKU_COIN_1),
-                new GoodInfo(1, ShopInfoData.GOOD_COIN_2, "com.realroadracing.speedchasinggame.coin2"),
-                new GoodInfo(2, ShopInfoData.GOOD_COIN_3, "com.realroadracing.speedchasinggame.coin3"),
-                new GoodInfo(3, ShopInfoData.GOOD_N2O_1, "com.realroadracing.speedchasinggame.n2o1"),
-                new GoodInfo(4, ShopInfoData.GOOD_N2O_2, "com.realroadracing.speedchasinggame.n2o2"),
-                new GoodInfo(5, ShopInfoData.GOOD_N2O_3, "com.realroadracing.speedchasinggame.n2o3"),
-                new GoodInfo(6, ShopInfoData.GOOD_PSCH911, SKU_CAR_2),
-                new GoodInfo(7, ShopInfoData.GOOD_GIFT_1, "com.realroadracing.speedchasinggame.gift1"),
-                new GoodInfo(8, ShopInfoData.GOOD_GIFT_2, SKU_GIFT_2),
-                new GoodInfo(9, ShopInfoData.GOOD_GIFT_3, "com.realroadracing.speedchasinggame.gift3"),
-            };
+    // The controller of the screen shown (the level map; MainScene's common controller while none shows).
+    private static AbstractController ScreenShown()
+    {
+        if (LevelInfoController.instance != null) return LevelInfoController.instance;
+        return SceneConstant.CommonController;
+    }
 
-            AdController adController = new GameObject("AdController").AddComponent<AdController>();
-            adController.FreeVideoCoolTime = 30f;
-            adController.videoBag = new int[] { 1000, 2, 2000, 3, 3000, 4 };
-
-            new GameObject("AudioManager").AddComponent<AudioManager>();
-
-            GiftShowManager gifts = new GameObject("GiftShowManager").AddComponent<GiftShowManager>();
-            gifts.gift_More_1 = new int[] { 3, 5000, 5 };
-            gifts.gift_More_2 = new int[] { 5, 8000, 8 };
-            gifts.gift_More_3 = new int[] { 9, 10000, 10 };
-        });
-
-        // the settings load after the SDK entry (ControllerTool) is up: unlocking the first car reports to it
-        GameSettings.isLoaded = false;
-        GameSettings.LoadData();
-
-        RegisterRewardToast();
+    // The title bar, as a screen creates it on the panel root.
+    private static NewTitleBarInfoWidget TitleBar()
+    {
+        GameObject panelRoot = GameObject.FindGameObjectWithTag("PanelRoot");
+        NewTitleBarInfoWidget.Create(panelRoot, ScreenShown(), SceneConstant.CommonController);
         PlayerLoop.Frame();
+        return panelRoot.transform.FindChild("TitleBarInfo(Clone)").GetComponent<NewTitleBarInfoWidget>();
     }
 
     // PlatformUtil's platform (the phone's side of the pay plug-ins): null puts back the default one.
@@ -92,95 +68,10 @@ public class ShopTests
         void PlatformInterface.Pay_Order(string code, string name, string ext, string desc) { orders.Add(new[] { code, name, ext, desc }); }
     }
 
-    private static GameObject Child(GameObject parent, string name)
-    {
-        GameObject go = new GameObject(name);
-        go.transform.parent = parent.transform;
-        return go;
-    }
-
-    private static UILabel Label(GameObject parent, string name)
-    {
-        return Child(parent, name).AddComponent<UILabel>();
-    }
-
-    private static T Button<T>(GameObject parent, string name) where T : ImageButtonWidget
-    {
-        GameObject go = Child(parent, name);
-        go.AddComponent<UIButton>();
-        T button = go.AddComponent<T>();
-        button.imgBG = Child(go, "bg").AddComponent<UISprite>();
-        button.imgFG = Child(go, "fg").AddComponent<UISprite>();
-        if (button is LabelButtonWidget labelButton)
-        {
-            labelButton.label = Label(go, "label");
-        }
-        return button;
-    }
-
-    private static void Click(Component button)
-    {
-        UIEventListener.Get(button.gameObject).onClick(button.gameObject);
-    }
-
-    private static void RegisterRewardToast()
-    {
-        GameObject toast = new GameObject("RewardToast");
-        Resources.Register("Prefab/Component/RewardToast", toast);
-        toast.AddComponent<UIPanel>();
-        toast.AddComponent<RewardToastManager>();
-        Label(toast, "count");
-        Child(toast, "icon").AddComponent<UISprite>();
-    }
-
-    private static void RegisterBuyWithCoinDialog()
-    {
-        GameObject dialog = new GameObject("DialogBuyWithCoin");
-        Resources.Register("Prefab/Component/DialogBuyWithCoin", dialog);
-        DialogBuyWithCoinView view = dialog.AddComponent<DialogBuyWithCoinView>();
-        view.panMain = Child(dialog, "panMain");
-        view.panMain.AddComponent<SwitchScaleWidget>();
-        view.title = Label(dialog, "title");
-        view.titleCurrentCoin = Label(dialog, "titleCurrentCoin");
-        view.labelCurrentCoin = Label(dialog, "labelCurrentCoin");
-        view.titleLackCoin = Label(dialog, "titleLackCoin");
-        view.labelLackCoin = Label(dialog, "labelLackCoin");
-        view.titleSuggestCoin = Label(dialog, "titleSuggestCoin");
-        view.labelSuggestCoin = Label(dialog, "labelSuggestCoin");
-        view.btnConfirm = Button<LabelButtonWidget>(dialog, "btnConfirm");
-        view.btnCancel = Button<LabelButtonWidget>(dialog, "btnCancel");
-        view.btnVideo = Button<LabelButtonWidget>(dialog, "btnVideo");
-        dialog.AddComponent<DialogBuyWithCoinController>();
-    }
-
-    private static void RegisterSignInView()
-    {
-        GameObject root = new GameObject("ViewSignIn");
-        Resources.Register("Prefab/View/ViewSignIn", root);
-        SignInView view = root.AddComponent<SignInView>();
-        view.switchScaleArray = new SwitchScaleWidget[0];
-        view.btnSignIn = Button<ImageButtonWidget>(root, "btnSignIn");
-        view.btnDoubleSignIn = Button<ImageButtonWidget>(root, "btnDoubleSignIn");
-        view.btnClose = Button<ImageButtonWidget>(root, "btnClose");
-        view.btnAutoAlert = Button<LabelButtonWidget>(root, "btnAutoAlert");
-        view.checkAutoAlert = Child(root, "checkAutoAlert");
-        view.labelTitle = Label(root, "labelTitle");
-        view.labelGet = Label(root, "labelGet");
-        for (int i = 0; i < 7; i++)
-        {
-            view.signItem[i] = Child(root, "item" + i);
-            Child(view.signItem[i], "ImgSelected");
-            Child(view.signItem[i], "Mask");
-            view.signTime[i] = Label(root, "time" + i);
-        }
-        root.AddComponent<SignInController>();
-    }
-
     // Opens the sign-in view from a controller, as the main menu does, and returns it.
     private static SignInView ShowSignIn()
     {
-        AbstractController menu = new GameObject("Menu").AddComponent<AbstractController>();
-        SignInController.ShowSignIn(menu, null);
+        SignInController.ShowSignIn(ScreenShown(), null);
         PlayerLoop.Frame();
         return UnityEngine.Object.FindObjectOfType<SignInView>();
     }
@@ -216,7 +107,6 @@ public class ShopTests
     public void LackOfCoinsSuggestsTheSmallestCoinPackThatCoversTheGapAndBuysItWithMoney()
     {
         StartShop();
-        RegisterBuyWithCoinDialog();
         BuyInfo tesla = ShopInfoData.datas[ShopInfoData.GOOD_TESLA].BuyInfo;
         GameSettings.CountCoin = 10000;
         string granted = null;
@@ -232,9 +122,9 @@ public class ShopTests
         Assert.Equal(10000, GameSettings.CountCoin);
 
         // confirm: the pack is a money purchase; the billing side answers unpaid
-        Click(dialog.btnConfirm);
+        Play.Click(dialog.btnConfirm);
         PlayerLoop.Frames(2);
-        Assert.Contains(SKU_COIN_1 + ",0,0", UnityPayNovAcademic.Charges);
+        Assert.Contains(Sku(ShopInfoData.GOOD_COIN_1) + ",0,0", UnityPayNovAcademic.Charges);
         Assert.Equal(10000, GameSettings.CountCoin);
         Assert.Null(granted);
         Assert.Equal(1, fails);
@@ -244,7 +134,7 @@ public class ShopTests
         PlayerLoop.Frame();
         dialog = UnityEngine.Object.FindObjectOfType<DialogBuyWithCoinView>();
         UnityPayNovAcademic.PaidAnswer = true;
-        Click(dialog.btnConfirm);
+        Play.Click(dialog.btnConfirm);
         PlayerLoop.Frames(2);
         Assert.Equal(10000 + coinPack.GoodAmountOrId - tesla.Currency, GameSettings.CountCoin);
         Assert.Equal(tesla.Desc, granted);
@@ -283,7 +173,7 @@ public class ShopTests
         BuyInfoModel.Buy(n2oPack.BuyInfo, 3, 9999, null, msg => granted = msg, go => fails++);
         PlayerLoop.Frames(3);
 
-        Assert.Equal(new[] { "com.realroadracing.speedchasinggame.n2o2,3,9999" }, UnityPayNovAcademic.Charges);
+        Assert.Equal(new[] { Sku(ShopInfoData.GOOD_N2O_2) + ",3,9999" }, UnityPayNovAcademic.Charges);
         Assert.Equal(n2o, GameSettings.CountN2O);
         Assert.Null(granted);
         Assert.Equal(1, fails);
@@ -304,16 +194,15 @@ public class ShopTests
     public void RestoreAsksTheBillingSideAndUnlocksTheCarsItHolds()
     {
         StartShop();
-        GameObject settings = new GameObject("DialogSetting");
-        settings.SetActive(false);
-        NewSettingView view = settings.AddComponent<NewSettingView>();
+        NewSettingView view = NewSettingController.Create(go => { }).GetComponent<NewSettingView>();
+        PlayerLoop.Frame();
 
-        view.OnClickRestore(null);
+        Play.Click(view.restoreButton);
         PlayerLoop.Frames(2);
         Assert.True(CarInfoManager.GetCarInfoById(2).IsLocked);
 
-        UnityPayNovAcademic.Purchases.Add(SKU_CAR_2);
-        view.OnClickRestore(null);
+        UnityPayNovAcademic.Purchases.Add(Sku(ShopInfoData.GOOD_PSCH911));
+        Play.Click(view.restoreButton);
         PlayerLoop.Frames(2);
         Assert.False(CarInfoManager.GetCarInfoById(2).IsLocked);
     }
@@ -379,14 +268,11 @@ public class ShopTests
         ShopInfo gift = ShopInfoData.datas[giftId];
         int coins = GameSettings.CountCoin;
         int n2o = GameSettings.CountN2O;
-        GiftBuyManager manager = null;
-        PlayerLoop.Build(() =>
-        {
-            manager = new GameObject("gift2").AddComponent<GiftBuyManager>();
-            manager.giftId = giftId;
-        });
+        GiftShowManager.instance.ShowGiftPopup(2, null);
+        GiftBuyManager manager = GiftShowManager.giftBagObj.GetComponent<GiftBuyManager>();
+        Assert.Equal(giftId, manager.giftId);
 
-        manager.Btn_BuyGift();
+        Play.Click(manager.transform.FindChild("btnBuy").gameObject);
         PlayerLoop.Frames(2);
         Assert.Equal(coins, GameSettings.CountCoin);
         Assert.False(gift.IsGot);
@@ -394,7 +280,7 @@ public class ShopTests
         Assert.Equal(0, PlayerPrefs.GetInt("no_ads"));
 
         UnityPayNovAcademic.PaidAnswer = true;
-        manager.Btn_BuyGift();
+        Play.Click(manager.transform.FindChild("btnBuy").gameObject);
         PlayerLoop.Frames(2);
         Assert.Equal(coins + gift.GoodAmountOrId, GameSettings.CountCoin);
         Assert.Equal(n2o + gift.GoodAmountOrId2, GameSettings.CountN2O);
@@ -402,7 +288,7 @@ public class ShopTests
         Assert.True(gift.IsGot);
         Assert.Equal(1, PlayerPrefs.GetInt("no_ads"));
         Assert.True(manager == null);
-        Assert.Contains(SKU_GIFT_2 + ",2,9999", UnityPayNovAcademic.Charges);
+        Assert.Contains(Sku(ShopInfoData.GOOD_GIFT_2) + ",2,9999", UnityPayNovAcademic.Charges);
     }
 
     [Fact]
@@ -410,24 +296,7 @@ public class ShopTests
     {
         StartShop();
         GiftShowManager shows = GiftShowManager.instance;
-        GameObject[] packs = new GameObject[3];
-        for (int i = 0; i < 3; i++)
-        {
-            packs[i] = new GameObject("gift" + (i + 1));
-            Resources.Register("Test/gift" + (i + 1), packs[i]);
-            packs[i].AddComponent<GiftBuyManager>().giftId = ShopInfoData.GOOD_GIFT_1 + i;
-        }
-        shows.gift1 = packs[0];
-        shows.gift2 = packs[1];
-        shows.gift3 = packs[2];
-        MainView menu = null;
-        PlayerLoop.Build(() =>
-        {
-            menu = new GameObject("MainView").AddComponent<MainView>();
-            menu.btnGiftFirst = Button<LabelButtonWidget>(menu.gameObject, "btnGiftFirst");
-            menu.btnGiftSecond = Button<LabelButtonWidget>(menu.gameObject, "btnGiftSecond");
-        });
-        PlayerLoop.Frame();
+        MainView menu = UnityEngine.Object.FindObjectOfType<MainView>();
         Assert.True(menu.btnGiftFirst.gameObject.activeSelf);
 
         // the random pick for a new player is one of the three packs
@@ -440,13 +309,13 @@ public class ShopTests
             PlayerLoop.Frame();
         }
 
-        Click(menu.btnGiftFirst);
+        Play.Click(menu.btnGiftFirst);
         GiftBuyManager pack = GiftShowManager.giftBagObj.GetComponent<GiftBuyManager>();
         Assert.Equal(ShopInfoData.GOOD_GIFT_1, pack.giftId);
         int coins = GameSettings.CountCoin;
 
         UnityPayNovAcademic.PaidAnswer = true;
-        pack.Btn_BuyGift();
+        Play.Click(pack.transform.FindChild("btnBuy").gameObject);
         PlayerLoop.Frames(2);
         Assert.Equal(coins + ShopInfoData.datas[ShopInfoData.GOOD_GIFT_1].GoodAmountOrId, GameSettings.CountCoin);
         Assert.False(CarInfoManager.GetCarInfoById(3).IsLocked);
@@ -459,17 +328,12 @@ public class ShopTests
     public void TheVideoGiftBagAsksForAnAdAndGrantsNothingWithoutOne()
     {
         StartShop();
-        GiftBuyManager bag = null;
-        PlayerLoop.Build(() =>
-        {
-            bag = new GameObject("giftVideo").AddComponent<GiftBuyManager>();
-            bag.giftId = -1;
-            bag.bags = new[] { new GameObject("bag0"), new GameObject("bag1"), new GameObject("bag2") };
-        });
-        bag.ShowVideoBagById(1);
+        GiftShowManager.instance.ShowVideoBag(null, 1);
+        GiftBuyManager bag = UnityEngine.Object.FindObjectOfType<GiftBuyManager>();
+        Assert.True(bag.bags[1].activeSelf);
         int coins = GameSettings.CountCoin;
 
-        bag.Btn_VideoBag();
+        Play.Click(bag.bags[1].transform.FindChild("btnVideo").gameObject);
         PlayerLoop.Frames(2);
 
         Assert.Contains("newShowAd:" + (int)AdTool.AdShowType.VideoAd14 + ",2", UnityApiNovAcademic.Events);
@@ -483,36 +347,28 @@ public class ShopTests
     public void FreeN2OByVideoNeedsAWatchedAdAndCoolsDownAfterTheSecond()
     {
         StartShop();
-        StoreN20Manager shop = null;
-        PlayerLoop.Build(() =>
-        {
-            GameObject go = new GameObject("StoreN20");
-            shop = go.AddComponent<StoreN20Manager>();
-            shop.N20Shop = new GameObject("N20Shop");
-            shop.CoolTime = new GameObject("CoolTime").AddComponent<UILabel>();
-            shop.VideoButton = new GameObject("VideoButton").AddComponent<UIButton>();
-            shop.Button_1 = new GameObject("Button_1");
-            shop.Button_2 = new GameObject("Button_2");
-        });
-        shop.ShowN20Store();
+        NewTitleBarInfoWidget bar = TitleBar();
+        StoreN20Manager shop = bar.n20shop;
+        Play.Click(bar.btnN2O);
+        Assert.True(shop.N20Shop.activeSelf);
         int n2o = GameSettings.CountN2O;
 
         // no ad is ready: nothing
-        shop.WatchVideoNitro();
+        Play.Click(shop.VideoButton);
         PlayerLoop.Frames(2);
         Assert.Equal(n2o, GameSettings.CountN2O);
         Assert.Equal(1, shop.index);
         Assert.Equal("Free", shop.CoolTime.text);
 
         // the test's own call answers each ad as watched to the end: +2, then +3 and the cool-down
-        shop.WatchVideoNitro();
+        Play.Click(shop.VideoButton);
         AndroidJNIHost.UnitySendMessage("AdVedioCallBack", "handleResult", "1");
         PlayerLoop.Frames(2);
         Assert.Equal(n2o + 2, GameSettings.CountN2O);
         Assert.Equal(2, PlayerPrefs.GetInt("saveindex_n20"));
         Assert.True(shop.VideoButton.enabled);
 
-        shop.WatchVideoNitro();
+        Play.Click(shop.VideoButton);
         AndroidJNIHost.UnitySendMessage("AdVedioCallBack", "handleResult", "1");
         PlayerLoop.Frames(2);
         Assert.Equal(n2o + 5, GameSettings.CountN2O);
@@ -529,25 +385,17 @@ public class ShopTests
     public void TheN2OShopSellsItsPacksAsMoneyPurchases()
     {
         StartShop();
-        StoreN20Manager shop = null;
-        PlayerLoop.Build(() =>
-        {
-            shop = new GameObject("StoreN20").AddComponent<StoreN20Manager>();
-            shop.interFaceID = 2;
-            shop.N20Shop = new GameObject("N20Shop");
-            shop.CoolTime = new GameObject("CoolTime").AddComponent<UILabel>();
-            shop.VideoButton = new GameObject("VideoButton").AddComponent<UIButton>();
-            shop.Button_1 = new GameObject("Button_1");
-            shop.Button_2 = new GameObject("Button_2");
-        });
+        NewTitleBarInfoWidget bar = TitleBar();
+        StoreN20Manager shop = bar.n20shop;
+        Play.Click(bar.btnN2O);
         int n2o = GameSettings.CountN2O;
 
-        shop.BuyNitro_3();
+        Play.Click(shop.N20Shop.transform.FindChild("btnBuy3").gameObject);
         PlayerLoop.Frames(2);
         Assert.Equal(n2o, GameSettings.CountN2O);
 
         UnityPayNovAcademic.PaidAnswer = true;
-        shop.BuyNitro_3();
+        Play.Click(shop.N20Shop.transform.FindChild("btnBuy3").gameObject);
         PlayerLoop.Frames(2);
         Assert.Equal(n2o + ShopInfoData.datas[ShopInfoData.GOOD_N2O_3].GoodAmountOrId, GameSettings.CountN2O);
     }
@@ -558,43 +406,34 @@ public class ShopTests
     public void TheCoinShopSellsItsPacksAndGivesNoFreeCoinsWithoutAnAd()
     {
         StartShop();
-        StoreCoinManager shop = null;
-        PlayerLoop.Build(() =>
-        {
-            shop = new GameObject("StoreCoin").AddComponent<StoreCoinManager>();
-            shop.interFaceID = 2;
-            shop.CoinShop = new GameObject("CoinShop");
-            shop.CoolTime = new GameObject("CoolTime").AddComponent<UILabel>();
-            shop.VideoButton = new GameObject("VideoButton").AddComponent<UIButton>();
-            shop.Button_1 = new GameObject("Button_1");
-            shop.Button_2 = new GameObject("Button_2");
-        });
-        shop.CoinShop.SetActive(false);
-        shop.ShowStoreCoin();
+        NewTitleBarInfoWidget bar = TitleBar();
+        StoreCoinManager shop = bar.coinshop;
+        Assert.False(shop.CoinShop.activeSelf);
+        Play.Click(bar.btnCoin);
         Assert.True(shop.CoinShop.activeSelf);
         int coins = GameSettings.CountCoin;
 
-        shop.WatchVideoCoin();
+        Play.Click(shop.VideoButton);
         PlayerLoop.Frames(2);
         Assert.Contains("newShowAd:" + (int)AdTool.AdShowType.VideoAd03 + ",9999", UnityApiNovAcademic.Events);
         Assert.Equal(coins, GameSettings.CountCoin);
         Assert.Equal("Free", shop.CoolTime.text);
 
-        shop.BuyCoin_2();
+        Play.Click(shop.CoinShop.transform.FindChild("btnBuy2").gameObject);
         PlayerLoop.Frames(2);
         Assert.Equal(coins, GameSettings.CountCoin);
 
         UnityPayNovAcademic.PaidAnswer = true;
-        shop.BuyCoin_2();
+        Play.Click(shop.CoinShop.transform.FindChild("btnBuy2").gameObject);
         PlayerLoop.Frames(2);
         Assert.Equal(coins + ShopInfoData.datas[ShopInfoData.GOOD_COIN_2].GoodAmountOrId, GameSettings.CountCoin);
-        Assert.Contains("com.realroadracing.speedchasinggame.coin2,2,9999", UnityPayNovAcademic.Charges);
+        Assert.Contains(Sku(ShopInfoData.GOOD_COIN_2) + ",2,9999", UnityPayNovAcademic.Charges);
 
         // a second watched video (answered by the test's own call) starts the cool-down
-        shop.WatchVideoCoin();
+        Play.Click(shop.VideoButton);
         AndroidJNIHost.UnitySendMessage("AdVedioCallBack", "handleResult", "1");
         PlayerLoop.Frames(2);
-        shop.WatchVideoCoin();
+        Play.Click(shop.VideoButton);
         AndroidJNIHost.UnitySendMessage("AdVedioCallBack", "handleResult", "1");
         PlayerLoop.Frames(2);
         Assert.Equal(coins + ShopInfoData.datas[ShopInfoData.GOOD_COIN_2].GoodAmountOrId + shop.videoCoins[0] + shop.videoCoins[1], GameSettings.CountCoin);
@@ -605,18 +444,6 @@ public class ShopTests
     public void AShopItemShowsItsPackAndBuysIt()
     {
         StartShop();
-        GameObject prefab = new GameObject("ItemNewStoreGoodsCoin");
-        Resources.Register("Prefab/Component/ItemNewStoreGoodsCoin", prefab);
-        prefab.AddComponent<UIButton>();
-        ItemNewStoreGoodsWidget widget = prefab.AddComponent<ItemNewStoreGoodsWidget>();
-        widget.labelItem = Label(prefab, "labelItem");
-        widget.labelPurchase = Label(prefab, "labelPurchase");
-        widget.widgetBenefit = Child(prefab, "widgetBenefit");
-        widget.labelBenefitHint = Label(prefab, "labelBenefitHint");
-        GameObject toast = new GameObject("Toast");
-        Resources.Register("Prefab/Component/Toast", toast);
-        toast.AddComponent<ToastWidget>().label = Label(toast, "label");
-
         ShopInfo pack = ShopInfoData.datas[ShopInfoData.GOOD_COIN_1];
         int updates = 0;
         ItemNewStoreGoodsWidget item = ItemNewStoreGoodsWidget.Create(null, GameObject.FindGameObjectWithTag("PanelRoot"), pack, 0, go => updates++);
@@ -626,13 +453,13 @@ public class ShopTests
         Assert.False(item.widgetBenefit.activeSelf);
         int coins = GameSettings.CountCoin;
 
-        Click(item);
+        Play.Click(item);
         PlayerLoop.Frames(2);
         Assert.Equal(coins, GameSettings.CountCoin);
         Assert.Equal(0, updates);
 
         UnityPayNovAcademic.PaidAnswer = true;
-        Click(item);
+        Play.Click(item);
         PlayerLoop.Frames(2);
         Assert.Equal(coins + pack.GoodAmountOrId, GameSettings.CountCoin);
         Assert.Equal(1, updates);
@@ -645,7 +472,6 @@ public class ShopTests
     public void SigningInTodayGrantsTheFirstDaysRewardAndSavesTheRun()
     {
         StartShop();
-        RegisterSignInView();
         int coins = GameSettings.CountCoin;
 
         SignInView view = ShowSignIn();
@@ -654,12 +480,12 @@ public class ShopTests
         Assert.Equal(i18n.GetString((int)ConstStringKey.SIGNIN_TITLE), view.labelTitle.text);
 
         // the double-reward button asks for an ad; none is ready: nothing
-        Click(view.btnDoubleSignIn);
+        Play.Click(view.btnDoubleSignIn);
         PlayerLoop.Frames(2);
         Assert.Contains("newShowAd:" + (int)AdTool.AdShowType.VideoAd12 + ",9999", UnityApiNovAcademic.Events);
         Assert.Equal(coins, GameSettings.CountCoin);
 
-        Click(view.btnSignIn);
+        Play.Click(view.btnSignIn);
         PlayerLoop.Frame();
 
         DailyInfo day1 = DailyInfoData.datas[0];
@@ -675,9 +501,8 @@ public class ShopTests
     public void SigningInAgainTheSameDayGrantsNothing()
     {
         StartShop();
-        RegisterSignInView();
         SignInView view = ShowSignIn();
-        Click(view.btnSignIn);
+        Play.Click(view.btnSignIn);
         PlayerLoop.Frame();
         int coins = GameSettings.CountCoin;
         int n2o = GameSettings.CountN2O;
@@ -696,7 +521,6 @@ public class ShopTests
     public void SigningInTheNextDayGrantsTheNextDaysReward()
     {
         StartShop();
-        RegisterSignInView();
         GameSettings.SignInDataTime = DateTime.Now.Date.AddDays(-1).ToString();
         GameSettings.CountSignIn = 0;
         GameSettings.CountSigninContinue = 1;
@@ -704,7 +528,7 @@ public class ShopTests
 
         SignInView view = ShowSignIn();
         Assert.Equal(1, view.doubleCount);
-        Click(view.btnSignIn);
+        Play.Click(view.btnSignIn);
         PlayerLoop.Frame();
 
         DailyInfo day2 = DailyInfoData.datas[1];
@@ -718,7 +542,6 @@ public class ShopTests
     public void TheSignInDayWrapsAfterTheSeventhAndRestartsAfterAGap()
     {
         StartShop();
-        RegisterSignInView();
         Assert.Equal(7, DailyInfoData.datas.Length);
 
         // yesterday was the seventh day: today is the first again
@@ -727,7 +550,7 @@ public class ShopTests
         GameSettings.CountSigninContinue = 7;
         SignInView view = ShowSignIn();
         Assert.Equal(0, view.doubleCount);
-        Click(view.btnSignIn);
+        Play.Click(view.btnSignIn);
         PlayerLoop.Frame();
         Assert.Equal(0, GameSettings.CountSignIn);
         Assert.Equal(8, GameSettings.CountSigninContinue);
@@ -740,7 +563,7 @@ public class ShopTests
         view = ShowSignIn();
         Assert.Equal(0, view.doubleCount);
         Assert.True(view.btnSignIn.gameObject.activeSelf);
-        Click(view.btnSignIn);
+        Play.Click(view.btnSignIn);
         PlayerLoop.Frame();
         Assert.Equal(1, GameSettings.CountSigninContinue);
     }
@@ -749,16 +572,15 @@ public class ShopTests
     public void TheAutoAlertBoxSwitchesTheDailyCheckinAutoAlert()
     {
         StartShop();
-        RegisterSignInView();
         Assert.Equal((int)ObscuredDailyCheckinAutoAlert.Open, GameSettings.DailyCheckinAutoAlert);
         SignInView view = ShowSignIn();
         Assert.True(view.checkAutoAlert.activeSelf);
 
-        Click(view.btnAutoAlert);
+        Play.Click(view.btnAutoAlert);
         Assert.Equal((int)ObscuredDailyCheckinAutoAlert.Disable, PlayerPrefs.GetInt("daily_checkin_auto_alert"));
         Assert.False(view.checkAutoAlert.activeSelf);
 
-        Click(view.btnAutoAlert);
+        Play.Click(view.btnAutoAlert);
         Assert.Equal((int)ObscuredDailyCheckinAutoAlert.Open, GameSettings.DailyCheckinAutoAlert);
         Assert.True(view.checkAutoAlert.activeSelf);
     }

@@ -40,11 +40,9 @@ public class CoreUiTests
         return GameObject.FindGameObjectWithTag("PanelRoot");
     }
 
-    // The controller of the screen shown (the level map; MainScene's common controller while none
-    // shows), holding the view stack the dialogs are pushed on.
+    // MainScene's common controller: its view stack, which Escape pops, holds the dialogs.
     private static AbstractController Host()
     {
-        if (LevelInfoController.instance != null) return LevelInfoController.instance;
         return SceneConstant.CommonController;
     }
 

@@ -34,18 +34,11 @@ public class ShopTests
         return Array.Find(ControllerTool.Instance.productName, good => good.shopId == shopId).productName;
     }
 
-    // The controller of the screen shown (the level map; MainScene's common controller while none shows).
-    private static AbstractController ScreenShown()
-    {
-        if (LevelInfoController.instance != null) return LevelInfoController.instance;
-        return SceneConstant.CommonController;
-    }
-
     // The title bar, as a screen creates it on the panel root.
     private static NewTitleBarInfoWidget TitleBar()
     {
         GameObject panelRoot = GameObject.FindGameObjectWithTag("PanelRoot");
-        NewTitleBarInfoWidget.Create(panelRoot, ScreenShown(), SceneConstant.CommonController);
+        NewTitleBarInfoWidget.Create(panelRoot, SceneConstant.CommonController, SceneConstant.CommonController);
         PlayerLoop.Frame();
         return panelRoot.transform.FindChild("TitleBarInfo(Clone)").GetComponent<NewTitleBarInfoWidget>();
     }
@@ -68,10 +61,10 @@ public class ShopTests
         void PlatformInterface.Pay_Order(string code, string name, string ext, string desc) { orders.Add(new[] { code, name, ext, desc }); }
     }
 
-    // Opens the sign-in view from a controller, as the main menu does, and returns it.
+    // Opens the sign-in view from MainScene's controller, as the main menu does, and returns it.
     private static SignInView ShowSignIn()
     {
-        SignInController.ShowSignIn(ScreenShown(), null);
+        SignInController.ShowSignIn(SceneConstant.CommonController, null);
         PlayerLoop.Frame();
         return UnityEngine.Object.FindObjectOfType<SignInView>();
     }

@@ -1,5 +1,6 @@
 // The Preload scene, the game's first: what Unity would load from the scene file, built as objects
 // with the values its inspector holds.
+using System.Reflection;
 using UnityEngine;
 
 public static class PreloadScene
@@ -31,6 +32,10 @@ public static class PreloadScene
             audio.source_1 = initAccess.AddComponent<AudioSource>();
             audio.source_2 = initAccess.AddComponent<AudioSource>();
             audio.source_3 = initAccess.AddComponent<AudioSource>();
+            foreach (FieldInfo f in typeof(AudioManager).GetFields())
+            {
+                if (f.FieldType == typeof(AudioClip)) f.SetValue(audio, Resources.Load<AudioClip>("Sound/" + f.Name));
+            }
 
             GameObject soundEffect = new GameObject("SoundEffect");
             soundEffect.tag = "SoundEffect";

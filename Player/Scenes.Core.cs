@@ -1,6 +1,5 @@
-// MainScene's common objects: the audio (the music and effect objects that stay across scenes, the
-// menu sounds), the gift packs' manager, the main menu's gift buttons and the avatar drawer.
-using System.Reflection;
+// MainScene's common objects: the audio (the music and effect objects that stay across scenes), the
+// gift packs' manager, the main menu's gift buttons and the avatar drawer.
 using UnityEngine;
 
 public static partial class Scenes
@@ -10,16 +9,6 @@ public static partial class Scenes
         AudioControl audio = new GameObject("AudioControl").AddComponent<AudioControl>();
         audio.soundBackgroundPrefab = Resources.Load<GameObject>("Prefab/Sound/SoundBackground");
         audio.soundEffectPrefab = Resources.Load<GameObject>("Prefab/Sound/SoundEffect");
-
-        GameObject sounds = new GameObject("AudioManager");
-        AudioManager manager = sounds.AddComponent<AudioManager>();
-        manager.source_1 = sounds.AddComponent<AudioSource>();
-        manager.source_2 = sounds.AddComponent<AudioSource>();
-        manager.source_3 = sounds.AddComponent<AudioSource>();
-        foreach (FieldInfo f in typeof(AudioManager).GetFields())
-        {
-            if (f.FieldType == typeof(AudioClip)) f.SetValue(manager, Resources.Load<AudioClip>("Sound/" + f.Name));
-        }
 
         GiftShowManager gifts = new GameObject("GiftShowManager").AddComponent<GiftShowManager>();
         gifts.gift1 = Resources.Load<GameObject>("Prefab/Component/gift1");

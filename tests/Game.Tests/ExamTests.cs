@@ -94,7 +94,7 @@ public class ExamTests : IDisposable
     }
 
     // Needs the buy-with-coins dialog's prefab (Prefab/Component/DialogBuyWithCoin), which the core screens build.
-    [Fact(Skip = "needs DialogBuyWithCoin")]
+    [Fact]
     public void TicketWithTooFewCoinsOpensTheBuyWithCoinsDialogAndAnUnpaidChargeStartsNothing()
     {
         GradeView view = OpenExam(0);

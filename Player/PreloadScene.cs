@@ -25,10 +25,17 @@ public static class PreloadScene
             ad.SecondDiscount = 0.1f;
             ad.winVideoBagTime = 2f;
             ad.videoBag = new int[] { 2000, 2, 5000, 3, 10000, 5 };
+            ad.addCount = 10f;
+            ad.spaceTime = 0.1f;
+            AudioManager audio = initAccess.AddComponent<AudioManager>();
+            audio.source_1 = initAccess.AddComponent<AudioSource>();
+            audio.source_2 = initAccess.AddComponent<AudioSource>();
+            audio.source_3 = initAccess.AddComponent<AudioSource>();
 
             GameObject soundEffect = new GameObject("SoundEffect");
             soundEffect.tag = "SoundEffect";
             soundEffect.AddComponent<AudioSource>();
+            new GameObject("OnlineController").AddComponent<OnlineController>();
 
             GameObject root = new GameObject("Preload");
             view = root.AddComponent<PreloadView>();

@@ -153,7 +153,22 @@ public class ComponentConstant : MonoBehaviour
 
     public static ArchiveDialogController CreateArchiveDialog(GameObject parentPanel, AbstractController parent, UIEventListener.VoidDelegate delClose)
     {
-        return null;
+        GameObject goDialog = (GameObject)Object.Instantiate(Resources.Load("Prefab/Component/DialogArchive"));
+        if (null == parentPanel)
+        {
+            parentPanel = GameObject.FindGameObjectWithTag("PanelRoot");
+        }
+        goDialog.transform.parent = parentPanel.transform.parent;
+        goDialog.transform.localPosition = parentPanel.transform.localPosition;
+        goDialog.transform.localScale = parentPanel.transform.localScale;
+        goDialog.transform.localEulerAngles = parentPanel.transform.localEulerAngles;
+
+        goDialog.GetComponent<ArchiveDialogView>().InitDialog(delClose);
+        if (null != parent)
+        {
+            parent.PushView(goDialog.GetComponent<ArchiveDialogController>());
+        }
+        return goDialog.GetComponent<ArchiveDialogController>();
     }
 
     /// <summary>

@@ -93,11 +93,11 @@ public class LevelInfo
         get { return mChapterId; }
     }
 
-    // 本关已获得的赛星数
+    // 本关已获得的赛星数（只保留最多的一次）
     public int UnlockStars
     {
         get { return PlayerPrefs.GetInt(UNLOCK_STARS_TAG + mId, 0); }
-        set { PlayerPrefs.SetInt(UNLOCK_STARS_TAG + mId, value); }
+        set { if (value > UnlockStars) PlayerPrefs.SetInt(UNLOCK_STARS_TAG + mId, value); }
     }
 
     // 比赛模式
@@ -207,11 +207,11 @@ public class LevelInfo
         }
     }
 
-    // 最好成绩（秒），<=0 表示未通过
+    // 最好成绩（秒），<=0 表示未通过；只保存比原纪录快的有效成绩
     public virtual float RecordTime
     {
         get { return PlayerPrefs.GetFloat(RECORD_TIME_TAG + mId, 0); }
-        set { PlayerPrefs.SetFloat(RECORD_TIME_TAG + mId, value); }
+        set { if (value > 0 && (RecordTime <= 0 || value < RecordTime)) PlayerPrefs.SetFloat(RECORD_TIME_TAG + mId, value); }
     }
 
     // 首次过关技能点是否已获得
@@ -240,12 +240,11 @@ public class LevelInfo
     }
 
     /// <summary>
-    /// 保存本关最好成绩
+    /// 保存本关最好成绩的车辆、氮气与碰撞次数（时间在结算奖励之后由 RecordTime 保存）
     /// </summary>
     /// <param name="hero"></param>
     public void SaveRecord(RaceRegister hero)
     {
-        RecordTime = hero.totalTime;
         PlayerPrefs.SetInt(RECORD_CAR_TAG + mId, hero.vehicle.carInfo.GID);
         PlayerPrefs.SetInt(RECORD_N2O_TAG + mId, hero.TotalN2OFireCount);
         PlayerPrefs.SetInt(RECORD_CRASH_TAG + mId, hero.TotalCrashRoadCount);

@@ -199,12 +199,14 @@ public static partial class Prefabs
         return buttons;
     }
 
-    // The 3D car of the result screen, far from the track: its camera and light camera, the showcase
-    // that puts the car's model in, and the tweens that bring the camera closer.
+    // The 3D car of the result screen, far from the track: its camera (the main camera, which the
+    // car's lights face, as the garage's), its light camera, the showcase that puts the car's model
+    // in, and the tweens that bring the camera closer.
     static void CarModel()
     {
         GameObject root = Prefab("Prefab/Component/CarModel", "CarModel");
         GameObject camera = Child(root, "CarCamera");
+        camera.tag = "MainCamera";
         camera.AddComponent<Camera>().fieldOfView = 60f;
         camera.AddComponent<TweenPosition>().enabled = false;
         camera.AddComponent<TweenRotation>().enabled = false;

@@ -8,10 +8,11 @@ public static partial class Prefabs
     static partial void RegisterResult()
     {
         ResultView();
-        CarModel();
+        ResultCarModel();
         GameObject buttons = Prefab("Prefab/view/newbtncarmodel", "newbtncarmodel");
         NewBtnCarModelManager manager = buttons.AddComponent<NewBtnCarModelManager>();
         manager.panelroot = Child(buttons, "panelroot");
+        manager.panelroot.AddComponent<UIPanel>();
         manager.btnPanel = Child(buttons, "btnPanel");
         manager.btnPanel.SetActive(false);
         ArchiveDialog();
@@ -26,8 +27,7 @@ public static partial class Prefabs
         NewResultView view = root.AddComponent<NewResultView>();
         ShowCarModelInExam showCar = view.showCar = root.AddComponent<ShowCarModelInExam>();
         NewPanelWinManager win = root.AddComponent<NewPanelWinManager>();
-        BuildGradeResult(root);
-        if (root.GetComponent<GradeResult>() == null) GradeResultHolder(root);
+        view.parentPan = Child(root, "parentPan");
 
         GameObject stars = Child(root, "Stars");
         view.panelStar = Child(stars, "panelStar");
@@ -144,6 +144,15 @@ public static partial class Prefabs
         showCar.showThreeTime = 1f;
 
         Fill(view);
+        // the ordinary result in a container, which a won exam's grade-up hides
+        GameObject container = Child(root, "container");
+        for (int i = root.transform.childCount - 2; i >= 0; i--)
+        {
+            Transform child = root.transform.GetChild(i);
+            if (child.gameObject != view.parentPan) child.parent = container.transform;
+        }
+        BuildGradeResult(root);
+        if (root.GetComponent<GradeResult>() == null) GradeResultHolder(root, container);
         foreach (GameObject hidden in new GameObject[] { view.panelResult, view.panelResultLeft, view.panelResultRight,
             view.panelBenefit, view.panelSuccessButtons, view.panelButtons, view.panelButtons_normal, view.panelWinNew,
             view.btnUpload.gameObject, view.btnVideoN20.gameObject, view.btnUpload_normal.gameObject,
@@ -156,10 +165,10 @@ public static partial class Prefabs
     }
 
     // The grade-up panel's fields, while the exam's hook builds none.
-    static void GradeResultHolder(GameObject root)
+    static void GradeResultHolder(GameObject root, GameObject container)
     {
         GradeResult grade = root.AddComponent<GradeResult>();
-        grade.container = Child(root, "container");
+        grade.container = container;
         grade.panGradeSuccess = Add<PanGradeSuccess>(root, "PanGradeSuccess");
         Fill(grade.panGradeSuccess);
         grade.gradeResult = Add<PanGradeShowResult>(root, "PanGradeShowResult");
@@ -202,7 +211,7 @@ public static partial class Prefabs
     // The 3D car of the result screen, far from the track: its camera (the main camera, which the
     // car's lights face, as the garage's), its light camera, the showcase that puts the car's model
     // in, and the tweens that bring the camera closer.
-    static void CarModel()
+    static void ResultCarModel()
     {
         GameObject root = Prefab("Prefab/Component/CarModel", "CarModel");
         GameObject camera = Child(root, "CarCamera");

@@ -14,6 +14,7 @@ public static class PreloadScene
         {
             GameObject initAccess = new GameObject("InitAccess");
             initAccess.AddComponent<NotDestory>();
+            initAccess.AddComponent<OnlineController>();
             ControllerTool tool = initAccess.AddComponent<ControllerTool>();
             for (int i = 0; i < MoneyGoods.Length; i++)
             {
@@ -35,7 +36,6 @@ public static class PreloadScene
             GameObject soundEffect = new GameObject("SoundEffect");
             soundEffect.tag = "SoundEffect";
             soundEffect.AddComponent<AudioSource>();
-            new GameObject("OnlineController").AddComponent<OnlineController>();
 
             GameObject root = new GameObject("Preload");
             view = root.AddComponent<PreloadView>();

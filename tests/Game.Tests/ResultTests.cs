@@ -59,7 +59,6 @@ public class ResultTests
 
     private static void AssertNoException()
     {
-        foreach (string l in Debug.Logs) if (l.StartsWith("Exception")) System.Console.WriteLine(l.Substring(0, System.Math.Min(l.Length, 2500)));
         Assert.DoesNotContain(Debug.Logs, line => line.StartsWith("Exception"));
     }
 
@@ -83,6 +82,7 @@ public class ResultTests
         Assert.Equal(n2o + level.winN20, GameSettings.CountN2O);
         Assert.Equal(5, ArchiveInfoManager.SkillPoint);
         Assert.Equal(70f, level.RecordTime);
+        Assert.Equal(2, level.GetRecord().crash);
         Assert.False(LevelInfoManager.IsLevelLocked(ChapterInfoData.CPT_1, LevelInfoData.LV_1_2));
         Assert.Equal(1, PlayerInfoData.WinTimes);
 

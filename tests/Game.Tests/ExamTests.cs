@@ -131,7 +131,7 @@ public class ExamTests : IDisposable
     }
 
     // GradeResult lives on the result view's prefab (Prefab/View/NewViewResult), which the result screen builds.
-    [Fact(Skip = "needs NewViewResult")]
+    [Fact]
     public void GradeUpRaisesTheGradeAddsTheRewardsCountsThemUpAndGoesBackToTheGarage()
     {
         OpenExam(0);

@@ -23,6 +23,7 @@ public static class PreloadScene
             ad.FreeVideoCoolTime = 30f;
             ad.FirstDiscount = 0.05f;
             ad.SecondDiscount = 0.1f;
+            ad.videoUnlockCarToast = "通关999解锁";
             ad.winVideoBagTime = 2f;
             ad.videoBag = new int[] { 2000, 2, 5000, 3, 10000, 5 };
 

@@ -9,11 +9,17 @@ using Xunit;
 [Collection("Game")]
 public class CarTests
 {
-    // The garage as the program opens MainScene's screen 1, from fresh saves. The car and paint rows are
-    // static tables that read their saves once a process: a fresh start puts them back to empty saves.
+    const BindingFlags STATIC = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static;
+
+    // The garage as the program opens MainScene's screen 1, from fresh saves, as a new game process: the
+    // SDK wrappers create their callback objects anew, and the car and paint rows (static tables that
+    // read their saves once a process) go back to empty saves.
     private static CarView OpenGarage()
     {
         PlayerPrefs.DeleteAll();
+        typeof(MeldaLio).GetField("mAdClass", STATIC).SetValue(null, null);
+        typeof(MeldaLio).GetField("mPayClass", STATIC).SetValue(null, null);
+        typeof(Adunion4Unity).GetField("mInstance", STATIC).SetValue(null, null);
         foreach (CarInfo car in CarInfoData.datas)
             Reset(car, "bIsLocked", "mCurrentMaxSpeedLevel", "mCurrentAcceleLevel", "mCurrentSelectedPaint", "mDiscount", "freeUpgrade", "mVideoTimes", "delUpdateUI");
         foreach (PaintInfo paint in PaintInfoData.datas.SelectMany(p => p))
@@ -177,7 +183,7 @@ public class CarTests
     public void ACarForMoneyStaysLockedWhenUnpaid()
     {
         CarView view = OpenGarage();
-        UnityPayNovAcademic.Reset();
+        UnityPayNovAcademic.Charges.Clear();
         ShowCar(view, 2);
         Assert.True(view.btnUnlockCarRMB.gameObject.activeSelf);
         Assert.Equal("$ 0.99", view.btnUnlockCarRMB.label.text);
@@ -389,7 +395,7 @@ public class CarTests
     public void UnlockAllPaintsStaysLockedUnpaidAndOpensEveryPaintPaid()
     {
         CarView view = OpenGarage();
-        UnityPayNovAcademic.Reset();
+        UnityPayNovAcademic.Charges.Clear();
         Assert.True(view.btnUnlockAllPaint.gameObject.activeSelf);
 
         Play.Click(view.btnUnlockAllPaint);
@@ -403,6 +409,7 @@ public class CarTests
         Assert.True(PaintInfoManager.IsAllPaintUnlocked());
         Assert.True(PaintInfoData.datas.SelectMany(p => p).All(p => !p.IsLocked));
         Assert.False(view.btnUnlockAllPaint.gameObject.activeSelf);
+        Play.Click(view.btnPaint);
         Assert.True(PaintItems(view).All(i => !i.maskLock.gameObject.activeSelf));
         AssertNoException();
     }
@@ -423,10 +430,16 @@ public class CarTests
     public void BackClosesAnOpenShopPanelElseAsksToQuit()
     {
         CarView view = OpenGarage();
+        // the title bar's shop drawers stand in place as the prefab holds them: back puts them away
+        DrawerAnimationWidget coinShop = view.titleBar.panelCoinShop;
+        Assert.Equal(coinShop.positionOffSetIn, coinShop.GetComponent<UIAnchor>().pixelOffset);
+        Play.Click(view.titleBar.btnBack);
+        Assert.True(PlayerLoop.RunUntil(() => coinShop.GetComponent<UIAnchor>().pixelOffset == coinShop.positionOffSetOut, 100));
+        Assert.Null(Object.FindObjectOfType<DialogCommonView>());
+
         Play.Click(view.titleBar.btnBack);
         PlayerLoop.Frames(3);
         DialogCommonView dialog = Object.FindObjectOfType<DialogCommonView>();
-        Assert.NotNull(dialog);
         Assert.Equal(i18n.GetString(274), dialog.content.text);
         AssertNoException();
     }

@@ -14,7 +14,7 @@ public class CarTests
     // The garage as the program opens MainScene's screen 1, from fresh saves, as a new game process: the
     // SDK wrappers create their callback objects anew, and the car and paint rows (static tables that
     // read their saves once a process) go back to empty saves.
-    private static CarView OpenGarage()
+    private static CarView OpenGarage(CarView.EntryEnum entry = CarView.EntryEnum.normal)
     {
         PlayerPrefs.DeleteAll();
         typeof(MeldaLio).GetField("mAdClass", STATIC).SetValue(null, null);
@@ -25,7 +25,7 @@ public class CarTests
         foreach (PaintInfo paint in PaintInfoData.datas.SelectMany(p => p))
             Reset(paint, "bIsLocked", "mNowVideoTimes", "delUpdateUI");
         ItemPaintWidget.unfold = 0;
-        CarView.entry = 0;
+        CarView.entry = (int)entry;
         return ReopenGarage();
     }
 
@@ -108,11 +108,8 @@ public class CarTests
     [Fact]
     public void TheClassTabsAndTheVideoCarShortcutJumpToACar()
     {
-        PlayerPrefs.DeleteAll();
-        CarView view = OpenGarage();
         // the tabs serve the garage's own entry
-        CarView.entry = (int)CarView.EntryEnum.garage;
-        view = ReopenGarage();
+        CarView view = OpenGarage(CarView.EntryEnum.garage);
 
         Play.Click(view.titleBar.btnS);
         Assert.Equal(CarInfoData.datas[11].CarName, view.labelCarName.text);

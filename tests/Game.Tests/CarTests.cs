@@ -427,9 +427,10 @@ public class CarTests
     public void BackClosesAnOpenShopPanelElseAsksToQuit()
     {
         CarView view = OpenGarage();
-        // the title bar's shop drawers stand in place as the prefab holds them: back puts them away
+        // a shop drawer in place: back puts it away
         DrawerAnimationWidget coinShop = view.titleBar.panelCoinShop;
-        Assert.Equal(coinShop.positionOffSetIn, coinShop.GetComponent<UIAnchor>().pixelOffset);
+        coinShop.In();
+        Assert.True(PlayerLoop.RunUntil(() => coinShop.GetComponent<UIAnchor>().pixelOffset == coinShop.positionOffSetIn, 100));
         Play.Click(view.titleBar.btnBack);
         Assert.True(PlayerLoop.RunUntil(() => coinShop.GetComponent<UIAnchor>().pixelOffset == coinShop.positionOffSetOut, 100));
         Assert.Null(Object.FindObjectOfType<DialogCommonView>());

@@ -36,6 +36,7 @@ public static partial class Prefabs
     static void ViewCar()
     {
         GameObject root = Prefab("Prefab/View/ViewCar", "ViewCar");
+        root.AddComponent<UIPanel>();
         CarView view = root.AddComponent<CarView>();
         root.AddComponent<CarController>();
         NewMainView main = root.AddComponent<NewMainView>();

@@ -388,6 +388,28 @@ public class CarTests
         AssertNoException();
     }
 
+    [Fact(Skip = "the buy-with-coins dialog's prefab (Prefab/Component/DialogBuyWithCoin) comes with the shop's")]
+    public void ALockedPaintWithTooFewCoinsStaysLockedWhenItsCoinPackIsUnpaid()
+    {
+        CarView view = OpenGarage();
+        UnityPayNovAcademic.Charges.Clear();
+        Play.Click(view.btnPaint);
+        ItemPaintWidget item = PaintItems(view)[1];
+        PaintInfo paint = CarInfoData.datas[0].PaintArray[1];
+        Play.Click(item);
+        Assert.Equal("33000", item.btnUnlock.label.text);
+
+        Play.Click(item.btnUnlock);
+        PlayerLoop.Frame();
+        Play.Click(Object.FindObjectOfType<DialogBuyWithCoinView>().btnConfirm);
+        PlayerLoop.Frames(5);
+        Assert.Single(UnityPayNovAcademic.Charges);
+        Assert.True(paint.IsLocked);
+        Assert.Equal(10000, GameSettings.CountCoin);
+        Assert.True(item.btnUnlock.gameObject.activeSelf);
+        AssertNoException();
+    }
+
     [Fact]
     public void UnlockAllPaintsStaysLockedUnpaidAndOpensEveryPaintPaid()
     {
@@ -442,7 +464,7 @@ public class CarTests
         AssertNoException();
     }
 
-    [Fact(Skip = "the level map's prefab (Prefab/View/ViewLevel) comes with the level map")]
+    [Fact(Skip = "the level map's prefab (Prefab/View/ViewLevel) comes with the level map's")]
     public void TheMainButtonOfAnOpenCarPutsBackALockedPaintAndOpensTheLevelMap()
     {
         CarView view = OpenGarage();

@@ -216,10 +216,6 @@ public class CarTests
         Assert.True(CarInfoData.datas[6].IsLocked);
         Play.Click(view.watchVideoPanel.transform.FindChild("btnNo").gameObject);
         Assert.False(view.watchVideoPanel.activeSelf);
-
-        // a locked car's main button answers with toast 104
-        Play.Click(view.btnMain);
-        Assert.Equal(i18n.GetString(104), Toast());
         AssertNoException();
     }
 
@@ -461,6 +457,17 @@ public class CarTests
         PlayerLoop.Frames(3);
         DialogCommonView dialog = Object.FindObjectOfType<DialogCommonView>();
         Assert.Equal(i18n.GetString(274), dialog.content.text);
+        AssertNoException();
+    }
+
+    [Fact]
+    public void TheMainButtonOfALockedCarAnswersWithToast104()
+    {
+        CarView view = OpenGarage();
+        ShowCar(view, 1);
+        Play.Click(view.btnMain);
+        Assert.Equal(i18n.GetString(104), Toast());
+        Assert.True(view.gameObject.activeSelf);
         AssertNoException();
     }
 

@@ -1,5 +1,4 @@
-// The garage's prefabs: the car screen (CarView, CarController, NewMainView), its paint items, the
-// result screen's car showcase (CarModel) and the gift panel beside it (newbtncarmodel).
+// The garage's prefabs: the car screen (CarView, CarController, NewMainView) and its paint items.
 using UnityEngine;
 
 public static partial class Prefabs
@@ -8,29 +7,6 @@ public static partial class Prefabs
     {
         ViewCar();
         ItemPaint();
-        CarModel();
-        NewBtnCarModel();
-        CoreAnswers();
-    }
-
-    // The toast and the common dialog that the garage answers with (toast 104, the quit dialog) are
-    // the core's prefabs: their plainest form stands here only while the core registers none.
-    static void CoreAnswers()
-    {
-        if (((GameObject)Resources.Load("Prefab/Component/Toast")).GetComponent<ToastWidget>() == null)
-        {
-            GameObject toast = Prefab("Prefab/Component/Toast", "Toast");
-            toast.AddComponent<ToastWidget>().label = Add<UILabel>(toast, "label");
-        }
-        if (((GameObject)Resources.Load("Prefab/Component/DialogCommon")).GetComponent<DialogCommonView>() == null)
-        {
-            GameObject dialog = Prefab("Prefab/Component/DialogCommon", "DialogCommon");
-            dialog.AddComponent<UIPanel>();
-            DialogCommonView view = dialog.AddComponent<DialogCommonView>();
-            view.panMain = Add<SwitchScaleWidget>(dialog, "panMain").gameObject;
-            Fill(view);
-            dialog.AddComponent<DialogCommonController>();
-        }
     }
 
     static void ViewCar()
@@ -123,38 +99,5 @@ public static partial class Prefabs
         ItemPaintWidget item = root.AddComponent<ItemPaintWidget>();
         item.soundChangePaint = new AudioClip();
         Fill(item);
-    }
-
-    // A showcase of its own (camera, light camera, turntable), for the result screen's cars.
-    static void CarModel()
-    {
-        GameObject root = Prefab("Prefab/Component/CarModel", "CarModel");
-        GameObject camera = Child(root, "CarCamera");
-        camera.AddComponent<Camera>().fieldOfView = 60f;
-        camera.AddComponent<TweenPosition>();
-        camera.AddComponent<TweenRotation>();
-        GameObject light = Child(camera, "LightCamera");
-        light.AddComponent<Camera>().fieldOfView = 60f;
-        CarShowWidget show = camera.AddComponent<CarShowWidget>();
-        show.mainCamera = camera;
-        show.lightCamera = light;
-        show.carView = Child(root, "CarView");
-        show.carCube = Child(show.carView, "CarCube");
-        show.startGameAudio = camera.AddComponent<AudioSource>();
-        RotateWithMouse rotate = show.carShow = camera.AddComponent<RotateWithMouse>();
-        rotate.carPlatform = Child(show.carView, "CarPlatform");
-        rotate.topLight = Add<Light>(show.carView, "TopLight");
-        rotate.carCamera = camera.GetComponent<Camera>();
-        rotate.lightCamera = light.GetComponent<Camera>();
-        rotate.carCube = show.carCube.transform;
-    }
-
-    static void NewBtnCarModel()
-    {
-        GameObject root = Prefab("Prefab/view/newbtncarmodel", "newbtncarmodel");
-        NewBtnCarModelManager manager = root.AddComponent<NewBtnCarModelManager>();
-        manager.panelroot = Child(root, "panelroot");
-        manager.panelroot.AddComponent<UIPanel>();
-        manager.btnPanel = Child(root, "btnPanel");
     }
 }

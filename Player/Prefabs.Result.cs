@@ -8,7 +8,7 @@ public static partial class Prefabs
     static partial void RegisterResult()
     {
         ResultView();
-        ResultCarModel();
+        CarModel();
         GameObject buttons = Prefab("Prefab/view/newbtncarmodel", "newbtncarmodel");
         NewBtnCarModelManager manager = buttons.AddComponent<NewBtnCarModelManager>();
         manager.panelroot = Child(buttons, "panelroot");
@@ -196,7 +196,7 @@ public static partial class Prefabs
     // The 3D car of the result screen, far from the track: its camera (the main camera, which the
     // car's lights face, as the garage's), its light camera, the showcase that puts the car's model
     // in, and the tweens that bring the camera closer.
-    static void ResultCarModel()
+    static void CarModel()
     {
         GameObject root = Prefab("Prefab/Component/CarModel", "CarModel");
         GameObject camera = Child(root, "CarCamera");

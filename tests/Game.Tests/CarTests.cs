@@ -384,7 +384,7 @@ public class CarTests
         AssertNoException();
     }
 
-    [Fact(Skip = "the buy-with-coins dialog's prefab (Prefab/Component/DialogBuyWithCoin) comes with the shop's")]
+    [Fact]
     public void ALockedPaintWithTooFewCoinsStaysLockedWhenItsCoinPackIsUnpaid()
     {
         CarView view = OpenGarage();

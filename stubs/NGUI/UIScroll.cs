@@ -53,7 +53,8 @@ public class UIDraggablePanel : MonoBehaviour
 
 public class UICenterOnChild : MonoBehaviour
 {
-    // Not in stock NGUI: this copy lets the game name the child to centre on at the next Recenter.
+    // Not in stock NGUI: this copy lets the game name the child to centre on at the next Recenter,
+    // and tells the centred child when the centring has ended (its OnFinished message).
     public Transform closestObj;
 
     GameObject mCenteredObject;
@@ -69,11 +70,13 @@ public class UICenterOnChild : MonoBehaviour
     {
         UIDraggablePanel drag = NGUITools.FindInParents<UIDraggablePanel>(gameObject);
         if (drag == null || drag.panel == null) return;
+        if (drag.onDragFinished == null) drag.onDragFinished = OnDragFinished;
         Transform panelTrans = drag.transform;
         Vector4 cr = drag.panel.clipRange;
         Vector3 center = new Vector3(cr.x, cr.y, 0f);
 
         Transform target = closestObj;
+        closestObj = null;
         if (target == null)
         {
             float best = float.MaxValue;
@@ -96,6 +99,7 @@ public class UICenterOnChild : MonoBehaviour
         if (drag.scale.y == 0f) offset.y = 0f;
         offset.z = 0f;
         drag.MoveRelative(-offset);
+        mCenteredObject.SendMessage("OnFinished", SendMessageOptions.DontRequireReceiver);
     }
 }
 

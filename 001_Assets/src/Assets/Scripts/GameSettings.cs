@@ -151,7 +151,7 @@ public class GameSettings
             countMedal = PlayerPrefs.GetInt("count_medal", 0);
             anyRaceLevelPassed = PlayerPrefs.GetInt("any_race_level_passed", -1);
             maxRaceLevelPassed = PlayerPrefs.GetInt("max_race_level_passed",LevelInfoData.datas[0].GID);
-            indexNormalLevelPage = LevelInfoManager.curLevelId / 6; 
+            indexNormalLevelPage = PlayerPrefs.GetInt("index_level_page", LevelInfoManager.curLevelId / 6); 
             indexLevelItem = PlayerPrefs.GetInt("index_level_item", 0); 
             indexExamPage = PlayerPrefs.GetInt("index_exam_item", 0);
             chapterNew = PlayerPrefs.GetString("chapter_new", null);

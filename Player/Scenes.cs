@@ -49,7 +49,6 @@ public static partial class Scenes
         carShow.carShow.carCube = carShow.carCube.transform;
         BuildCarShow(carShow);
         common.AddComponent<CommonController>().carShowWidget = carShow;
-        new GameObject("AudioManager").AddComponent<AudioManager>();
     }
 
     // The scene shown while a race track loads: the tip and the progress of the load of the scene

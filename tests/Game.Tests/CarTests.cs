@@ -471,7 +471,7 @@ public class CarTests
         AssertNoException();
     }
 
-    [Fact(Skip = "the level map's prefab (Prefab/View/ViewLevel) comes with the level map's")]
+    [Fact]
     public void TheMainButtonOfAnOpenCarPutsBackALockedPaintAndOpensTheLevelMap()
     {
         CarView view = OpenGarage();

@@ -133,7 +133,7 @@ public class LevelTests
         NoExceptions();
     }
 
-    [Fact(Skip = "needs the core area's toast and buy-with-coins dialog prefabs; passes once merged with them")]
+    [Fact]
     public void BuyingAChapterWithCoinsTakesThemAndOpensItsFirstLevel()
     {
         LevelView view = OpenMap();
@@ -156,7 +156,7 @@ public class LevelTests
         NoExceptions();
     }
 
-    [Fact(Skip = "needs the core area's toast and buy-with-coins dialog prefabs; passes once merged with them")]
+    [Fact]
     public void AChapterThatCostsMoreThanTheCoinsStaysLockedWhenTheCoinPackGoesUnpaid()
     {
         LevelView view = OpenMap();

@@ -16,9 +16,9 @@ public class TrackInfoData
             701,
             "Track01",
             "track01",
-            new int[] { 300, 900, 1500, 2100 },
+            new int[] { 100, 250, 420, 560 },
             new string[] { "M", "LR", "M", "LMR" },
-            new int[] { 800, 1600 }
+            new int[] { 230, 460 }
             ),
         new TrackInfo(
             TRACK_COAST,
@@ -26,9 +26,9 @@ public class TrackInfoData
             702,
             "Track02",
             "track02",
-            new int[] { 400, 1100, 1800, 2500 },
+            new int[] { 120, 280, 450, 600 },
             new string[] { "L", "M", "R", "LMR" },
-            new int[] { 900, 1800 }
+            new int[] { 230, 460 }
             ),
         new TrackInfo(
             TRACK_MOUNTAIN,
@@ -36,9 +36,9 @@ public class TrackInfoData
             703,
             "Track03",
             "track03",
-            new int[] { 350, 1000, 1700, 2400 },
+            new int[] { 110, 260, 430, 580 },
             new string[] { "LR", "M", "LR", "M" },
-            new int[] { 850, 1700 }
+            new int[] { 230, 460 }
             ),
     };
 }

@@ -111,11 +111,12 @@ public static partial class Prefabs
         ui.itemNitro = Part<RaceUI_Nitro>(hud, "itemNitro");
         ui.scrFlash = Part<ScreenChange>(root, "scrFlash");
         ui.scrFlash.screen.gameObject.SetActive(false);
-        ui.panelAward = Part<AwardHintWidget>(root, "panelAward");
-        ui.panelAward.animationSteps = new AwardHintWidget.AnimationStep[0];
-        ui.panelOut = Part<AwardHintWidget>(root, "panelOut");
-        ui.panelOut.animationSteps = new AwardHintWidget.AnimationStep[0];
+        ui.panelAward = Notice(root, "panelAward");
+        ui.panelOut = Notice(root, "panelOut");
         ui.label10sCountDown = Part<TenSecondsCountDown>(hud, "label10sCountDown");
+        ui.label10sCountDown.cacheGameObject = ui.label10sCountDown.gameObject;
+        ui.label10sCountDown.cacheTransform = ui.label10sCountDown.transform;
+        ui.label10sCountDown.gameObject.SetActive(false);
         ui.resumeCountdown = Part<ReadyGo>(root, "resumeCountdown");
         ui.scrNitro = Part<ScreenNitro>(root, "scrNitro");
         ui.controlNitro = Child(hud, "controlNitro");
@@ -139,6 +140,20 @@ public static partial class Prefabs
         Wire(Child(resume, "btnContinue"), root, "ContinueRace");
         Wire(Child(resume, "btnRestart"), root, "RestartRace");
         return root;
+    }
+
+    // A notice that slides in, stays two seconds and slides out.
+    static AwardHintWidget Notice(GameObject parent, string name)
+    {
+        AwardHintWidget notice = Part<AwardHintWidget>(parent, name);
+        Transform content = Child(notice.gameObject, "content").transform;
+        notice.animationSteps = new[]
+        {
+            new AwardHintWidget.AnimationStep { target = content, xFrom = -800f, xTo = 0f, startTime = 0f, duration = 0.3f },
+            new AwardHintWidget.AnimationStep { target = content, xFrom = 0f, xTo = 800f, startTime = 2f, duration = 0.3f },
+        };
+        notice.gameObject.SetActive(false);
+        return notice;
     }
 
     static RaceUI_ButtonX TouchButton(GameObject parent, string name, Rect action)

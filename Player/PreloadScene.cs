@@ -25,6 +25,7 @@ public static class PreloadScene
             ad.SecondDiscount = 0.1f;
             ad.winVideoBagTime = 2f;
             ad.videoBag = new int[] { 2000, 2, 5000, 3, 10000, 5 };
+            ad.n20Time = RaceConst.N2O_DRIFT_FULLTIME;
 
             GameObject soundEffect = new GameObject("SoundEffect");
             soundEffect.tag = "SoundEffect";

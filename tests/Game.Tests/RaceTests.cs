@@ -16,6 +16,8 @@ public class RaceTests
     // LevelInfoController.ShowCarSelectInvoke does it; then frames until the track's race is idle.
     public static RaceManager StartLevel(int levelId, bool tutorialDone = true)
     {
+        PlayerPrefs.DeleteAll();
+        GameSettings.GravitySensorEnable = false;
         Play.ToMainScene();
         Debug.Logs.Clear();
         if (tutorialDone)
@@ -76,5 +78,177 @@ public class RaceTests
         Assert.True(hero.isFinishedLaps);
         Assert.Equal(hero.totalTime, hero.laps[0].time, 3);
         Assert.All(race.registers, r => Assert.True(r.laps[0].time > 0f));
+    }
+
+    [Fact]
+    public void StartReachesTheTrackWithTheGridAndCountsDownToRacing()
+    {
+        RaceManager race = StartLevel(LEVEL_RANK);
+        Assert.Equal(LevelInfoData.datas[LEVEL_RANK].TrackInfo.ModelName, Application.loadedLevelName);
+        Assert.Equal(AIInfoManager.GetAIInfosByLevelId(LEVEL_RANK).Length + 1, race.cars.Length);
+        Assert.Equal(race.cars.Length - 1, race.racer.carId);
+        Assert.IsType<WMCar_Hero>(race.racer);
+        foreach (WMCar car in race.cars)
+        {
+            Assert.True(Vector3.Distance(race.raceway.GetSpawnPosition(car.carId).position, car.carTransform.position) < 0.01f);
+        }
+        Assert.True(Time.timeScale < 1f);
+        float[] grid = race.cars.Select(c => c.PassDistance).ToArray();
+        Assert.All(grid, d => Assert.True(d < 0f));
+
+        bool ready = false, counted = false;
+        Assert.True(PlayerLoop.RunUntil(() =>
+        {
+            ready |= race.Status == RaceStatus.Ready;
+            counted |= race.raceUI.countTimePanel.activeSelf;
+            return race.Status == RaceStatus.Racing;
+        }, 600));
+        Assert.True(ready && counted);
+        Assert.Equal(1f, Time.timeScale);
+        PlayerLoop.Frames(30);
+        Assert.All(race.cars, car => Assert.True(car.PassDistance > grid[car.carId]));
+        NoExceptions();
+    }
+
+    [Fact]
+    public void KnockOutRemovesTheLastTwoCarsAtEachLap()
+    {
+        RaceManager race = StartRacing(LEVEL_OUT);
+        Assert.Equal(8, race.PlayerCount);
+        Assert.True(PlayerLoop.RunUntil(() => race.PlayerCount < 8, 3000));
+        Assert.Equal(6, race.PlayerCount);
+        Assert.True(race.raceUI.panelOut.gameObject.activeSelf);
+        WMCar[] out1 = { race.cars[6], race.cars[7] };
+        foreach (WMCar car in out1.Where(c => c != race.racer)) Assert.False(car.gameObject.activeSelf);
+        Assert.True(race.cars.Take(6).Min(c => c.PassDistance) >= out1.Max(c => c.PassDistance));
+        if (out1.Contains(race.racer))
+        {
+            Assert.Equal(RaceConst.RACE_FINISHED_OUT, race.finishedStatus);
+        }
+        else
+        {
+            Assert.True(PlayerLoop.RunUntil(() => race.PlayerCount < 6, 3000));
+            Assert.Equal(4, race.PlayerCount);
+        }
+    }
+
+    [Fact]
+    public void TimeAttackWithoutAGateReachedEndsInFinished1()
+    {
+        RaceManager race = StartRacing(LEVEL_TIME);
+        Input.SetKey(KeyCode.S, true);
+        bool tenSeconds = false;
+        Assert.True(PlayerLoop.RunUntil(() =>
+        {
+            tenSeconds |= race.cpm.LeftTime < 9f && race.raceUI.label10sCountDown.gameObject.activeSelf;
+            return race.racer.RaceFinished || race.Status == RaceStatus.Stoped || RaceManager.isFinish || race.finishedStatus != 0;
+        }, 2500));
+        Input.SetKey(KeyCode.S, false);
+        Assert.Equal(RaceConst.RACE_FINISHED_NOTIME, race.finishedStatus);
+        Assert.False(race.racer.RaceFinished);
+        Assert.True(tenSeconds);
+        Assert.True(race.racer.PassDistance < LevelInfoData.datas[LEVEL_TIME].TrackInfo.TimeCheckPoints[0]);
+    }
+
+    [Fact]
+    public void SteerKeysAndTiltMoveTheHeroAcrossTheRoadBrakeSlowsAndAHardTurnDrifts()
+    {
+        RaceManager race = StartRacing(LEVEL_RANK);
+        WMCar hero = race.racer;
+        Assert.IsType<DriverScreen>(hero.CarDriver);
+        PlayerLoop.Frames(60);
+        float left = hero.WayAwareness.posInfo.left;
+        Input.SetKey(KeyCode.A, true);
+        PlayerLoop.Frames(10);
+        Input.SetKey(KeyCode.A, false);
+        PlayerLoop.Frames(1);
+        Assert.True(hero.WayAwareness.posInfo.left < left - 1f);
+
+        GameSettings.GravitySensorEnable = true;
+        Play.Click(race.raceUI.btnSwitchInput);
+        Assert.IsType<DriverSensor>(hero.CarDriver);
+        left = hero.WayAwareness.posInfo.left;
+        Input.acceleration = new Vector3(0.4f, 0, 0);
+        PlayerLoop.Frames(10);
+        Input.acceleration = Vector3.zero;
+        Assert.True(hero.WayAwareness.posInfo.left > left + 1f);
+        Play.Click(race.raceUI.btnSwitchInput);
+        Assert.IsType<DriverScreen>(hero.CarDriver);
+
+        float speed = hero.carSpeedKM;
+        Input.SetKey(KeyCode.S, true);
+        PlayerLoop.Frames(10);
+        Assert.True(hero.carSpeedKM < speed);
+        Input.SetKey(KeyCode.D, true);
+        Assert.True(PlayerLoop.RunUntil(() => hero.IsDrift, 30));
+        Input.SetKey(KeyCode.S, false);
+        Input.SetKey(KeyCode.D, false);
+        PlayerLoop.Frames(30);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void NitroFireSpendsOneN2OAndBoostsTheHero()
+    {
+        RaceManager race = StartRacing(LEVEL_RANK);
+        WMCar hero = race.racer;
+        PlayerLoop.Frames(160);
+        int n2o = GameSettings.CountN2O;
+        float speed = hero.carSpeedKM;
+        Play.Click(race.raceUI.btn_N20Fire);
+        Assert.Equal(n2o - 1, GameSettings.CountN2O);
+        Assert.True(hero.carNitro);
+        Assert.Equal(1, hero.register.laps[0].n2oFireCount);
+        PlayerLoop.Frames(30);
+        Assert.True(hero.carSpeedKM > speed + 30f);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void NoN2OLeftOpensTheN2ODialogWhosePurchaseStaysUnpaid()
+    {
+        RaceManager race = StartRacing(LEVEL_RANK);
+        GameSettings.CountN2O = 0;
+        race.raceUI.itemNitro.RefreshNitroCount(0);
+        PlayerLoop.Frames(160);
+        Play.Click(race.raceUI.btn_N20Fire);
+        PlayerLoop.Frames(2);
+        NewN2OPauseView view = Object.FindObjectOfType<NewN2OPauseView>();
+        Assert.NotNull(view);
+        Assert.True(view.panel.activeSelf);
+        Assert.True(race.IsSuspended());
+        Assert.Equal(0f, Time.timeScale);
+
+        Play.Click(view.btnBuy);
+        PlayerLoop.Frames(10);
+        Assert.Equal(0, GameSettings.CountN2O);
+        Assert.False(race.racer.carNitro);
+
+        Play.Click(view.btnClose);
+        PlayerLoop.Frames(2);
+        Assert.False(race.IsSuspended());
+        Assert.True(PlayerLoop.RunUntil(() => race.Status == RaceStatus.Racing && Time.timeScale > 0f, 200));
+    }
+
+    [Fact]
+    public void PickupsFillThePickNitroAndDriftingChargesTheDriftNitro()
+    {
+        RaceManager race = StartRacing(LEVEL_RANK);
+        WMCar hero = race.racer;
+        Assert.True(PlayerLoop.RunUntil(() => hero.register.laps[0].n2oPickCount > 0 || hero.carNitro, 1200));
+        Assert.Contains(race.npm.transform.Cast<Transform>(), t => !t.gameObject.activeSelf);
+
+        Assert.True(PlayerLoop.RunUntil(() => !hero.carNitro, 300));
+        Input.SetKey(KeyCode.S, true);
+        Input.SetKey(KeyCode.D, true);
+        Assert.True(PlayerLoop.RunUntil(() => hero.IsDrift, 60));
+        PlayerLoop.Frames(40);
+        Input.SetKey(KeyCode.S, false);
+        Input.SetKey(KeyCode.D, false);
+        Assert.True(PlayerLoop.RunUntil(() => !hero.IsDrift, 60));
+        Assert.True(hero.driftNitro.GetProgress() > 0f);
+        Play.Click(race.raceUI.sliderDriftNitro);
+        Assert.True(hero.carNitro);
+        NoExceptions();
     }
 }

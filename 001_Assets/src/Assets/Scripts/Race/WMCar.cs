@@ -508,7 +508,7 @@ public class WMCar : WMH1
                 OnCrashRoadSide();
             }
         }
-        touchRoadSide = outside != 0;
+        touchRoadSide = outside != 0 || Mathf.Min(info.left, info.right) < CAR_HALF_WIDTH + GROUND_TOLERANCE;
 
         carTransform.position = position;
         carRigidbody.velocity = velocity;

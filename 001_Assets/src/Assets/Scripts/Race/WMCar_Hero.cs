@@ -14,6 +14,12 @@ public class WMCar_Hero : WMCar
     private float driftStartDistance;
     private float lastLapDistance;
 
+    public override void Setup(int id, VehicleInfo info, RaceManager mgr, bool isAI)
+    {
+        base.Setup(id, info, mgr, isAI);
+        lastLapDistance = wayKnow.LapDistance;
+    }
+
     public override void Restart(Vector3 position, Quaternion rotation)
     {
         if (userDriver != null)

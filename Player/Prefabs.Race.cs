@@ -92,7 +92,11 @@ public static partial class Prefabs
         ui.panelRoot = Child(root, "panelRoot").transform;
 
         ui.labelTimes = new UILabel[RaceConst.MAX_CIRCLES];
-        for (int i = 0; i < ui.labelTimes.Length; i++) ui.labelTimes[i] = Add<UILabel>(hud, "labelTime" + i);
+        for (int i = 0; i < ui.labelTimes.Length; i++)
+        {
+            ui.labelTimes[i] = Add<UILabel>(hud, "labelTime" + i);
+            ui.labelTimes[i].gameObject.SetActive(i == 0);
+        }
         ui.countTimePanel = Child(hud, "countTimePanel");
         ui.countNum = new GameObject[4];
         for (int i = 0; i < 4; i++) ui.countNum[i] = Child(ui.countTimePanel, "countNum" + i);
@@ -119,6 +123,7 @@ public static partial class Prefabs
         ui.label10sCountDown.gameObject.SetActive(false);
         ui.resumeCountdown = Part<ReadyGo>(root, "resumeCountdown");
         ui.scrNitro = Part<ScreenNitro>(root, "scrNitro");
+        ui.scrNitro.gameObject.SetActive(false);
         ui.controlNitro = Child(hud, "controlNitro");
         ui.btn_N20Fire = Child(ui.controlNitro, "btn_N20Fire");
         Add<UISprite>(ui.btn_N20Fire, "Icon");

@@ -6,7 +6,7 @@ using UnityEngine;
 public static partial class Scenes
 {
     // The loop: a rectangle of WIDTH x DEPTH metres, corners of CORNER metres in two sections each.
-    const float WIDTH = 200f, DEPTH = 160f, CORNER = 20f;
+    const float WIDTH = 200f, DEPTH = 200f, CORNER = 50f;
 
     static partial void RegisterTracks()
     {

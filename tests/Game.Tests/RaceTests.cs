@@ -251,4 +251,223 @@ public class RaceTests
         Assert.True(hero.carNitro);
         NoExceptions();
     }
+
+    [Fact]
+    public void AIKeepAndChangeLanesDriftInTheCornersAndFireTheirNitro()
+    {
+        RaceManager race = StartRacing(LEVEL_RANK);
+        WMCar[] ais = race.cars.Where(c => c != race.racer).ToArray();
+        Assert.All(ais, ai => Assert.IsType<DriverAuto>(ai.CarDriver));
+        float[] firstLane = ais.Select(ai => ai.WayAwareness.posInfo.left).ToArray();
+        bool laneChanged = false, drifted = false, onRoad = true;
+        Assert.True(PlayerLoop.RunUntil(() =>
+        {
+            for (int i = 0; i < ais.Length; i++)
+            {
+                WMSectionPositionInfo pos = ais[i].WayAwareness.posInfo;
+                laneChanged |= Mathf.Abs(pos.left - firstLane[i]) > 3f;
+                drifted |= ais[i].IsDrift && ais[i].WayAwareness.CurrentSectionDriftAngle + ais[i].WayAwareness.NextSectionDriftAngle != 0;
+                onRoad &= pos.left > 0.5f && pos.right > 0.5f;
+            }
+            return race.racer.RaceFinished;
+        }, 3000));
+        Assert.True(laneChanged && drifted && onRoad);
+        Assert.Contains(ais, ai => ai.register.laps[0].n2oFireCount > 0);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void HudShowsSpeedLapPositionTimesGapMapAndHeroEvents()
+    {
+        RaceManager race = StartRacing(LEVEL_RANK);
+        RaceUI_NGUI ui = race.raceUI;
+        WMCar hero = race.racer;
+        PlayerLoop.Frames(200);
+        Assert.True(int.Parse(ui.labelSpeed.text) > 100);
+        Assert.Equal("1/1", ui.labelLap.text);
+        Assert.Equal((hero.standing + 1) + "/" + race.PlayerCount, ui.labelPosition.text);
+        Assert.Equal(RaceUIBase.FormatSeconds(1, (int)(hero.timeRecords[0] * 100f)), ui.labelTimes[0].text);
+        Assert.Matches(@"^00:0\d\.\d\d$", ui.labelTimes[0].text);
+        Assert.Equal(race.cars.Length, race.cars.Count(c => c.mapIndicator != null && c.mapIndicator.gameObject.activeSelf));
+
+        WMCar behind = race.cars.FirstOrDefault(c => c.standing == hero.standing + 1);
+        Assert.Equal(behind != null, ui.nextCarMeter.gameObject.activeSelf);
+        Play.Click(ui.btn_N20Fire);
+        Assert.Equal(RaceUI_NGUI.color_screen_nitro_red, (Color32)ui.scrNitro.texture.color);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void PauseStopsTheCarsAndResumeGoesOnAfterTheCountdown()
+    {
+        RaceManager race = StartRacing(LEVEL_RANK);
+        PlayerLoop.Frames(60);
+        Play.Click(race.raceUI.btnPause);
+        Assert.Equal(RaceStatus.Paused, race.Status);
+        Assert.Equal(0f, Time.timeScale);
+        PlayerLoop.Frames(2);
+        NewPauseController pause = Object.FindObjectOfType<NewPauseController>();
+        Assert.NotNull(pause);
+        float[] stopped = race.cars.Select(c => c.PassDistance).ToArray();
+        PlayerLoop.Frames(30);
+        Assert.Equal(stopped, race.cars.Select(c => c.PassDistance).ToArray());
+
+        Play.Click(pause.btnContinue);
+        Assert.Equal(RaceStatus.Resume, race.Status);
+        PlayerLoop.Frames(2);
+        Assert.Equal("3", race.raceUI.resumeCountdown.labelNum.text);
+        Assert.True(pause == null);
+        PlayerLoop.Frames(60);
+        Assert.Equal(RaceStatus.Resume, race.Status);
+        Assert.Equal(stopped, race.cars.Select(c => c.PassDistance).ToArray());
+        Assert.True(PlayerLoop.RunUntil(() => race.Status == RaceStatus.Racing, 60));
+        PlayerLoop.Frames(10);
+        Assert.All(race.cars, c => Assert.True(c.PassDistance > stopped[System.Array.IndexOf(race.cars, c)]));
+        NoExceptions();
+    }
+
+    [Fact]
+    public void RestartPutsEveryCarBackOnTheGridAndStartsAgain()
+    {
+        RaceManager race = StartRacing(LEVEL_RANK);
+        PlayerLoop.Frames(200);
+        Play.Click(race.raceUI.btnPause);
+        PlayerLoop.Frames(2);
+        Play.Click(Object.FindObjectOfType<NewPauseController>().btnRestart);
+        Assert.True(race.Status == RaceStatus.Idle || race.Status == RaceStatus.Ready);
+        foreach (WMCar car in race.cars)
+        {
+            Assert.True(Vector3.Distance(race.raceway.GetSpawnPosition(car.carId).position, car.carTransform.position) < 0.01f);
+            Assert.Equal(0f, car.totalTime);
+            Assert.Equal(car.carId, car.standing);
+        }
+        Assert.True(PlayerLoop.RunUntil(() => race.Status == RaceStatus.Racing, 600));
+        PlayerLoop.Frames(30);
+        Assert.All(race.cars, car => Assert.True(car.PassDistance > 1f - (5f + car.carId / 2 * 10f)));
+        NoExceptions();
+    }
+
+    [Fact]
+    public void ExitFromThePauseViewReturnsToMainScene()
+    {
+        RaceManager race = StartRacing(LEVEL_RANK);
+        PlayerLoop.Frames(30);
+        Play.Click(race.raceUI.btnPause);
+        PlayerLoop.Frames(2);
+        Play.Click(Object.FindObjectOfType<NewPauseController>().btnExit);
+        Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == "MainScene", 300));
+        Assert.Null(RaceManager.instance);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(1, SceneConstant.sceneIndex);
+    }
+
+    [Fact]
+    public void TutorialSuspendsTheRaceAtItsStepAndMarksTheGuideFinished()
+    {
+        RaceManager race = StartLevel(LEVEL_RANK, false);
+        Assert.True(PlayerLoop.RunUntil(() => race.Status == RaceStatus.Racing, 600));
+        TutorialController tutorial = Object.FindObjectOfType<TutorialController>();
+        Assert.NotNull(tutorial);
+        Assert.True(PlayerLoop.RunUntil(() => race.IsSuspended(), 300));
+        AbstractTutorialView step = tutorial.GetCurrentView();
+        Assert.IsType<ViewTouchTurn>(step);
+        Assert.True(step.isVisible);
+        Assert.True(tutorial.msgBoxes[0].root.activeSelf);
+        float[] held = race.cars.Select(c => c.PassDistance).ToArray();
+        PlayerLoop.Frames(30);
+        Assert.Equal(held, race.cars.Select(c => c.PassDistance).ToArray());
+
+        Play.Click(tutorial.msgBoxes[0].button);
+        Assert.True(RaceConst.GuideFinished_LEVEL_11);
+        Assert.False(step.isVisible);
+        Assert.True(PlayerLoop.RunUntil(() => race.Status == RaceStatus.Racing && !race.IsSuspended() && Time.timeScale > 0f, 200));
+        PlayerLoop.Frames(10);
+        Assert.True(race.racer.PassDistance > held[race.racer.carId]);
+        NoExceptions();
+    }
+
+    // ---- rules ----
+
+    [Fact]
+    public void StandingsFollowTheDistanceDrivenAndFinishedCarsComeFirst()
+    {
+        RaceManager race = StartRacing(LEVEL_RANK);
+        for (int k = 0; k < 5; k++)
+        {
+            PlayerLoop.Frames(150);
+            race.UpdateStandings(true);
+            for (int i = 0; i < race.PlayerCount; i++)
+            {
+                Assert.Equal(i, race.cars[i].standing);
+                if (i > 0) Assert.True(race.cars[i - 1].PassDistance >= race.cars[i].PassDistance);
+            }
+        }
+        Assert.True(PlayerLoop.RunUntil(() => race.cars.Count(c => c.RaceFinished) >= 2, 3000));
+        race.UpdateStandings(true);
+        int finished = race.cars.Count(c => c.RaceFinished);
+        Assert.All(race.cars.Take(finished), c => Assert.True(c.RaceFinished));
+        for (int i = 1; i < finished; i++) Assert.True(race.cars[i - 1].totalTime <= race.cars[i].totalTime);
+    }
+
+    [Fact]
+    public void ALapCountsOnlyWhenTheCarCrossesTheStartLineAfterAWholeLap()
+    {
+        const int level = LevelInfoData.LV_1_3;
+        RaceManager race = StartRacing(level);
+        WMCar hero = race.racer;
+        Assert.Equal(2, RaceManager.levelConfig.circles);
+        Assert.True(PlayerLoop.RunUntil(() => hero.PassDistance > 10f, 300));
+        Assert.Equal(0, hero.currentLap);
+        Assert.False(race.raceUI.labelTimes[1].gameObject.activeSelf);
+
+        Assert.True(PlayerLoop.RunUntil(() => hero.currentLap == 1, 3000));
+        Assert.True(hero.PassDistance >= race.raceway.RoadLength);
+        Assert.True(hero.PassDistance < race.raceway.RoadLength + 5f);
+        Assert.Equal("2/2", race.raceUI.labelLap.text);
+        Assert.True(race.raceUI.labelTimes[1].gameObject.activeSelf);
+        float lap1 = hero.timeRecords[0];
+        Assert.True(lap1 > 0f);
+
+        Assert.True(PlayerLoop.RunUntil(() => hero.RaceFinished, 3000));
+        Assert.Equal(1, hero.currentLap);
+        Assert.Equal(lap1, hero.timeRecords[0]);
+        Assert.Equal(hero.totalTime, hero.timeRecords[0] + hero.timeRecords[1], 2);
+        Assert.True(hero.PassDistance >= 2 * race.raceway.RoadLength);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void TimeAttackGivesTwoSegmentsAtTheStartAndOneMoreAtEachGate()
+    {
+        RaceManager race = StartRacing(LEVEL_TIME);
+        LevelInfo level = LevelInfoData.datas[LEVEL_TIME];
+        int gates = level.TrackInfo.TimeCheckPoints.Length + 1;
+        float segment = level.TimeLimitPassStandard[2] / (level.RoundAmount * gates + 1);
+        Assert.Equal(segment, race.cpm.SegmentTime, 3);
+        Assert.True(race.cpm.LeftTime <= 2 * segment && race.cpm.LeftTime > 2 * segment - 1f);
+
+        int gate = level.TrackInfo.TimeCheckPoints[0];
+        Assert.True(PlayerLoop.RunUntil(() => race.racer.PassDistance >= gate, 1500));
+        float shown = race.cpm.LeftTime;
+        float passed = Time.time;
+        Assert.True(PlayerLoop.RunUntil(() => race.cpm.LeftTime != shown, 300));
+        Assert.Equal(shown + segment - (Time.time - passed), race.cpm.LeftTime, 1);
+        Assert.True(race.racer.PassDistance >= level.TrackInfo.TimeCheckPoints[0]);
+        Assert.Equal(new[] { false, false, true }, race.cpm.transform.Cast<Transform>().Select(t => t.gameObject.activeSelf).ToArray());
+    }
+
+    [Fact]
+    public void RubberBandSlowsTheAIGroupsOnlyWhenTheHeroFallsFarBehind()
+    {
+        RaceManager race = StartRacing(LEVEL_RANK);
+        WMCar[] ais = race.cars.Where(c => c != race.racer).ToArray();
+        PlayerLoop.Frames(360);
+        Assert.All(ais, ai => Assert.Equal(1f, ai.VelocityRatio));
+
+        Input.SetKey(KeyCode.S, true);
+        Assert.True(PlayerLoop.RunUntil(() => ais.All(ai => ai.PassDistance - race.racer.PassDistance > 60f), 600));
+        PlayerLoop.Frames(40);
+        Input.SetKey(KeyCode.S, false);
+        Assert.All(ais, ai => Assert.Equal(0.9f, ai.VelocityRatio));
+    }
 }

@@ -245,9 +245,9 @@ public static partial class Prefabs
             };
         }
 
-        ViewTouchDrift drift = TutorialView<ViewTouchDrift>(root, 60f);
-        drift.stepDistances = new float[] { 60f, 200f };
-        drift.leftOrRight = new int[] { 1, 1 };
+        ViewTouchDrift drift = TutorialView<ViewTouchDrift>(root, 30f);
+        drift.stepDistances = new float[] { 30f };
+        drift.leftOrRight = new int[] { 1 };
         tutorial.levels = new[]
         {
             new TutorialController.LevelSteps { views = new AbstractTutorialView[] { TutorialView<ViewTouchTurn>(root, 20f) } },

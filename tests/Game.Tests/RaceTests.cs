@@ -78,6 +78,7 @@ public class RaceTests
         Assert.True(hero.isFinishedLaps);
         Assert.Equal(hero.totalTime, hero.laps[0].time, 3);
         Assert.All(race.registers, r => Assert.True(r.laps[0].time > 0f));
+        Assert.All(race.registers, r => Assert.NotEmpty(r.vehicle.namePlayer));
     }
 
     [Fact]

@@ -22,8 +22,7 @@ public static partial class Scenes
         res.raceSound = Resources.Load(Prefabs.RaceSoundPath) as GameObject;
         res.roadDirMaterital = new[] { new Material((Shader)null) };
         res.envSounds = new AudioSource[0];
-        res.cameraFarClippings = new[] { 500f, 800f };
-        res.leftOffset = CORNER;
+        res.leftOffset = 0f;
         res.rightOffset = WIDTH;
         res.topOffset = DEPTH;
 

@@ -116,7 +116,14 @@ public class RaceTests
     {
         RaceManager race = StartRacing(LEVEL_OUT);
         Assert.Equal(8, race.PlayerCount);
-        Assert.True(PlayerLoop.RunUntil(() => race.PlayerCount < 8, 3000));
+        bool danger = false, notice = false;
+        Assert.True(PlayerLoop.RunUntil(() =>
+        {
+            danger |= race.racer.standing > 5 && race.cars[5].PassDistance > race.raceway.RoadLength - 250f;
+            notice |= race.raceUI.outNotice.activeSelf;
+            return race.PlayerCount < 8;
+        }, 3000));
+        Assert.True(notice || !danger);
         Assert.Equal(6, race.PlayerCount);
         Assert.True(race.raceUI.panelOut.gameObject.activeSelf);
         WMCar[] out1 = { race.cars[6], race.cars[7] };

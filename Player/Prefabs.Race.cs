@@ -66,7 +66,8 @@ public static partial class Prefabs
         GameObject root = Prefab(RaceManagerPath, "RaceManager");
         RaceGhostManager manager = root.AddComponent<RaceGhostManager>();
         manager.roadDirMaterital = new Material((Shader)null);
-        manager.meshPositions = new Mesh[0];
+        manager.racerCard = Prefab("Prefab/Race/RacerCard", "RacerCard");
+        Add<UILabel>(manager.racerCard, "labelName");
         manager.prefabRaceUI = RaceUI();
 
         GameObject nitros = Prefab("Prefab/Race/NitroPoints", "NitroPoints");

@@ -79,6 +79,7 @@ public class RaceTests
         Assert.Equal(hero.totalTime, hero.laps[0].time, 3);
         Assert.All(race.registers, r => Assert.True(r.laps[0].time > 0f));
         Assert.All(race.registers, r => Assert.NotEmpty(r.vehicle.namePlayer));
+        Assert.All(race.cars.Where(c => c != race.racer), c => Assert.Equal(c.playerName, c.GetComponentInChildren<UILabel>().text));
     }
 
     [Fact]

@@ -160,7 +160,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void SteerKeysAndTiltMoveTheHeroAcrossTheRoadBrakeSlowsAndAHardTurnDrifts()
+    public void SteerKeysTiltAndTouchMoveTheHeroAcrossTheRoadBrakeSlowsAndAHardTurnDrifts()
     {
         RaceManager race = StartRacing(LEVEL_RANK);
         WMCar hero = race.racer;
@@ -183,6 +183,15 @@ public class RaceTests
         Assert.True(hero.WayAwareness.posInfo.left > left + 1f);
         Play.Click(race.raceUI.btnSwitchInput);
         Assert.IsType<DriverScreen>(hero.CarDriver);
+        left = hero.WayAwareness.posInfo.left;
+        Rect area = race.raceUI.btnTurnLeft.rectAction;
+        Vector2 turnLeft = new Vector2(area.x + area.width / 2, area.y + area.height / 2);
+        Input.SetTouches(new Touch(0, turnLeft, TouchPhase.Began));
+        PlayerLoop.Frames(10);
+        Input.SetTouches(new Touch(0, turnLeft, TouchPhase.Ended));
+        PlayerLoop.Frames(1);
+        Input.SetTouches();
+        Assert.True(hero.WayAwareness.posInfo.left < left - 1f);
 
         float speed = hero.carSpeedKM;
         Input.SetKey(KeyCode.S, true);

@@ -150,7 +150,7 @@ public class RaceTests
         Assert.True(PlayerLoop.RunUntil(() =>
         {
             tenSeconds |= race.cpm.LeftTime < 9f && race.raceUI.label10sCountDown.gameObject.activeSelf;
-            return race.racer.RaceFinished || race.Status == RaceStatus.Stoped || RaceManager.isFinish || race.finishedStatus != 0;
+            return race.finishedStatus != RaceConst.RACE_FINISHED_SUCCESS;
         }, 2500));
         Input.SetKey(KeyCode.S, false);
         Assert.Equal(RaceConst.RACE_FINISHED_NOTIME, race.finishedStatus);

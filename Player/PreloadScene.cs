@@ -30,6 +30,7 @@ public static class PreloadScene
             ad.videoBag = new int[] { 2000, 2, 5000, 3, 10000, 5 };
             ad.addCount = 10f;
             ad.spaceTime = 0.1f;
+            ad.n20Time = RaceConst.N2O_DRIFT_FULLTIME;
             AudioManager audio = initAccess.AddComponent<AudioManager>();
             audio.source_1 = initAccess.AddComponent<AudioSource>();
             audio.source_2 = initAccess.AddComponent<AudioSource>();

@@ -537,6 +537,8 @@ public class RaceGhostManager : RaceManager
                     playback.WriteRecodeEnd();
                     base.Finished(status);
                 }else{
+					playback.UpdateRecode(true);
+                    playback.WriteRecodeEnd();
                     this.UpdateStandings(true);
 					for (int index = 0; index < cars.Length; index++) {
 						cars [index].OnRaceStoped ();

@@ -1,0 +1,160 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Issue 13: the race's record file, its replay after the race and the watching of a downloaded record.
+[Collection("Game")]
+public class ReplayTests
+{
+    // a record file of this test run's own
+    public ReplayTests()
+    {
+        Playback.Filepath = Path.Combine(Path.GetTempPath(), "replay-tests-" + System.Environment.ProcessId + ".bin");
+    }
+
+    // ---- set-up ----
+
+    // The record's header, as the game reads it back.
+    class Head
+    {
+        public int cars, dir, track, laps;
+        public ArrayList times = new ArrayList(), gids = new ArrayList(), paints = new ArrayList(), names = new ArrayList(), speeds = new ArrayList();
+        public Playback.ReadError error;
+    }
+
+    static Head ReadHead()
+    {
+        Head h = new Head();
+        h.error = new Playback().ReadRecodeHead(ref h.cars, ref h.dir, ref h.track, ref h.laps, ref h.times, ref h.gids, ref h.paints, ref h.names, ref h.speeds);
+        return h;
+    }
+
+    // Every frame of the record, read back by the game's reader one at a time (each car's data, by car id).
+    static List<PBData[]> ReadFrames()
+    {
+        int cars = ReadHead().cars;
+        Playback reader = new Playback();
+        List<PBData[]> frames = new List<PBData[]>();
+        ArrayList data = new ArrayList(), nitro = new ArrayList();
+        for (float time = 0f; reader.ReadRecodeBody(cars, time, ref data, ref nitro, false) == Playback.ReadError.READ_ERROR_NONE; time = float.MaxValue)
+            frames.Add(data.Cast<PBData>().ToArray());
+        return frames;
+    }
+
+    static Vector3[] Positions(RaceManager race)
+    {
+        return race.cars.OrderBy(c => c.carId).Select(c => c.carTransform.position).ToArray();
+    }
+
+    static void NoExceptions()
+    {
+        string[] exceptions = Debug.Logs.Where(l => l.StartsWith("Exception")).ToArray();
+        if (exceptions.Length > 0) Assert.Fail(string.Join("\n", exceptions));
+    }
+
+    // From a lap race's finish to the replay's first frame (the ghosts racing).
+    static RaceManager RunToReplay(out RaceRegister[] saved)
+    {
+        RaceManager race = RaceTests.RunLapRace();
+        saved = race.registers;
+        Assert.True(PlayerLoop.RunUntil(() => !RaceManager.IsNormal && race.Status == RaceStatus.Racing, 300));
+        return race;
+    }
+
+    // A lap race run to its end, then the downloaded record's start, as the award-rank match tab does it
+    // once the file is in place; frames until the track's race is idle.
+    static RaceManager StartWatching()
+    {
+        RaceTests.RunLapRace();
+        Play.ToMainScene();
+        SceneConstant.isAwardRank = true;
+        AwardRankManager.CurrentEntity = new EntityAwardRank { matchId = 7, awardList = new List<EntityAwardRankResult> { new EntityAwardRankResult { award = "100" } } };
+        Debug.Logs.Clear();
+        RaceGhostManager.StartGhostsGame();
+        Assert.True(PlayerLoop.RunUntil(() => RaceManager.instance != null && RaceManager.instance.cars != null, 300));
+        return RaceManager.instance;
+    }
+
+    // ---- jobs ----
+
+    [Fact]
+    public void RaceRecordsEachCarsPositionsEveryThreeHundredthsOfASecond()
+    {
+        RaceManager race = RaceTests.StartRacing(RaceTests.LEVEL_RANK);
+        Dictionary<float, Vector3[]> seen = new Dictionary<float, Vector3[]>();
+        for (int i = 0; i < 3000 && !race.racer.RaceFinished; i++)
+        {
+            PlayerLoop.Frame();
+            if (!race.racer.RaceFinished) seen[race.racer.totalTime] = Positions(race);
+        }
+        NoExceptions();
+
+        List<PBData[]> frames = ReadFrames();
+        Assert.All(frames, f => Assert.Equal(race.cars.Length, f.Length));
+        float[] times = frames.Select(f => f.Last().CurrentTime).Where(t => t > 0f).ToArray();
+        Assert.Equal(0.03f, (times.Last() - times.First()) / (times.Length - 1), 3);
+        Assert.Equal(race.racer.totalTime, times.Last(), 4);
+
+        PBData[][] checkable = frames.Where(f => f.Last().CurrentTime > 0f && seen.ContainsKey(f.Last().CurrentTime)).ToArray();
+        Assert.True(checkable.Length > times.Length / 5);
+        Assert.All(checkable, f => Assert.Equal(seen[f.Last().CurrentTime], f.Select(d => d.World)));
+    }
+
+    [Fact]
+    public void ReplayMovesGhostsThroughTheRecordedFramesThenShowsTheResultWithTheSavedRegisters()
+    {
+        RaceManager race = RunToReplay(out RaceRegister[] saved);
+        Assert.All(race.cars, c => Assert.IsType<WMCar_Ghost>(c));
+        List<PBData[]> frames = ReadFrames();
+        int matched = 0, last = -1;
+        while (race.Status == RaceStatus.Racing && matched < 3000)
+        {
+            PlayerLoop.Frame();
+            Vector3[] ghosts = Positions(race);
+            int k = frames.FindIndex(f => f.Last().World == ghosts.Last());
+            Assert.True(k >= last, "frame " + k + " after " + last);
+            Assert.Equal(frames[k].Select(d => d.World), ghosts);
+            Assert.Equal(frames[k].Last().DriftNitroProgress, RaceGhostManager.DriftNitroProgress);
+            last = k;
+            matched++;
+            if (matched == 100)
+            {
+                Play.Click(race.raceUI.btnPause);
+                PlayerLoop.Frame();
+                Assert.Equal(RaceStatus.Racing, race.Status);
+            }
+        }
+        NoExceptions();
+        Assert.True(last > frames.Count * 9 / 10, last + " of " + frames.Count);
+        Assert.Equal(RaceStatus.Stoped, race.Status);
+        Assert.Same(saved, race.registers);
+    }
+
+    [Fact]
+    public void DownloadedRecordStartsItsTrackWithTheRecordedCarsAndEndsOnTheAwardRankScreen()
+    {
+        RaceManager race = StartWatching();
+        Head head = ReadHead();
+        LevelInfoMatch level = Assert.IsType<LevelInfoMatch>(RaceGhostManager.currentLevelInfo);
+        Assert.Equal(head.track, level.TrackInfo.GID);
+        Assert.Equal(head.laps, RaceManager.levelConfig.circles);
+        Assert.Equal(TrackInfoData.datas.First(t => t.GID == head.track).ModelName, Application.loadedLevelName);
+        WMCar[] cars = race.cars.OrderBy(c => c.carId).ToArray();
+        Assert.Equal(head.cars, cars.Length);
+        Assert.All(cars, c => Assert.IsType<WMCar_Ghost>(c));
+        Assert.Equal(head.gids.Cast<int>(), cars.Select(c => c.carGid));
+        Assert.Equal(head.names.Cast<string>().Select(n => n.TrimEnd('\0')), cars.Select(c => c.register.vehicle.namePlayer.TrimEnd('\0')));
+
+        List<PBData[]> frames = ReadFrames();
+        Assert.True(PlayerLoop.RunUntil(() => race.Status == RaceStatus.Racing, 600));
+        PlayerLoop.Frames(200);
+        Vector3[] ghosts = Positions(race);
+        Assert.Equal(frames.Single(f => f.Last().World == ghosts.Last()).Select(d => d.World), ghosts);
+
+        Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == "MainScene", 3000));
+        Assert.Equal(3, SceneConstant.sceneIndex);
+    }
+}

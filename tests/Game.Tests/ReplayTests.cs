@@ -157,4 +157,79 @@ public class ReplayTests
         Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == "MainScene", 3000));
         Assert.Equal(3, SceneConstant.sceneIndex);
     }
+
+    // ---- rules ----
+
+    [Fact]
+    public void RecordHeaderHoldsTheRaceAndItsCarsTheLapTimesAndEndsWithTheEndMark()
+    {
+        RaceManager race = RaceTests.RunLapRace();
+        Head head = ReadHead();
+        Assert.Equal(Playback.ReadError.READ_ERROR_NONE, head.error);
+        Assert.Equal(race.cars.Length, head.cars);
+        Assert.Equal(RaceManager.levelConfig.info.TrackInfo.GID, head.track);
+        Assert.Equal(RaceManager.levelConfig.direction == RaceConst.RoadDirection.Reverse ? 0 : 1, head.dir);
+        Assert.Equal(RaceManager.levelConfig.circles, head.laps);
+        Assert.Equal(race.racer.register.laps.Take(head.laps).Select(l => l.time), head.times.Cast<float>());
+        WMCar[] cars = race.cars.OrderBy(c => c.carId).ToArray();
+        Assert.Equal(cars.Select(c => c.carGid), head.gids.Cast<int>());
+        Assert.Equal(cars.Select(c => c.carPaint), head.paints.Cast<int>());
+        Assert.Equal(cars.Select(c => c.topSpeed), head.speeds.Cast<float>());
+        Assert.Equal(cars.Select(c => c.playerName), head.names.Cast<string>().Select(n => n.TrimEnd('\0')));
+
+        byte[] file = File.ReadAllBytes(Playback.Filepath);
+        Assert.Equal("END\0\0", System.Text.Encoding.Unicode.GetString(file, file.Length - 10, 10));
+        int frameBytes = file.Length - 10 - 19 - head.cars * 62;
+        Assert.Equal(frameBytes, ReadFrames().Sum(f => 4 + f.Sum(d => d.Hide ? 13 : 28) + 6));
+    }
+
+    [Fact]
+    public void RecordCutShortIsNotReplayedAndTheResultFollowsWithTheSavedRegisters()
+    {
+        RaceManager race = RaceTests.RunLapRace();
+        RaceRegister[] saved = race.registers;
+        byte[] file = File.ReadAllBytes(Playback.Filepath);
+        File.WriteAllBytes(Playback.Filepath, file.Take(file.Length / 2).ToArray());
+        Assert.Equal(Playback.ReadError.READ_ERROR_NOT_COMPLETE, ReadHead().error);
+
+        Assert.True(PlayerLoop.RunUntil(() => race.Status == RaceStatus.Stoped, 300));
+        Assert.Same(saved, race.registers);
+        Assert.All(race.cars, c => Assert.IsNotType<WMCar_Ghost>(c));
+        NoExceptions();
+
+        RaceGhostManager.StartGhostsGame();
+        PlayerLoop.Frame();
+        Assert.Same(race, RaceManager.instance);
+    }
+
+    [Fact]
+    public void TouchEndsTheReplayWithTheSavedRegisters()
+    {
+        RaceManager race = RunToReplay(out RaceRegister[] saved);
+        PlayerLoop.Frames(30);
+        Input.SetTouches(new Touch(0, new Vector2(400, 240), TouchPhase.Began));
+        PlayerLoop.Frame();
+        NoExceptions();
+        Assert.Equal(RaceStatus.StopAfterGamePB, race.Status);
+        Assert.Same(saved, race.registers);
+    }
+
+    [Fact]
+    public void RestartWhileWatchingARecordStartsANormalRaceOnTheSameTrack()
+    {
+        RaceManager race = StartWatching();
+        string track = Application.loadedLevelName;
+        Assert.True(PlayerLoop.RunUntil(() => race.Status == RaceStatus.Racing, 600));
+        PlayerLoop.Frames(30);
+        race.raceUI.RestartRace();
+        Assert.True(RaceManager.IsNormal);
+        Assert.Contains(race.cars, c => c is WMCar_Hero);
+        Assert.DoesNotContain(race.cars, c => c is WMCar_Ghost);
+        Assert.True(PlayerLoop.RunUntil(() => race.Status == RaceStatus.Racing, 600));
+        Vector3 start = race.racer.transform.position;
+        PlayerLoop.Frames(60);
+        NoExceptions();
+        Assert.Equal(track, Application.loadedLevelName);
+        Assert.True(Vector3.Distance(start, race.racer.transform.position) > 1f);
+    }
 }

@@ -7,12 +7,17 @@ using Xunit;
 
 // Issue 13: the race's record file, its replay after the race and the watching of a downloaded record.
 [Collection("Game")]
-public class ReplayTests
+public class ReplayTests : System.IDisposable
 {
     // a record file of this test run's own
     public ReplayTests()
     {
         Playback.Filepath = Path.Combine(Path.GetTempPath(), "replay-tests-" + System.Environment.ProcessId + ".bin");
+    }
+
+    public void Dispose()
+    {
+        File.Delete(Playback.Filepath);
     }
 
     // ---- set-up ----
@@ -32,15 +37,19 @@ public class ReplayTests
         return h;
     }
 
-    // Every frame of the record, read back by the game's reader one at a time (each car's data, by car id).
-    static List<PBData[]> ReadFrames()
+    // Every frame of the record, read back by the game's reader one at a time (each car's data, by car id;
+    // the pickups' state, 1 = on the track).
+    static List<PBData[]> ReadFrames(List<int[]> pickups = null)
     {
         int cars = ReadHead().cars;
         Playback reader = new Playback();
         List<PBData[]> frames = new List<PBData[]>();
         ArrayList data = new ArrayList(), nitro = new ArrayList();
         for (float time = 0f; reader.ReadRecodeBody(cars, time, ref data, ref nitro, false) == Playback.ReadError.READ_ERROR_NONE; time = float.MaxValue)
+        {
             frames.Add(data.Cast<PBData>().ToArray());
+            if (pickups != null) pickups.Add(nitro.Cast<int>().ToArray());
+        }
         return frames;
     }
 
@@ -108,7 +117,10 @@ public class ReplayTests
     {
         RaceManager race = RunToReplay(out RaceRegister[] saved);
         Assert.All(race.cars, c => Assert.IsType<WMCar_Ghost>(c));
-        List<PBData[]> frames = ReadFrames();
+        List<int[]> pickups = new List<int[]>();
+        List<PBData[]> frames = ReadFrames(pickups);
+        Transform points = race.npm.transform;
+        Assert.Contains(pickups, p => p.Take(points.childCount).Contains(0));
         int matched = 0, last = -1;
         while (race.Status == RaceStatus.Racing && matched < 3000)
         {
@@ -118,6 +130,9 @@ public class ReplayTests
             Assert.True(k >= last, "frame " + k + " after " + last);
             Assert.Equal(frames[k].Select(d => d.World), ghosts);
             Assert.Equal(frames[k].Last().DriftNitroProgress, RaceGhostManager.DriftNitroProgress);
+            // the reader's pickups come from the last frame it read, which may be the one after k
+            int[] shown = Enumerable.Range(0, points.childCount).Select(i => points.Find(i.ToString()).gameObject.activeSelf ? 1 : 0).ToArray();
+            Assert.True(shown.SequenceEqual(pickups[k].Take(shown.Length)) || (k + 1 < pickups.Count && shown.SequenceEqual(pickups[k + 1].Take(shown.Length))));
             last = k;
             matched++;
             if (matched == 100)
@@ -153,6 +168,7 @@ public class ReplayTests
         PlayerLoop.Frames(200);
         Vector3[] ghosts = Positions(race);
         Assert.Equal(frames.Single(f => f.Last().World == ghosts.Last()).Select(d => d.World), ghosts);
+        NoExceptions();
 
         Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == "MainScene", 3000));
         Assert.Equal(3, SceneConstant.sceneIndex);
@@ -202,12 +218,15 @@ public class ReplayTests
         Assert.Same(race, RaceManager.instance);
     }
 
-    [Fact]
-    public void TouchEndsTheReplayWithTheSavedRegisters()
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void TouchOrBackEndsTheReplayWithTheSavedRegisters(bool touch)
     {
         RaceManager race = RunToReplay(out RaceRegister[] saved);
         PlayerLoop.Frames(30);
-        Input.SetTouches(new Touch(0, new Vector2(400, 240), TouchPhase.Began));
+        if (touch) Input.SetTouches(new Touch(0, new Vector2(400, 240), TouchPhase.Began));
+        else Input.SetKey(KeyCode.Escape, true);
         PlayerLoop.Frame();
         NoExceptions();
         Assert.Equal(RaceStatus.StopAfterGamePB, race.Status);

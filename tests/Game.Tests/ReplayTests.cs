@@ -58,6 +58,16 @@ public class ReplayTests : System.IDisposable
         return race.cars.OrderBy(c => c.carId).Select(c => c.carTransform.position).ToArray();
     }
 
+    // The recorded frame that every ghost is at (found by the hero's position).
+    static int RecordedFrame(RaceManager race, List<PBData[]> frames)
+    {
+        Vector3[] ghosts = Positions(race);
+        int k = frames.FindIndex(f => f.Last().World == ghosts.Last());
+        Assert.True(k >= 0);
+        Assert.Equal(frames[k].Select(d => d.World), ghosts);
+        return k;
+    }
+
     static void NoExceptions()
     {
         string[] exceptions = Debug.Logs.Where(l => l.StartsWith("Exception")).ToArray();
@@ -125,10 +135,8 @@ public class ReplayTests : System.IDisposable
         while (race.Status == RaceStatus.Racing && matched < 3000)
         {
             PlayerLoop.Frame();
-            Vector3[] ghosts = Positions(race);
-            int k = frames.FindIndex(f => f.Last().World == ghosts.Last());
-            Assert.True(k >= last, "frame " + k + " after " + last);
-            Assert.Equal(frames[k].Select(d => d.World), ghosts);
+            int k = RecordedFrame(race, frames);
+            Assert.True(k >= last);
             Assert.Equal(frames[k].Last().DriftNitroProgress, RaceGhostManager.DriftNitroProgress);
             // the reader's pickups come from the last frame it read, which may be the one after k
             int[] shown = Enumerable.Range(0, points.childCount).Select(i => points.Find(i.ToString()).gameObject.activeSelf ? 1 : 0).ToArray();
@@ -166,8 +174,7 @@ public class ReplayTests : System.IDisposable
         List<PBData[]> frames = ReadFrames();
         Assert.True(PlayerLoop.RunUntil(() => race.Status == RaceStatus.Racing, 600));
         PlayerLoop.Frames(200);
-        Vector3[] ghosts = Positions(race);
-        Assert.Equal(frames.Single(f => f.Last().World == ghosts.Last()).Select(d => d.World), ghosts);
+        RecordedFrame(race, frames);
         NoExceptions();
 
         Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == "MainScene", 3000));
@@ -216,6 +223,20 @@ public class ReplayTests : System.IDisposable
         RaceGhostManager.StartGhostsGame();
         PlayerLoop.Frame();
         Assert.Same(race, RaceManager.instance);
+    }
+
+    [Fact]
+    public void ReplayOfAnEliminationRaceEndsWhenTheHerosGhostIsKickedOut()
+    {
+        RaceManager race = RaceTests.StartRacing(RaceTests.LEVEL_OUT);
+        Assert.True(PlayerLoop.RunUntil(() => race.finishedStatus == RaceConst.RACE_FINISHED_OUT, 6000));
+        RaceRegister[] saved = race.registers;
+        Assert.True(PlayerLoop.RunUntil(() => !RaceManager.IsNormal, 300));
+        Assert.True(PlayerLoop.RunUntil(() => race.Status == RaceStatus.Stoped, 6000));
+        NoExceptions();
+        Assert.True(race.PlayerCount < race.cars.Length);
+        Assert.False(race.racer.gameObject.activeSelf);
+        Assert.Same(saved, race.registers);
     }
 
     [Theory]

@@ -27,6 +27,18 @@ public class WMCar_Ghost : WMCar
     }
 
     /// <summary>
+    /// 回放中主角车被淘汰：回放结束。
+    /// </summary>
+    public override void OnKickout()
+    {
+        base.OnKickout();
+        if (raceMgr.racer == this)
+        {
+            raceMgr.Finished(RaceConst.RACE_FINISHED_OUT);
+        }
+    }
+
+    /// <summary>
     /// 回放车辆不自己行驶，只走回放时间和比赛进程。
     /// </summary>
     protected override void ApplyAction1()

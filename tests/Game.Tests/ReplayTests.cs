@@ -145,7 +145,8 @@ public class ReplayTests : System.IDisposable
             matched++;
             if (matched == 100)
             {
-                Play.Click(race.raceUI.btnPause);
+                Assert.False(race.raceUI.btnPause.gameObject.activeInHierarchy);
+                PlayerLoop.ApplicationPause(true);
                 PlayerLoop.Frame();
                 Assert.Equal(RaceStatus.Racing, race.Status);
             }

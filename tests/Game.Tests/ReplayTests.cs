@@ -9,6 +9,8 @@ using Xunit;
 [Collection("Game")]
 public class ReplayTests : System.IDisposable
 {
+    readonly string gameFilepath = Playback.Filepath;
+
     // a record file of this test run's own
     public ReplayTests()
     {
@@ -18,6 +20,7 @@ public class ReplayTests : System.IDisposable
     public void Dispose()
     {
         File.Delete(Playback.Filepath);
+        Playback.Filepath = gameFilepath;
     }
 
     // ---- set-up ----

@@ -31,8 +31,7 @@ public class CarTests
 
     private static CarView ReopenGarage()
     {
-        SceneConstant.sceneIndex = 1;
-        Play.ToMainScene();
+        Play.ToMainScene(1);
         return Object.FindObjectOfType<CarView>();
     }
 

@@ -11,8 +11,6 @@ public class ExamTests : IDisposable
     // What the game keeps across scenes, put back as a new process starts.
     public void Dispose()
     {
-        SceneConstant.sceneIndex = 0;
-        SceneConstant.SceneLast = -1;
         LevelInfoManager.curLevelId = 0;
     }
 
@@ -21,8 +19,7 @@ public class ExamTests : IDisposable
     {
         PlayerPrefs.DeleteAll();
         PlayerInfoData.PlayerLevel = grade;
-        SceneConstant.sceneIndex = 2;
-        Play.ToMainScene();
+        Play.ToMainScene(2);
         return UnityEngine.Object.FindObjectOfType<GradeView>();
     }
 

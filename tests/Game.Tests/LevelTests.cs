@@ -11,7 +11,6 @@ public class LevelTests
     private static LevelView OpenMap()
     {
         PlayerPrefs.DeleteAll();
-        SceneConstant.sceneIndex = 0;
         Play.ToMainScene();
         LevelView view = Object.FindObjectOfType<LevelView>();
         Assert.NotNull(view);
@@ -96,7 +95,6 @@ public class LevelTests
     {
         PlayerPrefs.DeleteAll();
         LevelInfoData.datas[LevelInfoData.LV_1_1].UnlockStars = 2;
-        SceneConstant.sceneIndex = 0;
         Play.ToMainScene();
         LevelView view = Object.FindObjectOfType<LevelView>();
 

@@ -24,7 +24,6 @@ public class NavigationTests
     public void TheLevelMapGarageAndExamSwitchByTheirButtons()
     {
         PlayerPrefs.DeleteAll();
-        SceneConstant.sceneIndex = 0;
         Play.ToMainScene();
         LevelView map = LevelInfoController.instance.GetComponent<LevelView>();
         AssertShown(map, 0, ChapterInfoData.datas[GameSettings.IndexLevelPage].NameString, map.titleBar);

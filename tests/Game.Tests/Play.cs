@@ -16,9 +16,14 @@ public static class Play
         Scenes.Register();
     }
 
-    // From the Preload scene to MainScene, as the Player starts, and frames until its first screen shows.
-    public static void ToMainScene()
+    // From the Preload scene to MainScene, as the Player starts, and frames until its first screen shows:
+    // the given screen of MainScene (0 level map, 1 garage, 2 exam, 3 award rank), as a new process
+    // whose last screen was that one.
+    public static void ToMainScene(int screen = 0)
     {
+        SceneConstant.sceneIndex = screen;
+        SceneConstant.SceneLast = -1;
+        SceneConstant.isAwardRank = false;
         PlayerLoop.Reset();
         GameSettings.isLoaded = false;
         PreloadScene.Build();

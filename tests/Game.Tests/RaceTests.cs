@@ -12,25 +12,28 @@ public class RaceTests
 
     // ---- set-up ----
 
-    // From MainScene, the level map's start of the level with the current car, as
-    // LevelInfoController.ShowCarSelectInvoke does it; then frames until the track's race is idle.
+    // A click on the level in the program's level map (its chapter's progress opened up to it, as won
+    // races open it, and the map shown again); then frames until the track's race is idle.
     public static RaceManager StartLevel(int levelId, bool tutorialDone = true)
     {
         PlayerPrefs.DeleteAll();
         GameSettings.GravitySensorEnable = false;
+        LevelInfo level = LevelInfoData.datas[levelId];
+        ChapterInfo chapter = ChapterInfoData.datas[level.ChapterId];
+        int index = LevelInfoData.datas.Where(l => l.ChapterId == chapter.Id).ToList().IndexOf(level);
         Play.ToMainScene();
+        if (chapter.CurrentUnlockLevel < index)
+        {
+            while (chapter.CurrentUnlockLevel < index) chapter.UnlockNextLevel();
+            Play.ToMainScene();
+        }
         Debug.Logs.Clear();
         if (tutorialDone)
         {
             RaceConst.GuideFinished_LEVEL_11 = RaceConst.GuideFinished_LEVEL_12 = RaceConst.GuideFinished_LEVEL_13 = true;
         }
-        LevelInfoManager.SetSelectedLevelInfo(levelId);
-
-        CarInfo carInfo = CarInfoManager.GetCurrentCarInfo();
-        LevelInfo levelInfo = RaceGhostManager.currentLevelInfo = LevelInfoManager.GetSelectedLevelInfo();
-        AIInfo[] aiInfos = AIInfoManager.GetAIInfosByLevelId(levelInfo.Id);
-        VehicleInfo heroCar = new VehicleInfo(true, GameSettings.HeroName, GameSettings.HeroHead, carInfo);
-        RaceGhostManager.StartNornalLevel(RaceConfig.GetLevelConfig(levelInfo, heroCar), heroCar, aiInfos.Length + 1, true);
+        LevelView map = LevelInfoController.instance.GetComponent<LevelView>();
+        Play.Click(map.itemGrid.transform.GetChild(chapter.Id).GetComponent<ItemChapterWidget>().itemLevels[index]);
 
         Assert.True(PlayerLoop.RunUntil(() => RaceManager.instance != null && RaceManager.instance.cars != null, 300));
         return RaceManager.instance;

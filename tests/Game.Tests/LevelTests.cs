@@ -246,6 +246,20 @@ public class LevelTests
     // ---- the rules under the jobs ----
 
     [Fact]
+    public void EveryLevelOfTheMapAndTheExamBuildsItsRaceWithItsTrackAndAICars()
+    {
+        Play.ToMainScene();
+        VehicleInfo hero = new VehicleInfo(true, GameSettings.HeroName, GameSettings.HeroHead, CarInfoManager.GetCurrentCarInfo());
+        foreach (LevelInfo level in LevelInfoData.datas)
+        {
+            RaceConfig config = RaceConfig.GetLevelConfig(level, hero);
+            Assert.Equal(level.TrackInfo.ModelName, config.roadName);
+            Assert.NotEmpty(config.AIs);
+            Assert.All(config.AIs, ai => Assert.NotNull(ai.paintInfo));
+        }
+    }
+
+    [Fact]
     public void ALevelIsLockedWhenItsChapterIsOrItLiesPastTheChaptersUnlockedLevel()
     {
         OpenMap();

@@ -59,10 +59,35 @@ public class ResultTests
 
     private static void AssertNoException()
     {
-        Assert.DoesNotContain(Debug.Logs, line => line.StartsWith("Exception"));
+        string[] exceptions = Debug.Logs.Where(l => l.StartsWith("Exception")).ToArray(); if (exceptions.Length > 0) Assert.Fail(string.Join("\n", exceptions));
     }
 
     // ---- race result ----
+
+    [Fact]
+    public void ARaceRunToItsEndShowsItsResultAfterTheReplayAndRetryRacesAgain()
+    {
+        RaceManager race = RaceTests.RunLapRace();
+        RaceRegister hero = race.registers.Single(r => r.vehicle.isHero);
+        Assert.True(PlayerLoop.RunUntil(() => !RaceManager.IsNormal && race.Status == RaceStatus.Racing, 300));
+        Input.SetTouches(new Touch(0, new Vector2(400, 240), TouchPhase.Began));
+        Assert.True(PlayerLoop.RunUntil(() => Object.FindObjectOfType<NewResultView>() != null, 300));
+        PlayerLoop.Frames(5);
+
+        NewResultView view = Object.FindObjectOfType<NewResultView>();
+        LevelInfo level = LevelInfoManager.GetSelectedLevelInfo();
+        Assert.Equal(hero.standing < 3, view.IsCurrentWin);
+        Assert.Equal(hero.standing < 3 ? 3 - hero.standing : 0, level.UnlockStars);
+        Assert.Equal(hero.standing < 3, !LevelInfoManager.IsLevelLocked(ChapterInfoData.CPT_1, LevelInfoData.LV_1_2));
+        Assert.Equal("[FFFF00]" + (hero.standing + 1) + "[-]", view.labelPlayerIndex[hero.standing].text);
+        Assert.Equal(race.registers.Length, view.labelPlayerNames.Count(label => !string.IsNullOrEmpty(label.text)));
+        AssertNoException();
+
+        Play.Click(view.btnRetry_normal);
+        Assert.True(PlayerLoop.RunUntil(() => race.Status == RaceStatus.Racing, 600));
+        Assert.True(view == null);
+        AssertNoException();
+    }
 
     [Fact]
     public void FirstPlaceInALapRaceKeepsThreeStarsRewardsTheRecordAndOpensTheNextLevel()

@@ -40,6 +40,14 @@ public static class PreloadScene
                 if (f.FieldType == typeof(AudioClip)) f.SetValue(audio, Resources.Load<AudioClip>("Sound/" + f.Name));
             }
 
+            GiftShowManager gifts = initAccess.AddComponent<GiftShowManager>();
+            gifts.gift1 = Resources.Load<GameObject>("Prefab/Component/gift1");
+            gifts.gift2 = Resources.Load<GameObject>("Prefab/Component/gift2");
+            gifts.gift3 = Resources.Load<GameObject>("Prefab/Component/gift3");
+            gifts.gift_More_1 = new int[] { 3, 5000, 5 };
+            gifts.gift_More_2 = new int[] { 5, 8000, 8 };
+            gifts.gift_More_3 = new int[] { 9, 10000, 10 };
+
             GameObject soundEffect = new GameObject("SoundEffect");
             soundEffect.tag = "SoundEffect";
             soundEffect.AddComponent<AudioSource>();

@@ -1,5 +1,5 @@
 // MainScene's common objects: the audio (the music and effect objects that stay across scenes), the
-// gift packs' manager, the main menu's gift buttons and the avatar drawer.
+// main menu's gift buttons and the avatar drawer.
 using UnityEngine;
 
 public static partial class Scenes
@@ -9,14 +9,6 @@ public static partial class Scenes
         AudioControl audio = new GameObject("AudioControl").AddComponent<AudioControl>();
         audio.soundBackgroundPrefab = Resources.Load<GameObject>("Prefab/Sound/SoundBackground");
         audio.soundEffectPrefab = Resources.Load<GameObject>("Prefab/Sound/SoundEffect");
-
-        GiftShowManager gifts = new GameObject("GiftShowManager").AddComponent<GiftShowManager>();
-        gifts.gift1 = Resources.Load<GameObject>("Prefab/Component/gift1");
-        gifts.gift2 = Resources.Load<GameObject>("Prefab/Component/gift2");
-        gifts.gift3 = Resources.Load<GameObject>("Prefab/Component/gift3");
-        gifts.gift_More_1 = new int[] { 3, 5000, 5 };
-        gifts.gift_More_2 = new int[] { 5, 8000, 8 };
-        gifts.gift_More_3 = new int[] { 9, 10000, 10 };
 
         MainView menu = Prefabs.Child(uiRoot, "MainView").AddComponent<MainView>();
         menu.btnGiftFirst = Prefabs.Button<LabelButtonWidget>(menu.gameObject, "btnGiftFirst");

@@ -226,6 +226,23 @@ public class ResultTests
     }
 
     [Fact]
+    public void TheSecondWinShowsTheVideoGiftBagAfterItsDelay()
+    {
+        Start();
+        Result(LevelInfoData.LV_1_1, 0, 70f);
+        PlayerLoop.Frames(90);
+        Assert.Null(Object.FindObjectOfType<GiftBuyManager>());
+
+        NewResultView view = Result(LevelInfoData.LV_1_1, 1, 72f);
+        PlayerLoop.Frames((int)(AdController.instance.winVideoBagTime / PlayerLoop.FrameSeconds) - 5);
+        Assert.Null(Object.FindObjectOfType<GiftBuyManager>());
+        PlayerLoop.Frames(10);
+        Assert.NotNull(Object.FindObjectOfType<GiftBuyManager>());
+        Assert.Equal(0, PlayerInfoData.WinTimes);
+        AssertNoException();
+    }
+
+    [Fact]
     public void AWonExamGradesUpAndALostOneShowsTheFailTable()
     {
         Start();

@@ -17,11 +17,6 @@ public class LevelTests
         return view;
     }
 
-    private static void NoExceptions()
-    {
-        Assert.DoesNotContain(Debug.Logs, line => line.StartsWith("Exception"));
-    }
-
     private static ItemChapterWidget Page(LevelView view, int index)
     {
         return view.itemGrid.transform.GetChild(index).GetComponent<ItemChapterWidget>();
@@ -87,7 +82,7 @@ public class LevelTests
         Play.Click(Page(view, 1).btnBackToUnlockedChapter);
         Assert.Equal(0, GameSettings.IndexLevelPage);
         Assert.Same(Page(view, 0).gameObject, Centred(view));
-        NoExceptions();
+        Play.NoExceptions();
     }
 
     [Fact]
@@ -128,7 +123,7 @@ public class LevelTests
         GameSettings.IndexLevelPage = ChapterInfoData.CPT_9;
         view.UpdateIndexTip();
         Assert.True(view.GetComponent<LevelInfoController>().modelLock.activeSelf);
-        NoExceptions();
+        Play.NoExceptions();
     }
 
     [Fact]
@@ -151,7 +146,7 @@ public class LevelTests
         Assert.False(page.itemLevels[0].imgLock.activeSelf);
         Assert.True(page.itemLevels[1].imgLock.activeSelf);
         Assert.NotNull(UIEventListener.Get(page.itemLevels[0].gameObject).onClick);
-        NoExceptions();
+        Play.NoExceptions();
     }
 
     [Fact]
@@ -174,7 +169,7 @@ public class LevelTests
         Assert.True(ChapterInfoData.datas[id].IsLocked());
         Assert.Equal(-1, PlayerPrefs.GetInt("UnlockChapterLevel" + id, -1));
         Assert.True(Page(view, id).panLock.activeSelf);
-        NoExceptions();
+        Play.NoExceptions();
     }
 
     [Fact]
@@ -196,7 +191,7 @@ public class LevelTests
         Assert.False(item.imgLock.activeSelf);
         Assert.True(item.imgNew.activeSelf);
         Assert.NotNull(UIEventListener.Get(item.gameObject).onClick);
-        NoExceptions();
+        Play.NoExceptions();
     }
 
     [Fact]
@@ -218,7 +213,7 @@ public class LevelTests
         PlayerLoop.Frame();
         Assert.Equal(Constant.SCENE_LOADING, Application.loadedLevelName);
         Assert.Same(level, LevelInfoManager.GetSelectedLevelInfo());
-        NoExceptions();
+        Play.NoExceptions();
     }
 
     [Fact]

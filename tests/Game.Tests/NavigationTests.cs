@@ -45,6 +45,6 @@ public class NavigationTests
         Play.Click(garage.btnMain);
         Assert.False(garage.gameObject.activeSelf);
         AssertShown(map, 0, ChapterInfoData.datas[GameSettings.IndexLevelPage].NameString, map.titleBar);
-        Assert.DoesNotContain(Debug.Logs, line => line.StartsWith("Exception"));
+        Play.NoExceptions();
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -41,5 +42,12 @@ public static class Play
         UIEventListener listener = UIEventListener.Get(go);
         Assert.NotNull(listener.onClick);
         listener.onClick(go);
+    }
+
+    // Fails with the exceptions that the game logged, if any.
+    public static void NoExceptions()
+    {
+        string[] exceptions = Debug.Logs.Where(l => l.StartsWith("Exception")).ToArray();
+        if (exceptions.Length > 0) Assert.Fail(string.Join("\n", exceptions));
     }
 }

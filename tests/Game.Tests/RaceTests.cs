@@ -56,19 +56,13 @@ public class RaceTests
         return race;
     }
 
-    static void NoExceptions()
-    {
-        string[] exceptions = Debug.Logs.Where(l => l.StartsWith("Exception")).ToArray();
-        if (exceptions.Length > 0) Assert.Fail(string.Join("\n", exceptions));
-    }
-
     // ---- jobs ----
 
     [Fact]
     public void LapRaceRunsToTheFinishWithRegistersFilled()
     {
         RaceManager race = RunLapRace();
-        NoExceptions();
+        Play.NoExceptions();
         Assert.Equal(RaceConst.RACE_FINISHED_SUCCESS, race.finishedStatus);
         Assert.Equal(LevelInfoData.datas[LEVEL_RANK].RoundAmount, RaceManager.levelConfig.circles);
         Assert.Equal(AIInfoManager.GetAIInfosByLevelId(LEVEL_RANK).Length + 1, race.registers.Length);
@@ -112,7 +106,7 @@ public class RaceTests
         Assert.Equal(1f, Time.timeScale);
         PlayerLoop.Frames(30);
         Assert.All(race.cars, car => Assert.True(car.PassDistance > grid[car.carId]));
-        NoExceptions();
+        Play.NoExceptions();
     }
 
     [Fact]
@@ -205,7 +199,7 @@ public class RaceTests
         Input.SetKey(KeyCode.S, false);
         Input.SetKey(KeyCode.D, false);
         PlayerLoop.Frames(30);
-        NoExceptions();
+        Play.NoExceptions();
     }
 
     [Fact]
@@ -222,7 +216,7 @@ public class RaceTests
         Assert.Equal(1, hero.register.laps[0].n2oFireCount);
         PlayerLoop.Frames(30);
         Assert.True(hero.carSpeedKM > speed + 30f);
-        NoExceptions();
+        Play.NoExceptions();
     }
 
     [Fact]
@@ -270,7 +264,7 @@ public class RaceTests
         Assert.True(hero.driftNitro.GetProgress() > 0f);
         Play.Click(race.raceUI.sliderDriftNitro);
         Assert.True(hero.carNitro);
-        NoExceptions();
+        Play.NoExceptions();
     }
 
     [Fact]
@@ -294,7 +288,7 @@ public class RaceTests
         }, 3000));
         Assert.True(laneChanged && drifted && onRoad);
         Assert.Contains(ais, ai => ai.register.laps[0].n2oFireCount > 0);
-        NoExceptions();
+        Play.NoExceptions();
     }
 
     [Fact]
@@ -315,7 +309,7 @@ public class RaceTests
         Assert.Equal(behind != null, ui.nextCarMeter.gameObject.activeSelf);
         Play.Click(ui.btn_N20Fire);
         Assert.Equal(RaceUI_NGUI.color_screen_nitro_red, (Color32)ui.scrNitro.texture.color);
-        NoExceptions();
+        Play.NoExceptions();
     }
 
     [Fact]
@@ -344,7 +338,7 @@ public class RaceTests
         Assert.True(PlayerLoop.RunUntil(() => race.Status == RaceStatus.Racing, 60));
         PlayerLoop.Frames(10);
         Assert.All(race.cars, c => Assert.True(c.PassDistance > stopped[System.Array.IndexOf(race.cars, c)]));
-        NoExceptions();
+        Play.NoExceptions();
     }
 
     [Fact]
@@ -365,7 +359,7 @@ public class RaceTests
         Assert.True(PlayerLoop.RunUntil(() => race.Status == RaceStatus.Racing, 600));
         PlayerLoop.Frames(30);
         Assert.All(race.cars, car => Assert.True(car.PassDistance > 1f - (5f + car.carId / 2 * 10f)));
-        NoExceptions();
+        Play.NoExceptions();
     }
 
     [Fact]
@@ -404,7 +398,7 @@ public class RaceTests
         Assert.True(PlayerLoop.RunUntil(() => race.Status == RaceStatus.Racing && !race.IsSuspended() && Time.timeScale > 0f, 200));
         PlayerLoop.Frames(10);
         Assert.True(race.racer.PassDistance > held[race.racer.carId]);
-        NoExceptions();
+        Play.NoExceptions();
     }
 
     // ---- rules ----
@@ -454,7 +448,7 @@ public class RaceTests
         Assert.Equal(lap1, hero.timeRecords[0]);
         Assert.Equal(hero.totalTime, hero.timeRecords[0] + hero.timeRecords[1], 2);
         Assert.True(hero.PassDistance >= 2 * race.raceway.RoadLength);
-        NoExceptions();
+        Play.NoExceptions();
     }
 
     [Fact]

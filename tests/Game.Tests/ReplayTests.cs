@@ -71,12 +71,6 @@ public class ReplayTests : System.IDisposable
         return k;
     }
 
-    static void NoExceptions()
-    {
-        string[] exceptions = Debug.Logs.Where(l => l.StartsWith("Exception")).ToArray();
-        if (exceptions.Length > 0) Assert.Fail(string.Join("\n", exceptions));
-    }
-
     // From a lap race's finish to the replay's first frame (the ghosts racing).
     static RaceManager RunToReplay(out RaceRegister[] saved)
     {
@@ -112,7 +106,7 @@ public class ReplayTests : System.IDisposable
             PlayerLoop.Frame();
             if (!race.racer.RaceFinished) seen[race.racer.totalTime] = Positions(race);
         }
-        NoExceptions();
+        Play.NoExceptions();
 
         List<PBData[]> frames = ReadFrames();
         Assert.All(frames, f => Assert.Equal(race.cars.Length, f.Length));
@@ -154,7 +148,7 @@ public class ReplayTests : System.IDisposable
                 Assert.Equal(RaceStatus.Racing, race.Status);
             }
         }
-        NoExceptions();
+        Play.NoExceptions();
         Assert.True(last > frames.Count * 9 / 10, last + " of " + frames.Count);
         Assert.Equal(RaceStatus.Stoped, race.Status);
         Assert.Same(saved, race.registers);
@@ -179,7 +173,7 @@ public class ReplayTests : System.IDisposable
         Assert.True(PlayerLoop.RunUntil(() => race.Status == RaceStatus.Racing, 600));
         PlayerLoop.Frames(200);
         RecordedFrame(race, frames);
-        NoExceptions();
+        Play.NoExceptions();
 
         Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == "MainScene", 3000));
         Assert.Equal(3, SceneConstant.sceneIndex);
@@ -222,7 +216,7 @@ public class ReplayTests : System.IDisposable
         Assert.True(PlayerLoop.RunUntil(() => race.Status == RaceStatus.Stoped, 300));
         Assert.Same(saved, race.registers);
         Assert.All(race.cars, c => Assert.IsNotType<WMCar_Ghost>(c));
-        NoExceptions();
+        Play.NoExceptions();
 
         RaceGhostManager.StartGhostsGame();
         PlayerLoop.Frame();
@@ -237,7 +231,7 @@ public class ReplayTests : System.IDisposable
         RaceRegister[] saved = race.registers;
         Assert.True(PlayerLoop.RunUntil(() => !RaceManager.IsNormal, 300));
         Assert.True(PlayerLoop.RunUntil(() => race.Status == RaceStatus.Stoped, 6000));
-        NoExceptions();
+        Play.NoExceptions();
         Assert.True(race.PlayerCount < race.cars.Length);
         Assert.False(race.racer.gameObject.activeSelf);
         Assert.Same(saved, race.registers);
@@ -253,7 +247,7 @@ public class ReplayTests : System.IDisposable
         if (touch) Input.SetTouches(new Touch(0, new Vector2(400, 240), TouchPhase.Began));
         else Input.SetKey(KeyCode.Escape, true);
         PlayerLoop.Frame();
-        NoExceptions();
+        Play.NoExceptions();
         Assert.Equal(RaceStatus.StopAfterGamePB, race.Status);
         Assert.Same(saved, race.registers);
     }
@@ -272,7 +266,7 @@ public class ReplayTests : System.IDisposable
         Assert.True(PlayerLoop.RunUntil(() => race.Status == RaceStatus.Racing, 600));
         Vector3 start = race.racer.transform.position;
         PlayerLoop.Frames(60);
-        NoExceptions();
+        Play.NoExceptions();
         Assert.Equal(track, Application.loadedLevelName);
         Assert.True(Vector3.Distance(start, race.racer.transform.position) > 1f);
     }

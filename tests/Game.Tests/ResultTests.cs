@@ -57,11 +57,6 @@ public class ResultTests
         return view.GetComponent<NewPanelWinManager>().stars.Count(star => star.gameObject.activeSelf);
     }
 
-    private static void AssertNoException()
-    {
-        string[] exceptions = Debug.Logs.Where(l => l.StartsWith("Exception")).ToArray(); if (exceptions.Length > 0) Assert.Fail(string.Join("\n", exceptions));
-    }
-
     // ---- race result ----
 
     [Fact]
@@ -81,12 +76,12 @@ public class ResultTests
         Assert.Equal(hero.standing < 3, !LevelInfoManager.IsLevelLocked(ChapterInfoData.CPT_1, LevelInfoData.LV_1_2));
         Assert.Equal("[FFFF00]" + (hero.standing + 1) + "[-]", view.labelPlayerIndex[hero.standing].text);
         Assert.Equal(race.registers.Length, view.labelPlayerNames.Count(label => !string.IsNullOrEmpty(label.text)));
-        AssertNoException();
+        Play.NoExceptions();
 
         Play.Click(view.btnRetry_normal);
         Assert.True(PlayerLoop.RunUntil(() => race.Status == RaceStatus.Racing, 600));
         Assert.True(view == null);
-        AssertNoException();
+        Play.NoExceptions();
     }
 
     [Fact]
@@ -122,7 +117,7 @@ public class ResultTests
         Assert.Equal(registers[3].vehicle.namePlayer, view.labelPlayerNames[3].text);
         Assert.Equal("01:16.00", view.labelTimes[3].text);
         Assert.True(view.panelButtons_normal.activeSelf);
-        AssertNoException();
+        Play.NoExceptions();
     }
 
     [Fact]
@@ -149,7 +144,7 @@ public class ResultTests
         Assert.True(view.panelButtons_normal.activeSelf);
         Assert.Equal(string.Format(i18n.GetString(i18n._160_TIP_UPGRADE_LOW_SPEED_CAN_WIN), CarInfoManager.GetCurrentCarInfo().CarName), view.labelLoseTop.text);
         Assert.True(view.btnUpload_normal.gameObject.activeSelf);
-        AssertNoException();
+        Play.NoExceptions();
 
         Play.Click(view.btnUpload_normal);
         PlayerLoop.Frame();
@@ -175,7 +170,7 @@ public class ResultTests
         // exam: only the first place
         Assert.False(Result(LevelInfoData.LV_EXAM_1, 1, 80f).IsCurrentWin);
         Assert.Equal(0, PlayerInfoData.PlayerLevel);
-        AssertNoException();
+        Play.NoExceptions();
     }
 
     [Fact]
@@ -187,7 +182,7 @@ public class ResultTests
         Assert.Equal(2, StarsShown(Result(LevelInfoData.LV_1_2, 0, 94f)));
         Assert.Equal(1, StarsShown(Result(LevelInfoData.LV_1_2, 0, 109f)));
         Assert.Equal(3, LevelInfoManager.GetLevelInfoByLevelId(LevelInfoData.LV_1_2).UnlockStars);
-        AssertNoException();
+        Play.NoExceptions();
     }
 
     [Fact]
@@ -208,7 +203,7 @@ public class ResultTests
 
         Result(LevelInfoData.LV_1_1, 3, 90f);
         Assert.Equal(65f, level.RecordTime);
-        AssertNoException();
+        Play.NoExceptions();
     }
 
     [Fact]
@@ -239,7 +234,7 @@ public class ResultTests
         PlayerLoop.Frames(10);
         Assert.NotNull(Object.FindObjectOfType<GiftBuyManager>());
         Assert.Equal(0, PlayerInfoData.WinTimes);
-        AssertNoException();
+        Play.NoExceptions();
     }
 
     [Fact]
@@ -260,7 +255,7 @@ public class ResultTests
         Assert.True(lost.btnUpload.gameObject.activeSelf);
         Assert.True(lost.btnVideoN20.gameObject.activeSelf);
         Assert.True(PlayerLoop.RunUntil(() => lost.panelButtons.activeSelf, 150));
-        AssertNoException();
+        Play.NoExceptions();
     }
 
     [Fact]
@@ -280,7 +275,7 @@ public class ResultTests
         Assert.Equal(coins, GameSettings.CountCoin);
         Assert.Equal(n2o, GameSettings.CountN2O);
         Assert.Equal("700", view.winLabelCoins.text);
-        AssertNoException();
+        Play.NoExceptions();
     }
 
     // ---- achievements ----
@@ -299,7 +294,7 @@ public class ResultTests
         Assert.Equal(2, ArchiveInfoManager.GetCurrentArchivement().Id);
         Assert.False(ChapterInfoData.datas[ChapterInfoData.CPT_3].IsLocked());
         Assert.True(view.needShowLevelUp);
-        AssertNoException();
+        Play.NoExceptions();
     }
 
     [Fact]
@@ -343,6 +338,6 @@ public class ResultTests
         Play.Click(dialog.btnCloseArchivement);
         PlayerLoop.Frame();
         Assert.Null(GameObject.FindGameObjectWithTag("DialogArchive"));
-        AssertNoException();
+        Play.NoExceptions();
     }
 }

@@ -14,6 +14,7 @@ public static class PreloadScene
         {
             GameObject initAccess = new GameObject("InitAccess");
             initAccess.AddComponent<NotDestory>();
+            initAccess.AddComponent<OnlineController>();
             ControllerTool tool = initAccess.AddComponent<ControllerTool>();
             for (int i = 0; i < MoneyGoods.Length; i++)
             {

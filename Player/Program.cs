@@ -8,6 +8,8 @@ public static class Program
     public static int Main()
     {
         Debug.Logged += (type, message) => Console.WriteLine("[" + type + "] " + message);
+        GameServer.OnlineServer server = GameServer.OnlineServer.StartNew();
+        Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Url);
 
         PreloadView view = PreloadScene.Build();
         string shown = null;

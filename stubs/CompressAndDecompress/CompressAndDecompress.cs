@@ -1,11 +1,33 @@
-// Stand-in for the game's LZMA helper plug-in (CompressAndDecompress, on the LZMA SDK): unpacks an
-// LZMA-alone file (5 bytes of coder properties, 8 bytes of unpacked size, then the packed data) with SharpCompress.
+// Stand-in for the game's LZMA helper plug-in (CompressAndDecompress, on the LZMA SDK): packs and unpacks
+// an LZMA-alone file (5 bytes of coder properties, 8 bytes of unpacked size, then the packed data) with SharpCompress.
 using System;
 using System.IO;
 using SharpCompress.Compressors.LZMA;
 
 public class CompressAndDecompress
 {
+    /// <summary>Packs the file inFile into the LZMA file outFile (properties, unpacked size, packed data).</summary>
+    public static void CompressFileLZMA(string inFile, string outFile)
+    {
+        using (FileStream input = new FileStream(inFile, FileMode.Open, FileAccess.Read))
+        using (FileStream output = new FileStream(outFile, FileMode.Create, FileAccess.Write))
+        {
+            using (MemoryStream packed = new MemoryStream())
+            {
+                byte[] properties;
+                using (LzmaStream encoder = LzmaStream.Create(LzmaEncoderProperties.Default, false, packed))
+                {
+                    properties = encoder.Properties;
+                    input.CopyTo(encoder);
+                }
+                output.Write(properties, 0, properties.Length);
+                output.Write(BitConverter.GetBytes(input.Length), 0, 8);
+                byte[] data = packed.ToArray();
+                output.Write(data, 0, data.Length);
+            }
+        }
+    }
+
     /// <summary>Unpacks the LZMA file inFile into the file outFile.</summary>
     public static void DecompressFileLZMA(string inFile, string outFile)
     {

@@ -27,6 +27,7 @@ public class PreloadController : AbstractController
     void Start()
     {
         this.LoadData();
+        this.CheckSMSPayDisabled();
         if (string.IsNullOrEmpty(GameSettings.FirstLaunchTime))
         {
             TimeSpan ts = new TimeSpan(DateTime.Now.Ticks);

@@ -10,9 +10,9 @@ using UnityEngine;
  */
 public class OnlineController : MonoBehaviour
 {
-	private static String SERVER_PRE = "http://203.0.113.10:9813/d2/";
-	private static String POST_URL_RECODE = "http://www.replay-host.example/projects/replay?matchId={0}&userId={1}&fileName={2}";
-	private static String GET_URL_RECODE = "http://www.replay-host.example/replay/{0}/{1}";
+	private static String SERVER_PRE { get { return Environment.GetEnvironmentVariable ("GAME_SERVER_URL") + "d2/"; } }
+	private static String POST_URL_RECODE { get { return Environment.GetEnvironmentVariable ("GAME_SERVER_URL") + "projects/replay?matchId={0}&userId={1}&fileName={2}"; } }
+	private static String GET_URL_RECODE { get { return Environment.GetEnvironmentVariable ("GAME_SERVER_URL") + "replay/{0}/{1}"; } }
 	private static JSONParameters jsonParam;
 
 	private static JSONParameters JSONParam {
@@ -83,8 +83,7 @@ public class OnlineController : MonoBehaviour
 
 	private String PLAYBACK_UPLOAD_FILE_NAME = "recode.z7";
 
-	private String PLAYBACK_UPLOAD_FILE_HEAD = "recode";
-	/**
+	private String PLAYBACK_UPLOAD_FILE_HEAD = "recode";	/**
 	 * 唯一初始化
 	 */
 	public void Awake ()
@@ -95,6 +94,17 @@ public class OnlineController : MonoBehaviour
 
 	public void UpdateUserInfo (Constant.VoidObjectDelegate onRequestCallback)
 	{
+		RequestUserUpdate request = new RequestUserUpdate ();
+		if (UserUpdateRequestHasChanged (request)) {
+			StartCoroutine (RequestServerEnumerator<ResponseUserUpdate> (InterfaceEnum.user, request, delegate(object req, object res, int error) {
+				OnUpdateUserInfoCallback (req, res);
+				if (null != onRequestCallback) {
+					onRequestCallback (req, res, error);
+				}
+			}));
+		} else if (null != onRequestCallback) {
+			onRequestCallback (request, null, (int)Error.SUCCESS);
+		}
 	}
 
 	private bool UserUpdateRequestHasChanged (RequestUserUpdate request)
@@ -130,38 +140,111 @@ public class OnlineController : MonoBehaviour
 
 	public void OnUpdateUserInfoCallback (System.Object req, System.Object res)
 	{
+		RequestUserUpdate request = req as RequestUserUpdate;
+		ResponseUserUpdate response = res as ResponseUserUpdate;
+		if (null == request || null == response || null == response.status) {
+			return;
+		}
+		OnlineSettings.SetIntProperty (OnlineSettings.KEY_USER_STATUS, response.status);
+		if (response.status.Value == 0) {
+			//只保存已提交的改变值
+			request.Save ();
+			OnlineSettings.SetIntProperty (OnlineSettings.KEY_USERID, response.userId);
+		}
 	}
 
 	public void UpdateAll ()
 	{
+		RequestUpdate request = new RequestUpdate ();
+		request.user = new RequestUserUpdate ();
+		bool changed = UserUpdateRequestHasChanged (request.user);
+		//只提交成绩有变化的关卡
+		List<EntityRecord> records = new List<EntityRecord> ();
+		for (int i = 0; i < LevelInfoData.datas.Length; i++) {
+			EntityRecord record = LevelInfoData.datas [i].GetRecord ();
+			if (null != record.t && record.t != OnlineSettings.GetIntProperty (OnlineSettings.KEY_RECORD_TIME + record.levelId)) {
+				record.uid = OnlineSettings.GetIntProperty (OnlineSettings.KEY_USERID);
+				record.name = GameSettings.HeroName;
+				record.icon = GameSettings.AvatarIndex;
+				record.skill = ArchiveInfoManager.SkillPoint;
+				records.Add (record);
+			}
+		}
+		if (records.Count > 0) {
+			request.records = records.ToArray ();
+		}
+		if (changed || null != request.records) {
+			RequestQueue (delegate() {
+				StartCoroutine (RequestServerEnumerator<ResponseUpdate> (InterfaceEnum.update, request, OnUpdateAllCallback));
+			});
+		}
 	}
 
 	public void OnUpdateAllCallback (System.Object req, System.Object res, int error)
 	{
+		RequestUpdate request = req as RequestUpdate;
+		ResponseUpdate response = res as ResponseUpdate;
+		if (error != (int)Error.SUCCESS || null == response || response.status != 0) {
+			return;
+		}
+		OnUpdateUserInfoCallback (request.user, response.user);
+		for (int i = 0; null != request.records && null != response.records && i < response.records.Length; i++) {
+			if (null != response.records [i] && response.records [i].status == 0) {
+				OnlineSettings.SetIntProperty (OnlineSettings.KEY_RACE_ID + request.records [i].levelId, response.records [i].raceId);
+				OnlineSettings.SetIntProperty (OnlineSettings.KEY_RECORD_TIME + request.records [i].levelId, request.records [i].t);
+			}
+		}
 	}
 
 	public void ListUsers (System.Object request, Constant.VoidObjectDelegate onRequestCallback)
 	{
+		StartCoroutine (RequestServerEnumerator<ResponseUserQuery> (InterfaceEnum.userQuery, request, onRequestCallback));
 	}
 
 	public void UpdateRecord (System.Object request, Constant.VoidObjectDelegate onRequestCallback)
 	{
+		StartCoroutine (RequestServerEnumerator<ResponseRecordUpdate> (InterfaceEnum.record, request, onRequestCallback));
 	}
 
 	public void ListRecords (System.Object request, Constant.VoidObjectDelegate onRequestCallback)
 	{
+		StartCoroutine (RequestServerEnumerator<ResponseRecordQuery> (InterfaceEnum.recordQuery, request, onRequestCallback));
 	}
 
 	public void ListAwardRank (Constant.VoidObjectDelegate onRequestCallback)
 	{
+		StartCoroutine (RequestServerEnumerator<ResponseAwardRank> (InterfaceEnum.match, NewMatchRequest (false), onRequestCallback));
 	}
 
 	public void ListAwardRankUpdate (Constant.VoidObjectDelegate onRequestCallback)
 	{
+		RequestAwardRankUpdate request = new RequestAwardRankUpdate ();
+		request.userUpdateReq = new RequestUserUpdate ();
+		UserUpdateRequestHasChanged (request.userUpdateReq);
+		StartCoroutine (RequestServerEnumerator<ResponseAwardRankUpdate> (InterfaceEnum.matchNewUser, request, onRequestCallback));
 	}
 
 	public void UploadGetAwardInfo (Constant.VoidObjectDelegate onRequestCallback)
 	{
+		RequestUploadAwardRankRecode request = NewMatchRequest (true);
+		request.userName = GameSettings.HeroName;
+		request.realName = GameSettings.RealName;
+		request.phoneNum = GameSettings.PhoneNumber;
+		StartCoroutine (RequestServerEnumerator<ResponseQueryBase> (InterfaceEnum.getAward, request, onRequestCallback));
+	}
+
+	/**
+	 * 赛事请求：用户ID，当前赛事ID
+	 */
+	private RequestUploadAwardRankRecode NewMatchRequest (bool withMatch)
+	{
+		RequestUploadAwardRankRecode request = new RequestUploadAwardRankRecode ();
+		request.userId = OnlineSettings.GetIntProperty (OnlineSettings.KEY_USERID);
+		if (withMatch) {
+			request.matchId = AwardRankManager.CurrentEntity.matchId;
+		}
+		request.protocolVer = 1;
+		return request;
 	}
 
 	/**
@@ -169,12 +252,23 @@ public class OnlineController : MonoBehaviour
 	 */
 	public void GetMatchStartInfo (Constant.VoidObjectDelegate onRequestCallback)
 	{
+		StartCoroutine (RequestServerEnumerator<ResponseAIInfo> (InterfaceEnum.matchStart, NewMatchRequest (true), onRequestCallback));
 	}
 	/**
 	 * 赛事上传
 	 */
 	public void UploadMatchRecode (Constant.VoidObjectDelegate onRequestCallback, int n2oCount, int crashCount, float recode)
 	{
+		RequestUploadAwardRankRecode request = NewMatchRequest (true);
+		CarInfo car = CarInfoManager.GetCurrentCarInfo ();
+		request.matchTime = (int)(Math.Round ((double)recode, 2) * 100);
+		request.carId = car.GID;
+		request.carLevel = car.CurrentMaxSpeedLevel;
+		request.carPaint = car.GetCurrentSelectedPaint ().GID;
+		request.n2oCount = n2oCount;
+		request.crashCount = crashCount;
+		request.userName = GameSettings.HeroName;
+		StartCoroutine (RequestServerEnumerator<ResponseAwardRankRecode> (InterfaceEnum.matchFinish, request, onRequestCallback));
 	}
 	/**
 	 * 暂无用到
@@ -188,10 +282,35 @@ public class OnlineController : MonoBehaviour
 	 */
 	public void UploadRecodeFile (Constant.VoidObjectDelegate onRequestCallback, String filename)
 	{
+		StartCoroutine (doUploadRecode (filename, onRequestCallback));
+	}
+
+	/**
+	 * 压缩回放档案后上传
+	 */
+	private IEnumerator doUploadRecode (String filename, Constant.VoidObjectDelegate onRequestCallback)
+	{
+		OnlineController.currentRequestCallback = onRequestCallback;
+		if (!File.Exists (Playback.Filepath)) {
+			FireCallback (filename, null, Error.RECODE_FILE_NO_EXIT);
+			yield break;
+		}
+		CompressAndDecompress.CompressFileLZMA (Playback.Filepath, Playback.UploadPath);
+		byte[] data = File.ReadAllBytes (Playback.UploadPath);
+		String url = String.Format (POST_URL_RECODE, AwardRankManager.CurrentEntity.matchId.Value, OnlineSettings.GetIntProperty (OnlineSettings.KEY_USERID), filename);
+		WWW www = new WWW (url, data);
+		yield return www;
+		if (www.error == null) {
+			FireCallback (filename, null, Error.SUCCESS);
+		} else {
+			Debug.Log ("upload recode fail : " + www.error);
+			FireCallback (filename, null, Error.NETWORK_ERROR);
+		}
 	}
 
 	public void ListMatchRank (System.Object request, Constant.VoidObjectDelegate onRequestCallback)
 	{
+		StartCoroutine (RequestServerEnumerator<ResponseAwarkRankQuery> (InterfaceEnum.matchRank, request, onRequestCallback));
 	}
 
 	private bool WriteReplayFile (byte[] data, int length)

@@ -61,6 +61,8 @@ public class OnlineSettings
 	public const string KEY_GSM = "OL_GSM";
 
 	public const string KEY_VER = "OL_VER";
+	public const string KEY_RACE_ID = "OL_RACEID";//+关卡GID: 服务端成绩ID
+	public const string KEY_RECORD_TIME = "OL_RECORDT";//+关卡GID: 已上传的成绩
 
 	public static void SetIntProperty (String name, int? v)
 	{

@@ -259,6 +259,7 @@ public class LevelInfo
     {
         EntityRecord record = new EntityRecord();
         record.levelId = mGID;
+        record.id = OnlineSettings.GetIntProperty(OnlineSettings.KEY_RACE_ID + mGID);
         float recordTime = RecordTime;
         if (recordTime > 0)
         {

@@ -174,9 +174,7 @@ public class OnlineController : MonoBehaviour
 			request.records = records.ToArray ();
 		}
 		if (changed || null != request.records) {
-			RequestQueue (delegate() {
-				StartCoroutine (RequestServerEnumerator<ResponseUpdate> (InterfaceEnum.update, request, OnUpdateAllCallback));
-			});
+			StartCoroutine (RequestServerEnumerator<ResponseUpdate> (InterfaceEnum.update, request, OnUpdateAllCallback));
 		}
 	}
 
@@ -290,6 +288,9 @@ public class OnlineController : MonoBehaviour
 	 */
 	private IEnumerator doUploadRecode (String filename, Constant.VoidObjectDelegate onRequestCallback)
 	{
+		while (HasUnfinishedRequest ()) {
+			yield return null;
+		}
 		OnlineController.currentRequestCallback = onRequestCallback;
 		if (!File.Exists (Playback.Filepath)) {
 			FireCallback (filename, null, Error.RECODE_FILE_NO_EXIT);
@@ -393,6 +394,9 @@ public class OnlineController : MonoBehaviour
 
 	private IEnumerator RequestServerEnumerator <TypeResponse> (InterfaceEnum action, System.Object request, Constant.VoidObjectDelegate onRequestCallback)
 	{
+		while (HasUnfinishedRequest ()) {
+			yield return null;
+		}
 		OnlineController.currentRequestCallback = onRequestCallback;
 		string param = fastJSON.JSON.ToJSON (request, JSONParam);
 		WWW www = new WWW (SERVER_PRE + action, RIA.ConvertString2Bytes (param));

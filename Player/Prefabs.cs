@@ -131,6 +131,7 @@ public static partial class Prefabs
         coinShop.VideoButton = Add<UIButton>(coin, "VideoButton");
         coinShop.Button_1 = Child(coin, "Button_1");
         coinShop.Button_2 = Child(coin, "Button_2");
+        ShopButtons(n2oShop, coinShop);
         Fill(bar);
         return bar;
     }
@@ -143,7 +144,7 @@ public static partial class Prefabs
         drawer.playOnStart = false;
         drawer.positionOffSetIn = new Vector2(0f, -100f);
         drawer.positionOffSetOut = new Vector2(0f, 400f);
-        anchor.pixelOffset = drawer.positionOffSetIn;
+        anchor.pixelOffset = drawer.positionOffSetOut;
         return drawer;
     }
 }

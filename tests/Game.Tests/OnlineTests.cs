@@ -76,4 +76,62 @@ public class OnlineTests
         Until(() => Count("match") == known + 1 && UnityEngine.Object.FindObjectOfType<ItemAwardRankWidget>() != null);
         Assert.Empty(Debug.Logs.Where(l => l.Contains("Exception")));
     }
+
+    [Fact]
+    public void EnterPaidMatch_TakesCoins_StartsWithTheServersAIs()
+    {
+        AwardRankView view = OpenAwardRank();
+        Play.Click(view.imgNext);
+        Assert.Equal(2, AwardRankManager.Instance.CurrentItem);
+        ItemAwardRankWidget coinCup = Cards(view)[2];
+        int cost = coinCup.AwardRankInfo.costValue.Value;
+        Assert.False(coinCup.AwardRankInfo.isMatchFree());
+        int coins = GameSettings.CountCoin;
+
+        Play.Click(coinCup.btnStart);
+        Until(() => CarController.entry == 4);
+
+        Assert.Equal(coins - cost, GameSettings.CountCoin);
+        Assert.Same(coinCup.AwardRankInfo, AwardRankManager.CurrentEntity);
+        Assert.Equal(new[] { "Blaze", "Comet", "AI 3", "AI 4", "AI 5" }, AwardRankManager.CurrentAIInfo.aiList.Select(a => a.aiName));
+        Assert.Equal(1, SceneConstant.sceneIndex);
+    }
+
+    [Fact]
+    public void UploadedResult_RankedOnTheLeaderboard_ItsRecordDownloadedAndPlayed()
+    {
+        AwardRankView view = OpenAwardRank();
+        AwardRankManager.CurrentEntity = AwardRankManager.Instance.GetCurrentEntity();
+        byte[] record = Enumerable.Range(0, 3000).Select(i => (byte)(i % 7)).ToArray();
+        System.IO.File.WriteAllBytes(Playback.Filepath, record);
+        // the result screen's upload: the time, then the record to the path the server gives
+        ResponseAwardRankRecode answer = null;
+        OnlineController.Instance.UploadMatchRecode((q, r, e) => answer = (ResponseAwardRankRecode)r, 3, 1, 88.5f);
+        Until(() => answer != null);
+        Assert.Equal(0, answer.status);
+        Assert.Equal(1, answer.awardList.Last().matchNo);
+        int uploaded = -1;
+        OnlineController.Instance.UploadRecodeFile((q, r, e) => uploaded = e, answer.recordPath);
+        Until(() => uploaded >= 0);
+        Assert.Equal(0, uploaded);
+
+        Play.Click(view.titleBar.btnSingleLine);
+        TabMatch tab = UnityEngine.Object.FindObjectOfType<TabMatch>();
+        Until(() => tab.provider.GetResponse() != null);
+        TableRow first = tab.tableWidget.GetRow(0);
+        Assert.Equal(GameSettings.HeroName, first.mCells[1].label.text.Replace("[FFFF00]", "").Replace("[-]", ""));
+        Assert.Contains(Utils.ConvertTime2String(88.5f), first.mCells[3].label.text);
+        Assert.Equal("Blaze", tab.tableWidget.GetRow(1).mCells[1].label.text);
+        Assert.True(tab.btnStart.activeSelf);
+        Assert.False(tab.btnNew.activeSelf);
+        GameObject replay = first.mCells[7].obj;
+        Assert.True(replay.activeSelf);
+        Assert.False(tab.tableWidget.GetRow(1).mCells[7].obj.activeSelf);
+
+        System.IO.File.Delete(Playback.Filepath);
+        RaceManager.IsNormal = true;
+        Play.Click(replay);
+        Until(() => !RaceManager.IsNormal);
+        Assert.Equal(record, System.IO.File.ReadAllBytes(Playback.Filepath));
+    }
 }

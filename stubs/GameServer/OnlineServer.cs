@@ -12,6 +12,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using fastJSON;
 
 namespace GameServer
@@ -62,7 +63,8 @@ namespace GameServer
             listener = new HttpListener();
             listener.Prefixes.Add(Url);
             listener.Start();
-            Listen(listener);
+            HttpListener http = listener;
+            new Thread(() => Listen(http)) { IsBackground = true, Name = "GameServer" }.Start();
         }
 
         public void Stop()
@@ -71,12 +73,12 @@ namespace GameServer
             listener = null;
         }
 
-        private async void Listen(HttpListener http)
+        private void Listen(HttpListener http)
         {
             while (http.IsListening)
             {
                 HttpListenerContext context;
-                try { context = await http.GetContextAsync(); }
+                try { context = http.GetContext(); }
                 catch (Exception) { return; }
                 try { Handle(context); }
                 catch (Exception e)
@@ -102,7 +104,7 @@ namespace GameServer
                 if (path.StartsWith("d2/"))
                 {
                     string action = path.Substring(3), json = Encoding.UTF8.GetString(body);
-                    Received.Add(new KeyValuePair<string, string>(action, json));
+                    lock (Received) Received.Add(new KeyValuePair<string, string>(action, json));
                     object response = Answer(action, json);
                     if (response != null) answer = Encoding.UTF8.GetBytes(JSON.ToJSON(response, Param));
                 }

@@ -134,4 +134,217 @@ public class OnlineTests
         Until(() => !RaceManager.IsNormal);
         Assert.Equal(record, System.IO.File.ReadAllBytes(Playback.Filepath));
     }
+
+    [Fact]
+    public void Prize_ClaimedOnceFromTheCard_ThenRefused()
+    {
+        OpenAwardRank();
+        Server.AddRun(1001, OnlineSettings.GetIntProperty(OnlineSettings.KEY_USERID).Value, GameSettings.HeroName, 8000);
+        AwardRankManager.IsLoaded = false;
+        SceneConstant.sceneIndex = 3;
+        Play.ToMainScene();
+        AwardRankView view = UnityEngine.Object.FindObjectOfType<AwardRankView>();
+        Until(() => Cards(view).Length > 0);
+        Assert.Equal(0, AwardRankManager.Instance.CurrentItem);
+        ItemAwardRankWidget awardCup = Cards(view)[0];
+        Assert.Equal(i18n.GetString(208), awardCup.labelBtnText.text);
+
+        Play.Click(awardCup.btnStart);
+        InputCommonView input = UnityEngine.Object.FindObjectOfType<InputCommonView>();
+        PlayerLoop.Frame();
+        input.inputName.text = "张三";
+        input.inputPhone.text = "13812345678";
+        Play.Click(input.btnConfirm);
+        Until(() => awardCup.labelBtnText.text == i18n.GetString(207));
+        Assert.Equal("13812345678", Server.Received.Last(r => r.Key == "getAward").Value.Split("phoneNum\":\"")[1].Substring(0, 11));
+
+        int? status = null;
+        OnlineController.Instance.UploadGetAwardInfo((q, r, e) => status = ((ResponseQueryBase)r).status);
+        Until(() => status != null);
+        Assert.Equal((int)OnlineController.Error.RESULT_ALREADY_AWARD, status);
+    }
+
+    [Fact]
+    public void Rankings_ListTheUploadedRecord_AndThePlayersSkill()
+    {
+        Play.Fresh();
+        Play.ToMainScene();
+        LevelInfo level = LevelInfoManager.GetLevelInfoByLevelId(1);
+        level.RecordTime = 61.25f;
+        PlayerPrefs.SetInt("LevelRecordCar1", CarInfoData.datas[0].GID);
+        OnlineController.Instance.UpdateAll();
+        Until(() => level.GetRecord().id != null);
+
+        ViewOnline view = ViewOnline.Show(null, GameObject.FindGameObjectWithTag("PanelRoot"), ViewOnline.TabEnum.Level, 1, 54);
+        TabRecord times = (TabRecord)view.tabWidget.pages[(int)ViewOnline.TabEnum.Level].tabContent;
+        Until(() => times.provider.GetResponse() != null);
+        TableRow first = times.tableWidget.GetRow(0);
+        Assert.Contains(GameSettings.HeroName, first.mCells[1].label.text);
+        Assert.Contains(Utils.ConvertTime2String(61.25f), first.mCells[3].label.text);
+        Assert.Contains(CarInfoData.datas[0].CarName, first.mCells[4].label.text);
+
+        Play.Click(view.tabWidget.pages[(int)ViewOnline.TabEnum.Skill].tabTitle);
+        TabSkill skill = (TabSkill)view.tabWidget.pages[(int)ViewOnline.TabEnum.Skill].tabContent;
+        Until(() => skill.provider.GetResponse() != null);
+        int me = skill.provider.GetResponse().myPosition.Value;
+        Assert.Equal(GameSettings.HeroName, skill.provider.GetResponse().userList[me].name);
+        Assert.False(times.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ProfileSync_SendsOnlyTheValuesThatChanged()
+    {
+        Play.Fresh();
+        Play.ToMainScene();
+        int updates = Count("update");
+        OnlineController.Instance.UpdateAll();
+        Until(() => OnlineSettings.GetIntProperty(OnlineSettings.KEY_USERID) != null);
+        Assert.Contains("\"name\"", Server.Received.Last(r => r.Key == "update").Value);
+
+        GameSettings.CountCoin += 5;
+        OnlineController.Instance.UpdateAll();
+        Until(() => OnlineSettings.GetIntProperty(OnlineSettings.KEY_COINCOUNT) == GameSettings.CountCoin);
+        string sent = Server.Received.Last(r => r.Key == "update").Value;
+        Assert.Equal("{\"user\":{\"id\":" + OnlineSettings.GetIntProperty(OnlineSettings.KEY_USERID) + ",\"coinCount\":" + GameSettings.CountCoin + "}}", sent);
+
+        OnlineController.Instance.UpdateAll();
+        PlayerLoop.Frames(10);
+        Assert.Equal(updates + 2, Count("update"));
+    }
+
+    [Fact]
+    public void SmsCheckAtStart_SwitchesSmsPayFromTheAnswer()
+    {
+        Server.SmsSupport = false;
+        try
+        {
+            Play.Fresh();
+            Assert.Equal(0, Payment.SMSPayDisabled);
+            Play.ToMainScene();
+            Until(() => PreloadController.LastCheckSmsSupportDay != string.Empty);
+            Assert.Equal(1, Payment.SMSPayDisabled);
+        }
+        finally
+        {
+            Server.SmsSupport = true;
+        }
+    }
+
+    [Fact]
+    public void StoppedServer_GivesTheNetworkErrorDialog_RetryLoadsTheMatches()
+    {
+        Server.Stop();
+        DialogCommonView dialog;
+        try
+        {
+            Play.Fresh();
+            AwardRankManager.IsLoaded = false;
+            SceneConstant.sceneIndex = 3;
+            Play.ToMainScene();
+            Until(() => UnityEngine.Object.FindObjectOfType<DialogCommonView>() != null);
+            dialog = UnityEngine.Object.FindObjectOfType<DialogCommonView>();
+            Assert.Equal(OnlineController.Instance.GetOnlineErrorTitle(2), dialog.title.text);
+            Assert.Equal(OnlineController.Instance.GetOnlineErrorMsg(2), dialog.content.text);
+        }
+        finally
+        {
+            Server.Start();
+        }
+        PlayerLoop.Frame();
+        Play.Click(dialog.btnConfirm);
+        AwardRankView view = UnityEngine.Object.FindObjectOfType<AwardRankView>();
+        Until(() => Cards(view).Length == 4);
+    }
+
+    // ---- the rules the jobs rest on ----
+
+    [Fact]
+    public void RequestQueue_RunsWhenIdle_ElseAfterTheAnswer_AndEachRequestGetsItsOwnAnswer()
+    {
+        Play.Fresh();
+        Play.ToMainScene();
+        bool idle = false;
+        OnlineController.Instance.RequestQueue(() => idle = true);
+        Until(() => idle);
+        bool ran = false;
+        OnlineController.Instance.RequestQueue(() => ran = true);
+        Assert.True(ran);
+
+        object matches = null, sms = null;
+        bool queued = false;
+        OnlineController.Instance.ListAwardRank((q, r, e) => matches = r);
+        OnlineController.Instance.QuerySmsSupport(new RequestSmsSupport(), (q, r, e) => sms = r);
+        OnlineController.Instance.RequestQueue(() => queued = true);
+        Assert.False(queued);
+        Until(() => sms != null);
+        Assert.IsType<ResponseAwardRank>(matches);
+        Assert.IsType<ResponseSmsSupport>(sms);
+        Assert.True(queued);
+    }
+
+    // The match list as the server's answer gives it to the manager.
+    static void Matches(params EntityAwardRank[] list)
+    {
+        ResponseAwardRank response = new ResponseAwardRank { status = 0, matchList = list.ToList() };
+        typeof(AwardRankManager).GetMethod("OnRequestCallback1", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+            .Invoke(AwardRankManager.Instance, new object[] { null, response, 0 });
+    }
+
+    static EntityAwardRank Match(int id, int state, int userAward = 0)
+    {
+        EntityAwardRank match = new EntityAwardRank { matchId = id, state = state, costType = 2, costValue = 100, skillPoint = 10 };
+        match.awardList = new System.Collections.Generic.List<EntityAwardRankResult> { new EntityAwardRankResult { isUser = true, awardType = userAward } };
+        return match;
+    }
+
+    [Fact]
+    public void FitFirstIndex_AnUnclaimedPrize_ElseARunningMatch_ElseAComingOne()
+    {
+        Play.Fresh();
+        Matches(Match(1, 0), Match(2, 1), Match(3, 3, 1), Match(4, 3));
+        Assert.Equal(2, AwardRankManager.Instance.GetFitFirstIndex());
+        AwardRankManager.Instance.GetEntityAwardRank(2).SetPrefabValue(EntityAwardRank.InterfaceEnum.writeAwardInfo, 1);
+        Assert.Equal(1, AwardRankManager.Instance.GetFitFirstIndex());
+        Matches(Match(1, 2), Match(2, 0));
+        Assert.Equal(1, AwardRankManager.Instance.GetFitFirstIndex());
+        Matches(Match(1, 2), Match(2, 3));
+        Assert.Equal(0, AwardRankManager.Instance.GetFitFirstIndex());
+    }
+
+    [Fact]
+    public void MatchIsFree_ByArchive_ByCostTypeOrCost_ElsePaid()
+    {
+        Play.Fresh();
+        ArchiveInfoManager.Init();
+        EntityAwardRank match = Match(1, 1);
+        Assert.False(match.isMatchFree());
+        match.skillPoint = ArchiveInfoManager.GetCurrentArchivement().Id;
+        Assert.True(match.isMatchFree());
+        match.skillPoint = 10;
+        match.costType = 0;
+        Assert.True(match.isMatchFree());
+        match.costType = 2;
+        match.costValue = 0;
+        Assert.True(match.isMatchFree());
+    }
+
+    [Fact]
+    public void Paging_WrapsOnlyWithMoreThanThreeMatches()
+    {
+        Play.Fresh();
+        Matches(Match(1, 1), Match(2, 1), Match(3, 1), Match(4, 1));
+        AwardRankManager.Instance.CurrentItem = 3;
+        AwardRankManager.Instance.NextPage();
+        Assert.Equal(0, AwardRankManager.Instance.CurrentItem);
+        AwardRankManager.Instance.PrewPage();
+        Assert.Equal(3, AwardRankManager.Instance.CurrentItem);
+
+        Matches(Match(1, 1), Match(2, 1), Match(3, 1));
+        AwardRankManager.Instance.CurrentItem = 2;
+        AwardRankManager.Instance.NextPage();
+        Assert.Equal(2, AwardRankManager.Instance.CurrentItem);
+        AwardRankManager.Instance.CurrentItem = 0;
+        AwardRankManager.Instance.PrewPage();
+        Assert.Equal(0, AwardRankManager.Instance.CurrentItem);
+    }
 }

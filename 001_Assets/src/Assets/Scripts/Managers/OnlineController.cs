@@ -83,7 +83,8 @@ public class OnlineController : MonoBehaviour
 
 	private String PLAYBACK_UPLOAD_FILE_NAME = "recode.z7";
 
-	private String PLAYBACK_UPLOAD_FILE_HEAD = "recode";	/**
+	private String PLAYBACK_UPLOAD_FILE_HEAD = "recode";
+	/**
 	 * 唯一初始化
 	 */
 	public void Awake ()

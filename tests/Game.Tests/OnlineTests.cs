@@ -40,8 +40,7 @@ public class OnlineTests
     {
         Play.Fresh();
         AwardRankManager.IsLoaded = false;
-        SceneConstant.sceneIndex = 3;
-        Play.ToMainScene();
+        Play.ToMainScene(3);
         AwardRankView view = UnityEngine.Object.FindObjectOfType<AwardRankView>();
         Until(() => view.GetComponentsInChildren<ItemAwardRankWidget>().Length > 0);
         return view;
@@ -71,8 +70,7 @@ public class OnlineTests
         Assert.Equal("Blaze", cards[1].rankItems[0].GetComponentsInChildren<UILabel>()[2].text);
 
         AwardRankManager.IsLoaded = false;
-        SceneConstant.sceneIndex = 3;
-        Play.ToMainScene();
+        Play.ToMainScene(3);
         Until(() => Count("match") == known + 1 && UnityEngine.Object.FindObjectOfType<ItemAwardRankWidget>() != null);
         Assert.Empty(Debug.Logs.Where(l => l.Contains("Exception")));
     }
@@ -141,8 +139,7 @@ public class OnlineTests
         OpenAwardRank();
         Server.AddRun(1001, OnlineSettings.GetIntProperty(OnlineSettings.KEY_USERID).Value, GameSettings.HeroName, 8000);
         AwardRankManager.IsLoaded = false;
-        SceneConstant.sceneIndex = 3;
-        Play.ToMainScene();
+        Play.ToMainScene(3);
         AwardRankView view = UnityEngine.Object.FindObjectOfType<AwardRankView>();
         Until(() => Cards(view).Length > 0);
         Assert.Equal(0, AwardRankManager.Instance.CurrentItem);
@@ -239,8 +236,7 @@ public class OnlineTests
         {
             Play.Fresh();
             AwardRankManager.IsLoaded = false;
-            SceneConstant.sceneIndex = 3;
-            Play.ToMainScene();
+            Play.ToMainScene(3);
             Until(() => UnityEngine.Object.FindObjectOfType<DialogCommonView>() != null);
             dialog = UnityEngine.Object.FindObjectOfType<DialogCommonView>();
             Assert.Equal(OnlineController.Instance.GetOnlineErrorTitle(2), dialog.title.text);

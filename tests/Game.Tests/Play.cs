@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -9,9 +10,8 @@ public static class Play
     // An empty scene set with the game's prefabs and scenes registered and empty PlayerPrefs.
     public static void Fresh()
     {
-        PlayerLoop.Reset();
+        NewProcess();
         PlayerPrefs.DeleteAll();
-        GameSettings.isLoaded = false;
         MeldaLioSdk.NativeSdks.Install();
         Prefabs.Register();
         Scenes.Register();
@@ -25,11 +25,20 @@ public static class Play
         SceneConstant.sceneIndex = screen;
         SceneConstant.SceneLast = -1;
         SceneConstant.isAwardRank = false;
-        PlayerLoop.Reset();
-        GameSettings.isLoaded = false;
+        NewProcess();
         PreloadScene.Build();
         Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == "MainScene", 300));
         PlayerLoop.Frames(3);
+    }
+
+    // No scene, the settings not loaded, and no server request waiting for its answer (the one
+    // callback slot is static: a request cut off by the reset would hold every later one).
+    private static void NewProcess()
+    {
+        PlayerLoop.Reset();
+        GameSettings.isLoaded = false;
+        typeof(OnlineController).GetField("currentRequestCallback", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(OnlineController).GetField("queueCallback", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
     }
 
     public static void Click(Component button)

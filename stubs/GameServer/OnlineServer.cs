@@ -307,8 +307,8 @@ namespace GameServer
             CarInfo lastCar = CarInfoData.datas[CarInfoData.datas.Length - 1];
             AddMatch(1, "Award Cup", now.AddDays(-6), now.AddDays(-2), 0, 0, 0, LimitInfoData.LIMIT_NONE, 0);
             AddMatch(2, "Free Cup", now.AddDays(-1), now.AddDays(3), 1, 0, 0, LimitInfoData.LIMIT_NONE, 0);
-            AddMatch(3, "Coin Cup", now.AddDays(-1), now.AddDays(4), 2, 2, ticket.PharseCurrency, LimitInfoData.LIMIT_CAR_ONLY, lastCar.GID);
-            AddMatch(4, "Next Cup", now.AddDays(1), now.AddDays(6), 0, 2, ticket.PharseCurrency, LimitInfoData.LIMIT_NONE, 0);
+            AddMatch(3, "Coin Cup", now.AddDays(-1), now.AddDays(4), 2, 2, ticket.PharseCurrency, LimitInfoData.LIMIT_NONE, 0);
+            AddMatch(4, "Next Cup", now.AddDays(1), now.AddDays(6), 0, 2, ticket.PharseCurrency, LimitInfoData.LIMIT_CAR_ONLY, lastCar.GID);
             string[] rivals = { "Blaze", "Comet", "Drift King", "Turbo" };
             for (int m = 0; m < 3; m++)
             {

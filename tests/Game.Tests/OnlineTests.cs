@@ -93,6 +93,16 @@ public class OnlineTests
         Assert.Same(coinCup.AwardRankInfo, AwardRankManager.CurrentEntity);
         Assert.Equal(new[] { "Blaze", "Comet", "AI 3", "AI 4", "AI 5" }, AwardRankManager.CurrentAIInfo.aiList.Select(a => a.aiName));
         Assert.Equal(1, SceneConstant.sceneIndex);
+
+        PlayerLoop.Frames(2);
+        CarView garage = UnityEngine.Object.FindObjectOfType<CarView>();
+        Assert.True(garage.gameObject.activeInHierarchy);
+        while (CarInfoManager.GetCurrentCarInfo().IsLocked) Play.Click(garage.btnNext);
+        Play.Click(garage.btnMain);
+        Assert.True(PlayerLoop.RunUntil(() => RaceManager.instance != null && RaceManager.instance.cars != null, 300));
+        Assert.Equal(AwardRankManager.CurrentEntity.GetTrackInfo().ModelName, Application.loadedLevelName);
+        Assert.Equal(new[] { "Blaze", "Comet", "AI 3", "AI 4", "AI 5" }, RaceManager.levelConfig.AIs.Select(a => a.namePlayer));
+        Play.NoExceptions();
     }
 
     [Fact]

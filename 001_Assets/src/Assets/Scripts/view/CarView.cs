@@ -1078,7 +1078,7 @@ public class CarView : AbstractView
             else
             {
                 btnMain.SetFGImg(i18n.GetString(644));
-                btnMain.SetDelegate(delGotoLevelView);
+                btnMain.SetDelegate(SceneConstant.isAwardRank ? delStartGame : delGotoLevelView);
             }
 
             imgLock.SetActive(false);

@@ -76,7 +76,7 @@ public class OnlineTests
     }
 
     [Fact]
-    public void EnterPaidMatch_TakesCoins_StartsWithTheServersAIs()
+    public void EnterPaidMatch_TakesCoins_RacesWithTheServersAIs_ThenUploadsTheTime()
     {
         AwardRankView view = OpenAwardRank();
         Play.Click(view.imgNext);
@@ -103,6 +103,16 @@ public class OnlineTests
         Assert.Equal(AwardRankManager.CurrentEntity.GetTrackInfo().ModelName, Application.loadedLevelName);
         Assert.Equal(new[] { "Blaze", "Comet", "AI 3", "AI 4", "AI 5" }, RaceManager.levelConfig.AIs.Select(a => a.namePlayer));
         Play.NoExceptions();
+
+        // the match race to its end
+        int finishes = Count("matchFinish");
+        Assert.True(PlayerLoop.RunUntil(() => RaceManager.instance.racer.RaceFinished, 4000));
+        // a first result asks for the player's info before it uploads the time (matchFinish)
+        Until(() => UnityEngine.Object.FindObjectOfType<InputCommonView>() != null);
+        PlayerLoop.Frame();
+        Play.Click(UnityEngine.Object.FindObjectOfType<InputCommonView>().btnConfirm);
+        Until(() => Count("matchFinish") > finishes);
+        Assert.Contains(UnityEngine.Object.FindObjectsOfType<NewResultView>(), v => v.gameObject.activeInHierarchy);
     }
 
     [Fact]

@@ -272,6 +272,17 @@ public class OnlineTests
         Until(() => Cards(view).Length == 4);
     }
 
+    [Fact]
+    public void BackButton_LeavesTheAwardRankForTheLevelMap()
+    {
+        AwardRankView view = OpenAwardRank();
+        Play.Click(view.titleBar.btnBack);
+        Assert.True(PlayerLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<LevelView>() != null, 100));
+        Assert.Null(UnityEngine.Object.FindObjectOfType<AwardRankView>());
+        Assert.Equal(0, SceneConstant.sceneIndex);
+        Assert.False(SceneConstant.isAwardRank);
+    }
+
     // ---- the rules the jobs rest on ----
 
     [Fact]

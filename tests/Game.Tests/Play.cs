@@ -17,21 +17,23 @@ public static class Play
         Scenes.Register();
     }
 
-    // From the Preload scene to MainScene, as the Player starts, and frames until its first screen shows:
-    // the given screen of MainScene (0 level map, 1 garage, 2 exam, 3 award rank), as a new process
-    // whose last screen was that one.
+    // From the Preload scene to MainScene, as the Player starts, and frames until its first screen shows;
+    // then the given screen of MainScene (1 garage, 2 exam, 3 award rank), as a race's end shows it.
     public static void ToMainScene(int screen = 0)
     {
-        SceneConstant.sceneIndex = screen;
         SceneConstant.SceneLast = -1;
         SceneConstant.isAwardRank = false;
         NewProcess();
         PreloadScene.Build();
         Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == "MainScene", 300));
         PlayerLoop.Frames(3);
+        if (screen == 0) return;
+        SceneConstant.ShowCommonScene(screen);
+        PlayerLoop.Frames(3);
     }
 
-    // No scene, the settings not loaded, and no server request waiting for its answer (the one
+    // No scene, the settings not loaded, MainScene to open on its first screen, and no server request
+    // waiting for its answer (the one
     // callback slot is static: a request cut off by the reset would hold every later one).
     private static void NewProcess()
     {
@@ -39,6 +41,7 @@ public static class Play
         GameSettings.isLoaded = false;
         typeof(OnlineController).GetField("currentRequestCallback", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         typeof(OnlineController).GetField("queueCallback", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(SceneConstant).GetField("indexOnLoad", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
     }
 
     public static void Click(Component button)

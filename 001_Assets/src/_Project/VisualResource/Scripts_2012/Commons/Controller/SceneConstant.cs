@@ -12,6 +12,8 @@ public class SceneConstant
     public static int SceneLast = -1;
 
     private const string MAIN_SCENE = "MainScene";
+    // 主场景载入时显示的界面：ShowCommonScene 指定的，否则第一个界面（关卡）
+    private static int indexOnLoad = 0;
 
     private static CommonController commonController;
     public static CommonController CommonController
@@ -28,6 +30,12 @@ public class SceneConstant
 
     public static void CreateScene(int index)
     {
+        if (null == commonController)
+        {
+            // 主场景刚载入
+            index = indexOnLoad;
+            indexOnLoad = 0;
+        }
         sceneIndex = index;
         switch (index)
         {
@@ -65,6 +73,7 @@ public class SceneConstant
     public static void ShowCommonScene(int index)
     {
         sceneIndex = index;
+        indexOnLoad = index;
         SceneLast = -1;
         Application.LoadLevel(MAIN_SCENE);
     }

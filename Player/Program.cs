@@ -26,6 +26,7 @@ public static class Program
 
         Console.WriteLine("scene: " + (loaded ? Application.loadedLevelName : "MainScene not loaded"));
         if (loaded) PrintLevelMap();
+        if (loaded) PrintSignIn();
         Console.WriteLine("coins: " + GameSettings.CountCoin);
         Console.WriteLine("N2O: " + GameSettings.CountN2O);
         Console.WriteLine("first launch: " + GameSettings.FirstLaunchTime);
@@ -58,5 +59,16 @@ public static class Program
             Console.WriteLine("  " + level.labelIndex.text + " " + level.labelTrack.text + " / " + level.labelMode.text
                 + (level.imgLock.activeSelf ? " (locked)" : ""));
         }
+    }
+
+    // The daily sign-in, when the start opens it over the level map: the day to sign and its reward.
+    static void PrintSignIn()
+    {
+        SignInView signIn = UnityEngine.Object.FindObjectOfType<SignInView>();
+        if (signIn == null) return;
+        DailyInfo day = DailyInfoData.datas[signIn.doubleCount];
+        int count = (int)(day.GoodCount * WealthLevelData.datas[WealthManager.GetWealthLevel()].multiples);
+        Console.WriteLine("screen: daily sign-in, day " + (day.Id + 1) + ": " + count
+            + (day.GoodType.Id == TypeInfoData.TYPE_COIN ? " coins" : " N2O"));
     }
 }

@@ -32,9 +32,9 @@ public static class Play
         PlayerLoop.Frames(3);
     }
 
-    // No scene, the settings not loaded, MainScene to open on its first screen, and no server request
-    // waiting for its answer (the one
-    // callback slot is static: a request cut off by the reset would hold every later one).
+    // No scene, the settings not loaded, MainScene to open on its first screen, the daily sign-in not yet
+    // considered, and no server request waiting for its answer (the one callback slot is static: a
+    // request cut off by the reset would hold every later one).
     private static void NewProcess()
     {
         PlayerLoop.Reset();
@@ -42,6 +42,7 @@ public static class Play
         typeof(OnlineController).GetField("currentRequestCallback", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         typeof(OnlineController).GetField("queueCallback", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         typeof(SceneConstant).GetField("indexOnLoad", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
+        typeof(LevelInfoController).GetField("isSignInChecked", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
     }
 
     public static void Click(Component button)

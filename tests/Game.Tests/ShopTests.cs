@@ -61,9 +61,10 @@ public class ShopTests
         void PlatformInterface.Pay_Order(string code, string name, string ext, string desc) { orders.Add(new[] { code, name, ext, desc }); }
     }
 
-    // Opens the sign-in view from MainScene's controller, as the main menu does, and returns it.
+    // Opens the sign-in view from MainScene's controller and returns it, the one the start opened closed.
     private static SignInView ShowSignIn()
     {
+        foreach (SignInView shown in UnityEngine.Object.FindObjectsOfType<SignInView>()) UnityEngine.Object.DestroyImmediate(shown.gameObject);
         SignInController.ShowSignIn(SceneConstant.CommonController, null);
         PlayerLoop.Frame();
         return UnityEngine.Object.FindObjectOfType<SignInView>();
@@ -559,6 +560,38 @@ public class ShopTests
         Play.Click(view.btnSignIn);
         PlayerLoop.Frame();
         Assert.Equal(1, GameSettings.CountSigninContinue);
+    }
+
+    // The sign-in that the game's start opened over the level map, if any.
+    private static SignInView SignInAtStart()
+    {
+        Play.ToMainScene();
+        Assert.NotNull(LevelInfoController.instance);
+        return UnityEngine.Object.FindObjectOfType<SignInView>();
+    }
+
+    [Fact]
+    public void TheStartOpensTheSignIn_WhileItsSwitchIsOnAndTodaysRewardIsNotTaken()
+    {
+        StartShop();
+        SignInView view = UnityEngine.Object.FindObjectOfType<SignInView>();
+        Assert.Equal(0, view.doubleCount);
+        Play.Click(view.btnSignIn);
+        Play.Click(view.btnClose);
+        PlayerLoop.Frames(20);
+        Assert.Null(UnityEngine.Object.FindObjectOfType<SignInView>());
+        NewTitleBarInfoWidget bar = LevelInfoController.instance.GetComponent<LevelView>().titleBar;
+        Assert.Equal((10000 + (int)(DailyInfoData.datas[0].GoodCount * WealthMultiples())).ToString(), bar.btnCoin.label.text);
+
+        // a second start the same day
+        Assert.Null(SignInAtStart());
+
+        // the next day, with the switch off, then on
+        GameSettings.SignInDataTime = DateTime.Now.Date.AddDays(-1).ToString();
+        GameSettings.DailyCheckinAutoAlert = (int)ObscuredDailyCheckinAutoAlert.Disable;
+        Assert.Null(SignInAtStart());
+        GameSettings.DailyCheckinAutoAlert = (int)ObscuredDailyCheckinAutoAlert.Open;
+        Assert.Equal(1, SignInAtStart().doubleCount);
     }
 
     [Fact]

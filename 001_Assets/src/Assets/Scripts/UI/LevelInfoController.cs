@@ -12,6 +12,8 @@ public class LevelInfoController : AbstractController
 
     private LevelView levelView;
     private CommonController commonController;
+    // 本次启动是否已决定过每日签到的自动弹出
+    private static bool isSignInChecked = false;
 
     private void Awake()
     {
@@ -26,6 +28,16 @@ public class LevelInfoController : AbstractController
     private void Start()
     {
         PushView(this);
+        // 启动后第一次显示关卡地图：自动弹出开关打开、今天还没签到时弹出每日签到
+        if (!isSignInChecked)
+        {
+            isSignInChecked = true;
+            if (GameSettings.DailyCheckinAutoAlert == (int)ObscuredDailyCheckinAutoAlert.Open
+                && System.DateTime.Parse(GameSettings.SignInDataTime) != System.DateTime.Now.Date)
+            {
+                SignInController.ShowSignIn(this, levelView.titleBar.UpdateData);
+            }
+        }
     }
 
     public override void Update()

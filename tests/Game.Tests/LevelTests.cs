@@ -140,6 +140,10 @@ public class LevelTests
         Play.Click(page.btnBuyChapter);
 
         Assert.Equal(coins - price, GameSettings.CountCoin);
+        // the toast says which chapter was unlocked (ShopInfo's success hint, 490)
+        string toast = Object.FindObjectOfType<ToastWidget>().label.text;
+        Assert.Equal(string.Format(i18n.GetString(490), ChapterInfoData.datas[id].NameString), toast);
+        Assert.Contains(ChapterInfoData.datas[id].NameString, toast);
         Assert.False(ChapterInfoData.datas[id].IsLocked());
         Assert.Equal(0, PlayerPrefs.GetInt("UnlockChapterLevel" + id));
         Assert.False(page.panLock.activeSelf);

@@ -42,16 +42,24 @@ public static partial class Prefabs
         view.btnPaint.AddComponent<TweenAlpha>();
         Wire(view.btnPaint, root, "Btn_Paint");
 
-        // the coin price's discount: the price tag, then the first and the second video
+        // the lock of a car not owned (ShowCarLocked hides it whole): the unlock buttons that the price calls for
+        view.imgLock = Child(root, "imgLock");
+        view.btnUnlockCarCoin = Button<LabelButtonWidget>(view.imgLock, "btnUnlockCarCoin");
+        view.btnUnlockCarRMB = Button<LabelButtonWidget>(view.imgLock, "btnUnlockCarRMB");
+        view.btnUnlockCarVideo = Button<LabelButtonWidget>(view.imgLock, "btnUnlockCarVideo");
+
+        // the coin price's discount, in the coin button: the price tag (its count of views left in its
+        // foreground), then the first and the second video
         view.BtnDiscount = new GameObject[3];
         string[] discountMethods = { "Btn_ShowDiscount", "Btn_VideoDiscount", "Btn_VideoDiscount" };
         for (int i = 0; i < 3; i++)
         {
-            GameObject discount = view.BtnDiscount[i] = Child(root, "BtnDiscount" + i);
+            GameObject discount = view.BtnDiscount[i] = Child(view.btnUnlockCarCoin.gameObject, "BtnDiscount" + i);
             discount.AddComponent<UIButton>();
             foreach (string part in new[] { "Light", "Foreground", "First", "Over" }) Child(discount, part);
             Wire(discount, root, discountMethods[i]);
         }
+        view.disCountTimes = Add<UILabel>(view.BtnDiscount[0].transform.Find("Foreground").gameObject, "disCountTimes");
 
         view.watchVideoPanel = Child(root, "watchVideoPanel");
         Wire(Child(view.watchVideoPanel, "btnYes"), root, "Btn_YesWatchVideo");
@@ -68,7 +76,8 @@ public static partial class Prefabs
         view.BtnVideoUpgrade = Child(root, "BtnVideoUpgrade");
         Wire(view.BtnVideoUpgrade, root, "Btn_VideoUpgrade");
 
-        view.unlockCarByLevel = Child(root, "unlockCarByLevel");
+        // the video car's hint of the level that unlocks it, in the video button
+        view.unlockCarByLevel = Child(view.btnUnlockCarVideo.gameObject, "unlockCarByLevel");
         Add<UILabel>(view.unlockCarByLevel, "describe");
         view.unlockCarByLevel.SetActive(false);
 

@@ -157,13 +157,17 @@ public class CarTests
 
     // ---- unlock a car ----
 
+    // Issue 17: an owned car offers no unlock button, a locked one those that its price calls for.
     [Fact]
-    public void ACarBoughtWithCoinsIsUnlockedAndTheCoinsTaken()
+    public void ACarBoughtWithCoinsIsUnlockedAndTheCoinsTakenAndItsUnlockButtonsGo()
     {
         CarView view = OpenGarage();
+        GameObject[] unlock = { view.btnUnlockCarCoin.gameObject, view.btnUnlockCarRMB.gameObject, view.btnUnlockCarVideo.gameObject };
+        Assert.DoesNotContain(unlock, b => b.activeInHierarchy);
         GameSettings.AddCountCoin(250000);
         ShowCar(view, 8);
         Assert.Equal("250000", view.btnUnlockCarCoin.label.text);
+        Assert.Equal(new[] { true, false, false }, unlock.Select(b => b.activeInHierarchy));
 
         Play.Click(view.btnUnlockCarCoin);
         PlayerLoop.Frame();
@@ -171,6 +175,7 @@ public class CarTests
         Assert.Equal(1, PlayerPrefs.GetInt("Car_Locked8"));
         Assert.Equal(10000, GameSettings.CountCoin);
         Assert.False(view.imgLock.activeSelf);
+        Assert.DoesNotContain(unlock, b => b.activeInHierarchy);
         Assert.Equal(i18n.GetString(644), view.btnMain.imgFG.spriteName);
         AssertNoException();
     }

@@ -7,7 +7,15 @@ public static partial class Prefabs
     static partial void RegisterCore()
     {
         GameObject settings = Prefab("Prefab/View/NewViewSetting", "NewViewSetting");
-        Fill(settings.AddComponent<NewSettingView>());
+        NewSettingView settingView = settings.AddComponent<NewSettingView>();
+        // the pay row, which the view hides whole: its title and its switches
+        GameObject payway = settingView.widgetPayway = Child(settings, "widgetPayway");
+        settingView.labelPayway = Add<UILabel>(payway, "labelPayway");
+        settingView.widgetAlipayOn = Button<LabelButtonWidget>(payway, "widgetAlipayOn");
+        settingView.labelAlipayOff = Add<UILabel>(payway, "labelAlipayOff");
+        settingView.widgetAlipayOff = Button<LabelButtonWidget>(payway, "widgetAlipayOff");
+        settingView.labelAlipayOn = Add<UILabel>(payway, "labelAlipayOn");
+        Fill(settingView);
         settings.AddComponent<NewSettingController>();
 
         GameObject help = Prefab("Prefab/View/ViewHelp", "ViewHelp");

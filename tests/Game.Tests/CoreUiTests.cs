@@ -84,6 +84,8 @@ public class CoreUiTests
         Assert.True(view.widgetMusicOn.gameObject.activeSelf);
         Assert.False(view.widgetMusicOff.gameObject.activeSelf);
         Assert.True(view.widgetGravityOff.gameObject.activeSelf);
+        // issue 17: the pay row is hidden, its switches with it
+        Assert.False(view.widgetAlipayOff.gameObject.activeInHierarchy);
 
         Click(view.widgetMusicOn);
         Assert.Equal(0, GameSettings.MusicSwitch);

@@ -18,6 +18,8 @@ public static partial class Prefabs
         panGrade.challengeButton = Child(panGrade.gameObject, "challengeButton");
         panGrade.challengeFreeAdsButton = Child(panGrade.gameObject, "challengeFreeAdsButton");
         panGrade.challengeFreeAdsButton.AddComponent<UIButton>();
+        panGrade.countTime = Child(panGrade.gameObject, "countTime");
+        panGrade.time = Add<UILabel>(panGrade.countTime, "time");
         Fill(panGrade);
         Wire(panGrade.challengeButton, root, "Btn_EntryCarView");
         Wire(panGrade.challengeFreeAdsButton, root, "Btn_ChallengeAds");

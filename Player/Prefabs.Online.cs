@@ -25,6 +25,8 @@ public static partial class Prefabs
         view.itemIndex.size = 1f;
         view.itemIndex.imgDot = "Dot";
         view.itemIndex.imgDotSelected = "DotSelected";
+        view.panWaiting = Child(root, "panWaiting");
+        view.labelWaiting = Add<UILabel>(view.panWaiting, "labelWaiting");
         Fill(view);
         view.panWaiting.SetActive(false);
         root.AddComponent<AwardRankController>();
@@ -35,6 +37,9 @@ public static partial class Prefabs
         item.btnStart = Button<LabelButtonWidget>(item.objStart, "btnStart");
         item.btnStart.gameObject.AddComponent<BoxCollider>();
         item.spriteButton = Sprites(item.objStart, "spriteButton", 3);
+        item.labelBtnText = Add<UILabel>(item.objStart, "labelBtnText");
+        item.panelObtained = Child(card, "panelObtained");
+        item.labelCondition = Add<UILabel>(item.panelObtained, "labelCondition");
         item.spriteState = Sprites(card, "spriteState", 3);
         // the rows of the top three, then the player's own: rank, -, name, time, prize
         item.rankItems = new GameObject[4];
@@ -85,6 +90,8 @@ public static partial class Prefabs
         Fill(match);
         Wire(match.btnLeft, match.gameObject, "OnMatchLeft");
         Wire(match.btnRight, match.gameObject, "OnMatchRight");
+        matchView.panWaiting = Child(matchRoot, "panWaiting");
+        matchView.labelWaiting = Add<UILabel>(matchView.panWaiting, "labelWaiting");
         Fill(matchView);
         Wire(match.tabButtom, match.gameObject, "OnBottomBarClicked");
 

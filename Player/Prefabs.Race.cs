@@ -106,13 +106,19 @@ public static partial class Prefabs
         ui.map.indicatorHero.gameObject.SetActive(false);
         ui.map.indicatorAI.gameObject.SetActive(false);
         ui.btnSwitchInput = Part<RaceUI_Button>(hud, "btnSwitchInput");
+        ui.spriteSwitchInput = Add<UISprite>(ui.btnSwitchInput.gameObject, "spriteSwitchInput");
         ui.btnCamera = Part<RaceUI_Button>(hud, "btnCamera");
+        ui.spriteCamera = Add<UISprite>(ui.btnCamera.gameObject, "spriteCamera");
         ui.btnPause = Part<RaceUI_Button>(hud, "btnPause");
         ui.btnExit = Part<RaceUI_Button>(hud, "btnExit");
         ui.btnTurnLeft = TouchButton(hud, "btnTurnLeft", new Rect(0, 0, 160, 240));
         ui.btnTurnRight = TouchButton(hud, "btnTurnRight", new Rect(160, 0, 160, 240));
         ui.btnBrakeLeft = TouchButton(hud, "btnBrakeLeft", new Rect(0, 240, 160, 120));
         ui.btnBrakeRight = TouchButton(hud, "btnBrakeRight", new Rect(640, 240, 160, 120));
+        // the hints that point at the controls when the racing window shows
+        ui.noticeGravityInput = Child(hud, "noticeGravityInput");
+        ui.noticeTurnLeft = Child(hud, "noticeTurnLeft");
+        ui.noticeTurnRight = Child(hud, "noticeTurnRight");
         ui.itemNitro = Part<RaceUI_Nitro>(hud, "itemNitro");
         ui.scrFlash = Part<ScreenChange>(root, "scrFlash");
         ui.scrFlash.screen.gameObject.SetActive(false);
@@ -131,6 +137,9 @@ public static partial class Prefabs
         ui.sliderDriftNitro = Add<UISlider>(ui.controlNitro, "sliderDriftNitro");
         ui.spriteDrift_bg = Add<UISprite>(ui.controlNitro, "spriteDrift_bg");
         ui.spriteDrift_bg_ta = ui.spriteDrift_bg.gameObject.AddComponent<TweenAlpha>();
+        ui.spriteDriftNitro_fg = Add<UISprite>(ui.controlNitro, "spriteDriftNitro_fg");
+        ui.spriteDriftNitro_hl = Add<UISprite>(ui.controlNitro, "spriteDriftNitro_hl");
+        ui.spriteDriftNitro_l = Add<UISprite>(ui.controlNitro, "spriteDriftNitro_l");
         ui.nextCarMeter = Add<UILabel>(hud, "nextCarMeter");
         Inspect(ui);
         foreach (GameObject hidden in new[] { ui.outNotice, ui.countTimePanel, ui.winFont, ui.LoseFont, ui.noticeGravityInput, ui.noticeTurnLeft, ui.noticeTurnRight })
@@ -152,6 +161,9 @@ public static partial class Prefabs
     static AwardHintWidget Notice(GameObject parent, string name)
     {
         AwardHintWidget notice = Part<AwardHintWidget>(parent, name);
+        // each label in the row that the notice hides whole
+        notice.labelItem1.transform.parent = notice.widgetSkill.transform;
+        notice.labelItem2.transform.parent = notice.widgetCoins.transform;
         Transform content = Child(notice.gameObject, "content").transform;
         notice.animationSteps = new[]
         {

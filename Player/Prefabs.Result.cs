@@ -142,6 +142,8 @@ public static partial class Prefabs
         showCar.threeEndValue = new Vector3[6];
         showCar.showOneTime = 1f;
         showCar.showThreeTime = 1f;
+        view.panWaiting = Child(root, "panWaiting");
+        view.labelWaiting = Add<UILabel>(view.panWaiting, "labelWaiting");
 
         Fill(view);
         // the ordinary result in a container, which a won exam's grade-up hides

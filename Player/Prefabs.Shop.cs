@@ -77,6 +77,9 @@ public static partial class Prefabs
     {
         GameObject item = Prefab("Prefab/Component/" + name, name);
         item.AddComponent<UIButton>();
-        Fill(item.AddComponent<ItemNewStoreGoodsWidget>());
+        ItemNewStoreGoodsWidget goods = item.AddComponent<ItemNewStoreGoodsWidget>();
+        goods.widgetBenefit = Child(item, "widgetBenefit");
+        goods.labelBenefitHint = Add<UILabel>(goods.widgetBenefit, "labelBenefitHint");
+        Fill(goods);
     }
 }

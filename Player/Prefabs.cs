@@ -110,6 +110,14 @@ public static partial class Prefabs
         GameObject lines = Child(root, "Lines");
         bar.btnSingleLine = Button<LabelButtonWidget>(lines, "btnSingleLine");
         bar.btnDoubleLine = Button<LabelButtonWidget>(lines, "btnDoubleLine");
+        bar.labelBtnTop = Add<UILabel>(bar.btnDoubleLine.gameObject, "labelBtnTop");
+        bar.labelBtnBottom = Add<UILabel>(bar.btnDoubleLine.gameObject, "labelBtnBottom");
+        // the class tabs, which the bar hides whole
+        bar.panelClassSelect = Child(root, "panelClassSelect");
+        bar.btnS = Button<LabelButtonWidget>(bar.panelClassSelect, "btnS");
+        bar.btnA = Button<LabelButtonWidget>(bar.panelClassSelect, "btnA");
+        bar.btnB = Button<LabelButtonWidget>(bar.panelClassSelect, "btnB");
+        bar.btnC = Button<LabelButtonWidget>(bar.panelClassSelect, "btnC");
         bar.panelCoinShop = Drawer(root, "panelCoinShop");
         bar.panelN2OShop = Drawer(root, "panelN2OShop");
 
@@ -117,20 +125,20 @@ public static partial class Prefabs
         StoreN20Manager n2oShop = bar.n20shop = n2o.AddComponent<StoreN20Manager>();
         n2oShop.N20Shop = Child(n2o, "N20Shop");
         n2oShop.N20Shop.SetActive(false);
-        n2oShop.CoolTime = Add<UILabel>(n2o, "CoolTime");
-        n2oShop.VideoButton = Add<UIButton>(n2o, "VideoButton");
-        n2oShop.Button_1 = Child(n2o, "Button_1");
-        n2oShop.Button_2 = Child(n2o, "Button_2");
+        n2oShop.CoolTime = Add<UILabel>(n2oShop.N20Shop, "CoolTime");
+        n2oShop.VideoButton = Add<UIButton>(n2oShop.N20Shop, "VideoButton");
+        n2oShop.Button_1 = Child(n2oShop.N20Shop, "Button_1");
+        n2oShop.Button_2 = Child(n2oShop.N20Shop, "Button_2");
 
         GameObject coin = Child(root, "coinshop");
         StoreCoinManager coinShop = bar.coinshop = coin.AddComponent<StoreCoinManager>();
         coinShop.interFaceID = 2;
         coinShop.CoinShop = Child(coin, "CoinShop");
         coinShop.CoinShop.SetActive(false);
-        coinShop.CoolTime = Add<UILabel>(coin, "CoolTime");
-        coinShop.VideoButton = Add<UIButton>(coin, "VideoButton");
-        coinShop.Button_1 = Child(coin, "Button_1");
-        coinShop.Button_2 = Child(coin, "Button_2");
+        coinShop.CoolTime = Add<UILabel>(coinShop.CoinShop, "CoolTime");
+        coinShop.VideoButton = Add<UIButton>(coinShop.CoinShop, "VideoButton");
+        coinShop.Button_1 = Child(coinShop.CoinShop, "Button_1");
+        coinShop.Button_2 = Child(coinShop.CoinShop, "Button_2");
         ShopButtons(n2oShop, coinShop);
         Fill(bar);
         return bar;

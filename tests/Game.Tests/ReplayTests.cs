@@ -237,6 +237,34 @@ public class ReplayTests : System.IDisposable
         Assert.Same(saved, race.registers);
     }
 
+    // The replay of a knock-out race that the hero survives: its frames hold every car, the knocked-out too,
+    // so the cars that the replay knocks out don't change how they are read, and it runs to its end.
+    [Fact]
+    public void ReplayOfAnEliminationRaceTheHeroSurvivesRunsToItsEnd()
+    {
+        Play.Fresh();
+        Play.ToMainScene();
+        CarInfo car = CarInfoManager.GetCurrentCarInfo();
+        System.Reflection.FieldInfo[] levels = new[] { "mCurrentMaxSpeedLevel", "mCurrentAcceleLevel" }
+            .Select(name => typeof(CarInfo).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)).ToArray();
+        object[] saved = levels.Select(f => f.GetValue(car)).ToArray();
+        try
+        {
+            // a car fast enough to outlast the knock-outs
+            while (car.CurrentMaxSpeedLevel < 3) car.UpgradeImmediately("");
+            RaceManager race = RaceTests.StartRacing(RaceTests.LEVEL_OUT);
+            Assert.True(PlayerLoop.RunUntil(() => race.racer.RaceFinished, 8000));
+            Assert.True(race.PlayerCount < race.cars.Length);
+            Assert.True(PlayerLoop.RunUntil(() => !RaceManager.IsNormal, 600));
+            Assert.True(PlayerLoop.RunUntil(() => race.Status == RaceStatus.Stoped, 6000));
+            Play.NoExceptions();
+        }
+        finally
+        {
+            for (int i = 0; i < levels.Length; i++) levels[i].SetValue(car, saved[i]);
+        }
+    }
+
     [Theory]
     [InlineData(true)]
     [InlineData(false)]

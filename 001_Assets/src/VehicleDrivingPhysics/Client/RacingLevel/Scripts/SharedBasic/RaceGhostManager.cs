@@ -141,18 +141,18 @@ public class RaceGhostManager : RaceManager
                     Resume();
                 }
 
-				if (playback.ReadRecodeBody (PlayerCount, ((WMCar_Ghost)(racer)).playbackTime, ref pbFpsData, ref nitroList, RaceManager.afterGame) == Constant.Status.kStatusSuccess) {
-					if (pbFpsData.Count == PlayerCount) {
+				if (playback.ReadRecodeBody (ghostCars.Length, ((WMCar_Ghost)(racer)).playbackTime, ref pbFpsData, ref nitroList, RaceManager.afterGame) == Constant.Status.kStatusSuccess) {
+					if (pbFpsData.Count == ghostCars.Length) {
 
-						TotalTime = ((PBData)(pbFpsData [PlayerCount - 1])).CurrentTime;
-						DriftNitroProgress = ((PBData)(pbFpsData[PlayerCount - 1])).DriftNitroProgress;
-						NitroCoolTime = ((PBData)(pbFpsData[PlayerCount - 1])).NitroCoolTime;
-						StockNitroProgress = ((PBData)(pbFpsData[PlayerCount - 1])).StockNitroProgress;
+						TotalTime = ((PBData)(pbFpsData [ghostCars.Length - 1])).CurrentTime;
+						DriftNitroProgress = ((PBData)(pbFpsData[ghostCars.Length - 1])).DriftNitroProgress;
+						NitroCoolTime = ((PBData)(pbFpsData[ghostCars.Length - 1])).NitroCoolTime;
+						StockNitroProgress = ((PBData)(pbFpsData[ghostCars.Length - 1])).StockNitroProgress;
 
-						for (int count = 0; count < PlayerCount; count++) {
+						for (int count = 0; count < ghostCars.Length; count++) {
 							if (cars [count] != null) {
 								WMCar_Ghost ghost = (WMCar_Ghost)(ghostCars [count]);
-								ghost.SetCarPBdata (((PBData)(pbFpsData [count])), (count != PlayerCount - 1));
+								ghost.SetCarPBdata (((PBData)(pbFpsData [count])), (count != ghostCars.Length - 1));
 							}
 						}
 

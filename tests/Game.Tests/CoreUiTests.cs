@@ -651,4 +651,15 @@ public class CoreUiTests
         button.Show();
         Assert.True(button.gameObject.activeSelf);
     }
+
+    [Fact]
+    public void AnEasingMoveEndsOnItsDestination()
+    {
+        Play.Fresh();
+        EasingDemo move = new GameObject("move").AddComponent<EasingDemo>();
+        move.destination = new Vector3(10f, 5f, 0f);
+        move.duration = 1f;
+        PlayerLoop.Frames(40);
+        Assert.Equal(new Vector3(10f, 5f, 0f), move.transform.position);
+    }
 }

@@ -340,4 +340,31 @@ public class ResultTests
         Assert.Null(GameObject.FindGameObjectWithTag("DialogArchive"));
         Play.NoExceptions();
     }
+
+    [Fact]
+    public void ARankedRaceWithAnUnfinishedLapIsNoNewRecord()
+    {
+        Start();
+        // the hero of a ranked race run out of time in its lap, as RaceRegister.UpdateResult leaves it
+        RaceRegister[] registers = Finish(LevelInfoData.LV_1_2, 3, 80f, 1);
+        RaceRegister hero = registers[3];
+        hero.isFinishedLaps = false;
+        hero.totalTime = -1;
+        hero.laps[hero.currentLap].time = 0;
+        SceneConstant.isAwardRank = true;
+        try
+        {
+            NewResultView view = NewResultController.Create(registers).GetComponent<NewResultView>();
+            PlayerLoop.Frames(5);
+
+            Assert.False(view.textRecord.gameObject.activeSelf);
+            Assert.True(view.btnShowBenefit.gameObject.activeSelf);
+            Assert.Equal(i18n.GetString(i18n._136_TIME_OVER), view.labelTotalTime.text);
+            Play.NoExceptions();
+        }
+        finally
+        {
+            SceneConstant.isAwardRank = false;
+        }
+    }
 }

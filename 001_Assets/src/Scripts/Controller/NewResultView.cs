@@ -745,7 +745,7 @@ public class NewResultView : AbstractView
                         (null, this.gameObject, null, i18n.GetString(i18n._215_TIP_INFO), i18n.GetString(i18n._216_INFO_TIP_FOR_INFO_IMPROVE), GameSettings.HeroName, GameSettings.RealName, GameSettings.PhoneNumber, true, false, false, false, ComponentConstant.UPDATE_INFO_TYPE_AFTER_GAME, InputDialogConfirm).SetDepth(3);
                 }
 
-                if ((selectedLevel.RecordTime > pureTime && pureTime > 0 && selectedLevel.RecordTime > 0) || selectedLevel.RecordTime <= 0)
+                if ((selectedLevel.RecordTime > pureTime && pureTime > 0 && selectedLevel.RecordTime > 0) || (selectedLevel.RecordTime <= 0 && pureTime > 0))
                 {
                     textRecord.spriteName = i18n.GetString(i18n._641_NewRecord);
                     textRecord.gameObject.SetActive(true);

@@ -51,11 +51,11 @@ public class EasingDemo : MonoBehaviour
     {
         elapsed += Time.deltaTime;
 
-        if (elapsed > delay && elapsed < delay + duration)
+        if (elapsed > delay && elapsed - Time.deltaTime < delay + duration)
         {
             Vector3 temp = new Vector3();
 
-            float timeTemp = elapsed - delay;
+            float timeTemp = Mathf.Min(elapsed - delay, duration);
 
             temp.x = easing(timeTemp, source.x, delta.x, duration);
             temp.y = easing(timeTemp, source.y, delta.y, duration);

@@ -61,12 +61,12 @@ public class SignInController : AbstractController
                 isSignIned = true;
                 GameSettings.SignInDataTime = System.DateTime.Now.Date.ToString();
                 GameSettings.CountSignIn = signInCount;
-                GameSettings.CountSigninContinue = signInCountContinue;
                 // 防止有Bug 导致超过1000天连续登录的记录出现问题
                 if (signInCountContinue > 999)
                 {
                     signInCountContinue = 999;
                 }
+                GameSettings.CountSigninContinue = signInCountContinue;
                 if (signInCount == 6)
                 {
                     signInCount = 0;
@@ -94,12 +94,12 @@ public class SignInController : AbstractController
         isSignIned = true;
         GameSettings.SignInDataTime = System.DateTime.Now.Date.ToString();
         GameSettings.CountSignIn = signInCount;
-        GameSettings.CountSigninContinue = signInCountContinue;
         // 防止有Bug 导致超过1000天连续登录的记录出现问题
         if (signInCountContinue > 999)
         {
             signInCountContinue = 999;
         }
+        GameSettings.CountSigninContinue = signInCountContinue;
         if (signInCount == 6)
         {
             signInCount = 0;

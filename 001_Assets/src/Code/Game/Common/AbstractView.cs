@@ -18,6 +18,7 @@ public class AbstractView : MonoBehaviour
 
     private static void AddView(AbstractView view)
     {
+        if (viewCount >= MaxViewDepth) return;
         viewList[viewCount++] = view;
     }
 

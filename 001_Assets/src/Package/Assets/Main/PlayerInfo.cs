@@ -26,6 +26,7 @@ public class PlayerInfo
         this.accele = accele;
         this.control = control;
         this.crash = crash;
+        this.carPaintId = carPaintId ?? 0;
     }
 
     public CarInfo CarInfo

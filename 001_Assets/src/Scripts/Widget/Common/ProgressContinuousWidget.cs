@@ -102,7 +102,7 @@ public class ProgressContinuousWidget : AbstractWidget
             }
             else
             {
-                this.slider.value = val / fullVal;
+                this.slider.value = (fulBase - val) / (fulBase - fullVal);
             }
         }
     }

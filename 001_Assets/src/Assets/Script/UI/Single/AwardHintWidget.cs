@@ -158,6 +158,7 @@ public class AwardHintWidget : AbstractWidget {
 	{
 		if(skill > 0){
 			labelItem1.text = string.Format(i18n.GetString(strDesc), skill);
+			spriteSkill.spriteName = icon;
 			widgetSkill.SetActive(true);
 		} else {
 			widgetSkill.SetActive(false);

@@ -197,6 +197,8 @@ public class ShopInfo
         mDiscount = info.Discount;
         mGoodType = info.GoodType.Id;
         mGoodAmountOrId = info.GoodAmountOrId;
+        mGoodType2 = info.GoodType2.Id;
+        mGoodAmountOrId2 = info.GoodAmountOrId2;
         mHintStringId = info.HintId;
         mDescStringId = info.DescId;
         Init();

@@ -1372,6 +1372,7 @@ public class CarView : AbstractView
             }
             //record
             CarInfoManager.GetCurrentCarInfo().FreeUpgrade = 1;
+            mdelAfterFail = null;
             OnclickCloseBtn();
         }, null);
     }

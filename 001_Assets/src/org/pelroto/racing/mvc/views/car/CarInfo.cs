@@ -317,7 +317,9 @@ public class CarInfo
 		
 		mCurrentMaxSpeedLevel++;
 		PlayerPrefs.SetInt(CAR_CURRENT_MAXSPEED_LEVEL + mId, mCurrentMaxSpeedLevel);
-		mCurrentAcceleLevel++;
+		if (mCurrentAcceleLevel < UpgradeInfos.Length - 1) {
+			mCurrentAcceleLevel++;
+		}
 		PlayerPrefs.SetInt(CAR_CURRENT_ACCELE_LEVEL + mId, mCurrentAcceleLevel);
 
         string carInfoJson = ControllerTool.ListToJson(ControllerTool.GetAllCarInfo());

@@ -51,6 +51,7 @@ public sealed class AdTool
 						}
 					}else{
 					MeldaLio.newShowAd ((int)position,9999);
+					AdVedioCallBack.Instance.SetCallback(sucessCallback);
 					}
 				}else if(Application.platform==RuntimePlatform.WindowsEditor)
 				{
@@ -66,6 +67,7 @@ public sealed class AdTool
 						}
 					}else{
 					MeldaLio.newShowAd ((int)position,9999);
+					AdVedioCallBack.Instance.SetCallback(sucessCallback);
 					}
 				}
 		}

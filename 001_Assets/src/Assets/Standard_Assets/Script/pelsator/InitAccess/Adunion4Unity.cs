@@ -52,30 +52,45 @@ public class Adunion4Unity
     public void ShowBanner(string position)
     {
         Debug.Log("+++ ShowBanner: " + position);
-        mAndroidAdClass.CallStatic("showBanner", mActivity, position);
+        if (this.mAndroidAdClass != null)
+        {
+            mAndroidAdClass.CallStatic("showBanner", mActivity, position);
+        }
     }
 
     public void CloseBanner()
     {
         Debug.Log("+++ CloseBanner");
-        mAndroidAdClass.CallStatic("closeBannerAd", mActivity);
+        if (this.mAndroidAdClass != null)
+        {
+            mAndroidAdClass.CallStatic("closeBannerAd", mActivity);
+        }
     }
 
     public void ShowFullScreenAd(string type)
     {
         Debug.Log("+++ ShowFullScreenAd: " + type);
-        mAndroidAdClass.CallStatic("showFullAd", mActivity, type);
+        if (this.mAndroidAdClass != null)
+        {
+            mAndroidAdClass.CallStatic("showFullAd", mActivity, type);
+        }
     }
 
     public void ShowVideoAd(string type)
     {
         Debug.Log("+++ ShowVideoAd: " + type);
-        mAndroidAdClass.CallStatic("showVideo", mActivity, type);
+        if (this.mAndroidAdClass != null)
+        {
+            mAndroidAdClass.CallStatic("showVideo", mActivity, type);
+        }
     }
 
     public void MoreGame()
     {
-        mAndroidAdClass.CallStatic("MoreGame", mActivity, "moregame");
+        if (this.mAndroidAdClass != null)
+        {
+            mAndroidAdClass.CallStatic("MoreGame", mActivity, "moregame");
+        }
     }
 
     public void ExitGame()
@@ -91,7 +106,10 @@ public class Adunion4Unity
     {
        
         Debug.Log("+++ Show Toast:" + msg);
-        mAndroidAdClass.CallStatic("toast", msg);
+        if (this.mAndroidAdClass != null)
+        {
+            mAndroidAdClass.CallStatic("toast", msg);
+        }
         
     }
 

@@ -340,6 +340,44 @@ public class CarTests
         AssertNoException();
     }
 
+    [Fact]
+    public void AWatchedFreeUpgradeVideoRunsTheSuccessAndNotTheFailure()
+    {
+        CarView view = OpenGarage();
+        CarInfo car = CarInfoData.datas[0];
+        GameSettings.CountCoin = 100;
+        Play.Click(view.btnUpgrade);
+        Assert.True(view.freeUpgradePanel.activeSelf);
+        int failed = 0;
+        CarView.SetUpgrade(car.UpgradeInfos[1].UpgradeBuyInfo, car.UpgradeImmediately, go => failed++);
+
+        // the test's own call answers the ad as watched to the end
+        Play.Click(view.freeUpgradePanel.transform.FindChild("yesBtn").gameObject);
+        AndroidJNIHost.UnitySendMessage("AdVedioCallBack", "handleResult", "1");
+        PlayerLoop.Frames(2);
+        Assert.Equal(1, car.CurrentMaxSpeedLevel);
+        Assert.Equal(1, car.FreeUpgrade);
+        Assert.False(view.freeUpgradePanel.activeSelf);
+        Assert.Equal(0, failed);
+    }
+
+    [Fact]
+    public void AnUpgradeAfterTheAccelerationReachedItsLastLevelKeepsItThere()
+    {
+        CarView view = OpenGarage();
+        CarInfo car = CarInfoData.datas[0];
+        CarController controller = view.GetComponent<CarController>();
+        GameSettings.CountCoin = 1000000;
+        for (int i = 0; i < 5; i++) car.UpgradeCarAccele(controller, controller.BuyCarSuccess);
+        Assert.Equal(5, car.CurrentAcceleLevel);
+
+        Play.Click(view.btnUpgrade);
+        Assert.Equal(1, car.CurrentMaxSpeedLevel);
+        Assert.Equal(5, car.CurrentAcceleLevel);
+        Assert.Equal(car.MaxAccele, car.CurrentAccele);
+        AssertNoException();
+    }
+
     // ---- paint ----
 
     [Fact]

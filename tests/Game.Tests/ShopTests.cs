@@ -335,6 +335,18 @@ public class ShopTests
         Assert.True(bag != null);
     }
 
+    [Fact]
+    public void ACopyOfAGiftPackKeepsItsSecondGood()
+    {
+        StartShop();
+        ShopInfo pack = ShopInfoData.datas[ShopInfoData.GOOD_GIFT_1];
+        Assert.NotEqual(0, pack.GoodAmountOrId2);
+
+        ShopInfo copy = new ShopInfo(pack);
+        Assert.Equal(pack.GoodType2.Id, copy.GoodType2.Id);
+        Assert.Equal(pack.GoodAmountOrId2, copy.GoodAmountOrId2);
+    }
+
     // ---- N2O shop ----
 
     [Fact]
@@ -432,6 +444,29 @@ public class ShopTests
         PlayerLoop.Frames(2);
         Assert.Equal(coins + ShopInfoData.datas[ShopInfoData.GOOD_COIN_2].GoodAmountOrId + shop.videoCoins[0] + shop.videoCoins[1], GameSettings.CountCoin);
         Assert.False(shop.VideoButton.enabled);
+    }
+
+    [Fact]
+    public void TheCoinShopsVideoButtonComesBackWhenTheCoolDownEndedUnseen()
+    {
+        StartShop();
+        NewTitleBarInfoWidget bar = TitleBar();
+        StoreCoinManager shop = bar.coinshop;
+        Play.Click(bar.btnCoin);
+        for (int i = 0; i < 2; i++)
+        {
+            Play.Click(shop.VideoButton);
+            AndroidJNIHost.UnitySendMessage("AdVedioCallBack", "handleResult", "1");
+            PlayerLoop.Frames(2);
+        }
+        Assert.False(shop.VideoButton.enabled);
+
+        // the cool-down ends while no frame runs (the game in the background)
+        shop.date = DateTime.Now.AddSeconds(-5).ToString();
+        PlayerLoop.Frames(2);
+        Assert.Equal("Free", shop.CoolTime.text);
+        Assert.True(shop.VideoButton.enabled);
+        Assert.True(shop.Button_1.activeSelf);
     }
 
     [Fact]
@@ -635,5 +670,35 @@ public class ShopTests
         ControllerTool.Instance.StartCoroutine(AdTool.ShowAdAndVideoDelay(AdTool.AdShowType.TableScreenAd01, 0.1f));
         PlayerLoop.Frames(10);
         Assert.Empty(UnityApiNovAcademic.Events);
+    }
+
+    [Fact]
+    public void ADelayedAdWatchedToTheEndRunsItsSuccess()
+    {
+        StartShop();
+        bool shown = false;
+        ControllerTool.Instance.StartCoroutine(AdTool.ShowAdAndVideoDelay(AdTool.AdShowType.TableScreenAd01, 0.1f, () => shown = true));
+        string asked = "newShowAd:" + (int)AdTool.AdShowType.TableScreenAd01 + ",9999";
+        Assert.True(PlayerLoop.RunUntil(() => UnityApiNovAcademic.Events.Contains(asked), 20));
+        PlayerLoop.Frames(2);
+        Assert.False(shown);
+
+        // the test's own call answers the ad as watched to the end
+        AndroidJNIHost.UnitySendMessage("AdVedioCallBack", "handleResult", "1");
+        PlayerLoop.Frames(2);
+        Assert.True(shown);
+    }
+
+    [Fact]
+    public void TheAdunionWrappersAdCallsThrowNothing()
+    {
+        StartShop();
+        Adunion4Unity ads = Adunion4Unity.Instance;
+        ads.ShowBanner("1");
+        ads.CloseBanner();
+        ads.ShowFullScreenAd("1");
+        ads.ShowVideoAd("1");
+        ads.MoreGame();
+        ads.Toast("1");
     }
 }

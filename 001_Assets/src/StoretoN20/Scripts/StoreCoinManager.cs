@@ -114,6 +114,10 @@ public class StoreCoinManager : MonoBehaviour {
         if (CheckTime())
         {
             CoolTime.text = "Free";
+            if (!VideoButton.enabled)
+            {
+                UpdateVideoTimeAndButton();
+            }
         }
         else
         {

@@ -374,4 +374,86 @@ public class OnlineTests
         AwardRankManager.Instance.PrewPage();
         Assert.Equal(0, AwardRankManager.Instance.CurrentItem);
     }
+    // A record file path whose folder is gone, in place of the game's own (restored after).
+    static string MissingFolder()
+    {
+        return System.IO.Path.Combine(Application.persistentDataPath, "missing", "recode.z7");
+    }
+
+    static void LaterRequestGetsItsAnswer()
+    {
+        object sms = null;
+        OnlineController.Instance.QuerySmsSupport(new RequestSmsSupport(), (q, r, e) => sms = r);
+        Until(() => sms != null);
+        Assert.IsType<ResponseSmsSupport>(sms);
+    }
+
+    [Fact]
+    public void RecordUpload_ThatCannotPackTheRecord_AnswersWithAnError_AndLaterRequestsStillRun()
+    {
+        Play.Fresh();
+        Play.ToMainScene();
+        System.IO.File.WriteAllBytes(Playback.Filepath, new byte[] { 1, 2, 3 });
+        string uploadPath = Playback.UploadPath;
+        Playback.UploadPath = MissingFolder();
+        int uploaded = -1;
+        try
+        {
+            OnlineController.Instance.UploadRecodeFile((q, r, e) => uploaded = e, "recode1.z7");
+            Until(() => uploaded >= 0);
+        }
+        finally
+        {
+            Playback.UploadPath = uploadPath;
+        }
+        Assert.Equal((int)OnlineController.Error.RECODE_FILE_NO_EXIT, uploaded);
+        LaterRequestGetsItsAnswer();
+    }
+
+    [Fact]
+    public void RecordDownload_ThatCannotBeWritten_AnswersWithAnError_AndLaterRequestsStillRun()
+    {
+        // a slow run of its own, so that the matches' leaders stay as the other cases find them
+        OpenAwardRank();
+        AwardRankManager.CurrentEntity = AwardRankManager.Instance.GetCurrentEntity();
+        System.IO.File.WriteAllBytes(Playback.Filepath, Enumerable.Range(0, 3000).Select(i => (byte)(i % 7)).ToArray());
+        ResponseAwardRankRecode answer = null;
+        OnlineController.Instance.UploadMatchRecode((q, r, e) => answer = (ResponseAwardRankRecode)r, 3, 1, 500f);
+        Until(() => answer != null);
+        int uploaded = -1;
+        OnlineController.Instance.UploadRecodeFile((q, r, e) => uploaded = e, answer.recordPath);
+        Until(() => uploaded >= 0);
+        Assert.Equal(0, uploaded);
+        int size = (int)new System.IO.FileInfo(Playback.UploadPath).Length;
+
+        string uploadPath = Playback.UploadPath;
+        Playback.UploadPath = MissingFolder();
+        int downloaded = -1;
+        try
+        {
+            OnlineController.Instance.GetReplayFile(answer.recordPath, size, (q, r, e) => downloaded = e);
+            Until(() => downloaded >= 0);
+        }
+        finally
+        {
+            Playback.UploadPath = uploadPath;
+        }
+        Assert.Equal((int)OnlineController.Error.SERVER_ERROR, downloaded);
+        LaterRequestGetsItsAnswer();
+    }
+
+    [Fact]
+    public void RecordDownload_StartedWhileARequestIsOut_WaitsForIt_AndEachGetsItsOwnAnswer()
+    {
+        Play.Fresh();
+        Play.ToMainScene();
+        AwardRankManager.CurrentEntity = new EntityAwardRank { matchId = 1001 };
+        object matches = null;
+        int downloaded = -1;
+        OnlineController.Instance.ListAwardRank((q, r, e) => matches = r);
+        OnlineController.Instance.GetReplayFile("none.z7", 100, (q, r, e) => downloaded = e);
+        Until(() => downloaded >= 0);
+        Assert.IsType<ResponseAwardRank>(matches);
+        Assert.Equal((int)OnlineController.Error.NETWORK_ERROR, downloaded);
+    }
 }

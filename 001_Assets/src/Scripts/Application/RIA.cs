@@ -39,7 +39,7 @@ public class RIA : MonoBehaviour
 			if(delRequestFail!=null)
 				delRequestFail();
 		}
-
+		www.Dispose();
 	}
 
     public static string ConvertBytes2String(byte[] bytes)

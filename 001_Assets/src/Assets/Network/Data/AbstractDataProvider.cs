@@ -195,7 +195,7 @@ public class TableDataProvider : MonoBehaviour
 
     public string FormatLargeNumber(int? num)
     {
-        if (num != null && num.Value < 10000)
+        if (num == null || num.Value < 10000)
         {
             return num.ToString();
         }

@@ -260,7 +260,7 @@ public class OnlineController : MonoBehaviour
 	{
 		RequestUploadAwardRankRecode request = NewMatchRequest (true);
 		CarInfo car = CarInfoManager.GetCurrentCarInfo ();
-		request.matchTime = (int)(Math.Round ((double)recode, 2) * 100);
+		request.matchTime = (int)Math.Round (Math.Round ((double)recode, 2) * 100);
 		request.carId = car.GID;
 		request.carLevel = car.CurrentMaxSpeedLevel;
 		request.carPaint = car.GetCurrentSelectedPaint ().GID;
@@ -297,8 +297,15 @@ public class OnlineController : MonoBehaviour
 			FireCallback (filename, null, Error.RECODE_FILE_NO_EXIT);
 			yield break;
 		}
-		CompressAndDecompress.CompressFileLZMA (Playback.Filepath, Playback.UploadPath);
-		byte[] data = File.ReadAllBytes (Playback.UploadPath);
+		byte[] data;
+		try {
+			CompressAndDecompress.CompressFileLZMA (Playback.Filepath, Playback.UploadPath);
+			data = File.ReadAllBytes (Playback.UploadPath);
+		} catch (Exception e) {
+			Debug.Log ("compress recode fail : " + e.Message);
+			FireCallback (filename, null, Error.RECODE_FILE_NO_EXIT);
+			yield break;
+		}
 		String url = String.Format (POST_URL_RECODE, AwardRankManager.CurrentEntity.matchId.Value, OnlineSettings.GetIntProperty (OnlineSettings.KEY_USERID), filename);
 		WWW www = new WWW (url, data);
 		yield return www;
@@ -326,11 +333,14 @@ public class OnlineController : MonoBehaviour
 		if (outs == null) {
 			return false;
 		} else {
-			outs.Write (data, 0, length);
+			try {
+				outs.Write (data, 0, length);
+				outs.Flush ();
+			} finally {
+				outs.Close ();
+			}
 		}
 
-		outs.Flush ();
-		outs.Close ();
 		outs.Dispose ();
 
 		info = new FileInfo (Playback.Filepath);
@@ -348,6 +358,9 @@ public class OnlineController : MonoBehaviour
 
 	private IEnumerator doDownLoad (string name, int filesize, Constant.VoidObjectDelegate onRequestCallback)
 	{
+		while (HasUnfinishedRequest ()) {
+			yield return null;
+		}
 		OnlineController.currentRequestCallback = onRequestCallback;
 		int matchId = AwardRankManager.CurrentEntity.matchId.Value;
 		String url = String.Format (GET_URL_RECODE, matchId, name);
@@ -358,7 +371,13 @@ public class OnlineController : MonoBehaviour
 			if (www.error == null) {
 				Debug.Log ("error1 : " + www.size + "         " + (i + 1));
 				if (www.size == filesize) {
-					bool r = WriteReplayFile (www.bytes, www.size);
+					bool r;
+					try {
+						r = WriteReplayFile (www.bytes, www.size);
+					} catch (Exception e) {
+						Debug.Log ("write replay fail : " + e.Message);
+						r = false;
+					}
 					if (r) {
 						FireCallback (null, null, Error.SUCCESS);
 					} else {

@@ -127,6 +127,10 @@ public class StoreN20Manager : MonoBehaviour {
         if (CheckTime())
         {
             CoolTime.text = "Free";
+            if (!VideoButton.enabled)
+            {
+                UpdateVideoTimeAndButton();
+            }
         }
         else
         {

@@ -203,7 +203,7 @@ public class OnlineTests
         Play.Click(view.tabWidget.pages[(int)ViewOnline.TabEnum.Skill].tabTitle);
         TabSkill skill = (TabSkill)view.tabWidget.pages[(int)ViewOnline.TabEnum.Skill].tabContent;
         Until(() => skill.provider.GetResponse() != null);
-        int me = skill.provider.GetResponse().myPosition.Value;
+        int me = skill.provider.GetResponse().myPosition.Value - skill.provider.GetResponse().pageOffset.Value;
         Assert.Equal(GameSettings.HeroName, skill.provider.GetResponse().userList[me].name);
         Assert.False(times.gameObject.activeSelf);
     }

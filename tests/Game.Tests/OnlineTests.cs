@@ -374,4 +374,20 @@ public class OnlineTests
         AwardRankManager.Instance.PrewPage();
         Assert.Equal(0, AwardRankManager.Instance.CurrentItem);
     }
+
+    [Fact]
+    public void AwardList_TheRivalsFirst_ThenTheUsersRowsInRankOrder()
+    {
+        Play.Fresh();
+        EntityAwardRank match = Match(1, 1);
+        match.awardList = new System.Collections.Generic.List<EntityAwardRankResult>
+        {
+            new EntityAwardRankResult { isUser = true, matchNo = 2 },
+            new EntityAwardRankResult { isUser = false, matchNo = 1 },
+            new EntityAwardRankResult { isUser = true, matchNo = 5 },
+        };
+        Matches(match);
+        Assert.Equal(new int?[] { 1, 2, 5 }, match.awardList.Select(a => a.matchNo));
+    }
+
 }

@@ -48,7 +48,7 @@ public class EntityAwardRank
                     awardList[i] = awardList[j];
                     awardList[j] = temp;
                 }
-                else if ((awardList[i].isUser == true) )
+                else if ((awardList[i].isUser == true) && (awardList[j].isUser != true))
                 {
                     EntityAwardRankResult temp = awardList[i];
                     awardList[i] = awardList[j];

@@ -351,7 +351,7 @@ public class ItemAwardRankWidget : AbstractWidget
             labelCost.text = string.Format(i18n.GetString(234), entityAwardRank.costValue);
         }
 
-        if ((entityAwardRank.skillPoint != null && entityAwardRank.skillPoint.Value >= 10) || entityAwardRank.costType == 0)
+        if ((entityAwardRank.skillPoint == null || entityAwardRank.skillPoint.Value >= 10) || entityAwardRank.costType == 0)
         {
             panelObtained.gameObject.SetActive(false);
             texLine.gameObject.SetActive(false);

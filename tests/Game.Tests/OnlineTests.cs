@@ -390,4 +390,20 @@ public class OnlineTests
         Assert.Equal(new int?[] { 1, 2, 5 }, match.awardList.Select(a => a.matchNo));
     }
 
+    [Fact]
+    public void PaidMatchWithoutArchiveCondition_ShowsItsCard_WithoutTheCondition()
+    {
+        OpenAwardRank();
+        // the paid match as a server answers it that leaves the archive condition unset
+        EntityAwardRank coinCup = AwardRankManager.Instance.GetEntityAwardRank(2);
+        coinCup.skillPoint = null;
+        Play.ToMainScene(3);
+        AwardRankView view = UnityEngine.Object.FindObjectOfType<AwardRankView>();
+        PlayerLoop.Frames(2);
+        Play.NoExceptions();
+        Assert.Equal(4, Cards(view).Length);
+        Assert.Same(coinCup, Cards(view)[2].AwardRankInfo);
+        Assert.False(Cards(view)[2].panelObtained.activeSelf);
+    }
+
 }

@@ -406,4 +406,17 @@ public class OnlineTests
         Assert.False(Cards(view)[2].panelObtained.activeSelf);
     }
 
+    [Fact]
+    public void MatchListAnswerWithoutStatus_GivesTheServerErrorDialog()
+    {
+        OpenAwardRank();
+        // the server's matches, its answer without a status
+        ResponseAwardRank answer = new ResponseAwardRank { matchList = new System.Collections.Generic.List<EntityAwardRank> { AwardRankManager.Instance.GetEntityAwardRank(0) } };
+        typeof(AwardRankManager).GetMethod("OnRequestCallback1", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+            .Invoke(AwardRankManager.Instance, new object[] { null, answer, 0 });
+        DialogCommonView dialog = UnityEngine.Object.FindObjectOfType<DialogCommonView>();
+        Assert.NotNull(dialog);
+        Assert.Equal(OnlineController.Instance.GetOnlineErrorTitle((int)OnlineController.Error.SERVER_ERROR), dialog.title.text);
+    }
+
 }

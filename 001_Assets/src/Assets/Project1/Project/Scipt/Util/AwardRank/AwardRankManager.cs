@@ -39,9 +39,9 @@ public class AwardRankManager
         {
             if(error==0)
             {
-                if (this.response.status.Value != 0)
+                if (this.response == null || this.response.status.HasValue == false || this.response.status.Value != 0)
                 {
-                    error = this.response.status.Value;
+                    error = this.response != null && this.response.status.HasValue ? this.response.status.Value : (int)OnlineController.Error.SERVER_ERROR;
                 }
             }
             onRequestCallback(request, response, error);

@@ -419,4 +419,20 @@ public class OnlineTests
         Assert.Equal(OnlineController.Instance.GetOnlineErrorTitle((int)OnlineController.Error.SERVER_ERROR), dialog.title.text);
     }
 
+    [Fact]
+    public void MatchLeaderboard_ShowsThePlayersOwnTimeToTheHundredth()
+    {
+        AwardRankView view = OpenAwardRank();
+        AwardRankManager.CurrentEntity = AwardRankManager.Instance.GetCurrentEntity();
+        // the time as the result screen keeps it, and ranked by the server
+        EntityAwardRank.SetUserRecode(AwardRankManager.CurrentEntity.matchId.Value, 256.03f);
+        object answer = null;
+        OnlineController.Instance.UploadMatchRecode((q, r, e) => answer = r, 3, 1, 256.03f);
+        Until(() => answer != null);
+
+        Play.Click(view.titleBar.btnSingleLine);
+        TabMatch tab = UnityEngine.Object.FindObjectOfType<TabMatch>();
+        Until(() => tab.provider.GetResponse() != null);
+        Assert.Contains(Utils.ConvertTime2String(256.03f), tab.self.GetComponentInChildren<TableRow>().mCells[3].label.text);
+    }
 }

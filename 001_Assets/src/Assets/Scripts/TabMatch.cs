@@ -53,7 +53,7 @@ public class TabMatch : TabContent
         }
         recordSelf.carId = EntityAwardRank.GetUserCarGid(AwardRankManager.CurrentEntity.matchId.Value);
         recordSelf.crashCount = EntityAwardRank.GetUserCrashCount(AwardRankManager.CurrentEntity.matchId.Value);
-        recordSelf.matchTime = (int)(Math.Round((double)EntityAwardRank.GetUserRecode(AwardRankManager.CurrentEntity.matchId.Value), 2) * 100);
+        recordSelf.matchTime = (int)Math.Round(Math.Round((double)EntityAwardRank.GetUserRecode(AwardRankManager.CurrentEntity.matchId.Value), 2) * 100);
         recordSelf.n2oCount = EntityAwardRank.GetUserN2oCount(AwardRankManager.CurrentEntity.matchId.Value);
         recordSelf.replayFile = null;//回放
         recordSelf.replaySize = 0;
@@ -271,7 +271,9 @@ public class TabMatch : TabContent
         {
             btnStart.SetActive(false);
             btnNew.SetActive(false);
+            btnAward.SetActive(false);
             rowSelf.Clear();
+            labelTip.gameObject.SetActive(false);
         }
     }
 

@@ -41,6 +41,7 @@ public class ItemAwardWidget : AbstractWidget {
             }
 
             labelCondition.text = conditionShow;
+            labelTreasure.text = "" + countTreasure;
         }
         else
         {
@@ -52,6 +53,7 @@ public class ItemAwardWidget : AbstractWidget {
             Destroy(imgTreasure);
             Destroy(labelTreasure.gameObject);
         }
+        labelAward.text = "" + award;
 
     }
 

@@ -203,7 +203,7 @@ public class OnlineTests
         Play.Click(view.tabWidget.pages[(int)ViewOnline.TabEnum.Skill].tabTitle);
         TabSkill skill = (TabSkill)view.tabWidget.pages[(int)ViewOnline.TabEnum.Skill].tabContent;
         Until(() => skill.provider.GetResponse() != null);
-        int me = skill.provider.GetResponse().myPosition.Value;
+        int me = skill.provider.GetResponse().myPosition.Value - skill.provider.GetResponse().pageOffset.Value;
         Assert.Equal(GameSettings.HeroName, skill.provider.GetResponse().userList[me].name);
         Assert.False(times.gameObject.activeSelf);
     }
@@ -374,6 +374,68 @@ public class OnlineTests
         AwardRankManager.Instance.PrewPage();
         Assert.Equal(0, AwardRankManager.Instance.CurrentItem);
     }
+
+    [Fact]
+    public void AwardList_TheRivalsFirst_ThenTheUsersRowsInRankOrder()
+    {
+        Play.Fresh();
+        EntityAwardRank match = Match(1, 1);
+        match.awardList = new System.Collections.Generic.List<EntityAwardRankResult>
+        {
+            new EntityAwardRankResult { isUser = true, matchNo = 2 },
+            new EntityAwardRankResult { isUser = false, matchNo = 1 },
+            new EntityAwardRankResult { isUser = true, matchNo = 5 },
+        };
+        Matches(match);
+        Assert.Equal(new int?[] { 1, 2, 5 }, match.awardList.Select(a => a.matchNo));
+    }
+
+    [Fact]
+    public void PaidMatchWithoutArchiveCondition_ShowsItsCard_WithoutTheCondition()
+    {
+        OpenAwardRank();
+        // the paid match as a server answers it that leaves the archive condition unset
+        EntityAwardRank coinCup = AwardRankManager.Instance.GetEntityAwardRank(2);
+        coinCup.skillPoint = null;
+        Play.ToMainScene(3);
+        AwardRankView view = UnityEngine.Object.FindObjectOfType<AwardRankView>();
+        PlayerLoop.Frames(2);
+        Play.NoExceptions();
+        Assert.Equal(4, Cards(view).Length);
+        Assert.Same(coinCup, Cards(view)[2].AwardRankInfo);
+        Assert.False(Cards(view)[2].panelObtained.activeSelf);
+    }
+
+    [Fact]
+    public void MatchListAnswerWithoutStatus_GivesTheServerErrorDialog()
+    {
+        OpenAwardRank();
+        // the server's matches, its answer without a status
+        ResponseAwardRank answer = new ResponseAwardRank { matchList = new System.Collections.Generic.List<EntityAwardRank> { AwardRankManager.Instance.GetEntityAwardRank(0) } };
+        typeof(AwardRankManager).GetMethod("OnRequestCallback1", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+            .Invoke(AwardRankManager.Instance, new object[] { null, answer, 0 });
+        DialogCommonView dialog = UnityEngine.Object.FindObjectOfType<DialogCommonView>();
+        Assert.NotNull(dialog);
+        Assert.Equal(OnlineController.Instance.GetOnlineErrorTitle((int)OnlineController.Error.SERVER_ERROR), dialog.title.text);
+    }
+
+    [Fact]
+    public void MatchLeaderboard_ShowsThePlayersOwnTimeToTheHundredth()
+    {
+        AwardRankView view = OpenAwardRank();
+        AwardRankManager.CurrentEntity = AwardRankManager.Instance.GetCurrentEntity();
+        // the time as the result screen keeps it, and ranked by the server
+        EntityAwardRank.SetUserRecode(AwardRankManager.CurrentEntity.matchId.Value, 256.03f);
+        object answer = null;
+        OnlineController.Instance.UploadMatchRecode((q, r, e) => answer = r, 3, 1, 256.03f);
+        Until(() => answer != null);
+
+        Play.Click(view.titleBar.btnSingleLine);
+        TabMatch tab = UnityEngine.Object.FindObjectOfType<TabMatch>();
+        Until(() => tab.provider.GetResponse() != null);
+        Assert.Contains(Utils.ConvertTime2String(256.03f), tab.self.GetComponentInChildren<TableRow>().mCells[3].label.text);
+    }
+
     // A record file path whose folder is gone, in place of the game's own (restored after).
     static string MissingFolder()
     {

@@ -485,4 +485,31 @@ public class RaceTests
         Input.SetKey(KeyCode.S, false);
         Assert.All(ais, ai => Assert.Equal(0.9f, ai.VelocityRatio));
     }
+
+    [Fact]
+    public void RubberBandLetsTheHardAIGoAgainOnceTheHeroPassesTwoThirdsOfTheRace()
+    {
+        RaceManager race = StartRacing(LEVEL_OUT);
+        WMCar hero = race.racer;
+        WMCar[] hard = race.cars.Where(c => c.carType == WMCar.CarType.AI_HARD).ToArray();
+        float twoThirds = race.raceway.RoadLength * RaceManager.levelConfig.circles * 2f / 3f;
+        Assert.True(PlayerLoop.RunUntil(() =>
+        {
+            if (!hero.carNitro && hero.stockNitro.CouldFire()) Play.Click(race.raceUI.btn_N20Fire);
+            return race.PlayerCount < 8;
+        }, 3000));
+        Assert.True(race.cars.Take(race.PlayerCount).Contains(hero) && hard.All(ai => race.cars.Take(race.PlayerCount).Contains(ai)));
+
+        Input.SetKey(KeyCode.S, true);
+        Assert.True(PlayerLoop.RunUntil(() => hard.All(ai => ai.PassDistance - hero.PassDistance > 60f), 600));
+        PlayerLoop.Frames(70);
+        Input.SetKey(KeyCode.S, false);
+        Assert.True(hero.PassDistance < twoThirds);
+        Assert.All(hard, ai => Assert.Equal(0.9f, ai.VelocityRatio));
+
+        Assert.True(PlayerLoop.RunUntil(() => hero.PassDistance > twoThirds, 1200));
+        PlayerLoop.Frames(70);
+        Assert.All(hard, ai => Assert.True(ai.PassDistance > hero.PassDistance + 10f));
+        Assert.All(hard, ai => Assert.Equal(1f, ai.VelocityRatio));
+    }
 }

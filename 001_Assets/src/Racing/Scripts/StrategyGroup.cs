@@ -90,6 +90,9 @@ public class StrategyGroup
             return;
         }
         for (i++; i < carCount; ++i) {
+            if (cars[i].RaceFinished) {
+                continue;
+            }
             if (cars[i].standing > cars[lastAiIndex].standing) {
                 lastAiIndex = i;
             }
@@ -133,7 +136,7 @@ public class StrategyGroup
     }
 
     void StopWait() {
-        if (speedMode >= SpeedMode.DOWN2) {
+        if (speedMode >= SpeedMode.DOWN1) {
        
             SetSpeedMode(SpeedMode.NORMAL);
         }

@@ -363,6 +363,7 @@ public class EngineSoundController : MonoBehaviour
         {
             this.exhaustAudio.Stop();
         }
+        this.CancelInvoke("playEngineSound");
         this.valtomuTime = 0;
         this.waitForStart = true;
     }

@@ -65,6 +65,10 @@ public class RaceUI_LabelWriter : AbstractWidget {
                     }
                 } 
             }
+            else if(contentLength == 0 && notify != null) {
+                notify(cachedGameObject);
+                notify = null;
+            }
             lastTime = now;
         }
     }

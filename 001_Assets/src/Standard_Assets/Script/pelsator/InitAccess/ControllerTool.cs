@@ -32,7 +32,7 @@ public class ControllerTool : MonoBehaviour
         }
         else
         {
-            object o = list[0];
+            object o = list.Count > 0 ? list[0] : new Infos();
             return ListToJson(list, o.GetType().Name);
         }
     }
@@ -102,7 +102,7 @@ public class ControllerTool : MonoBehaviour
                 result += i.ToString() + ",";
             }
         }
-        result = result.Substring(0, result.Length - 1);
+        result = result.TrimEnd(',');
         return result;
     }
 }

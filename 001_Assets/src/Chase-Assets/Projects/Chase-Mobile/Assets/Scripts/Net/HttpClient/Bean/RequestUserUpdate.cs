@@ -255,7 +255,7 @@ public class RequestUserUpdate
 
     private string FormatINTArray(int[] arr)
     {
-        if (arr == null)
+        if (arr == null || arr.Length == 0)
             return null;
         string buf = arr[0].ToString();
         for (int i = 1; i < arr.Length; ++i)

@@ -298,4 +298,23 @@ public class ReplayTests : System.IDisposable
         Assert.Equal(track, Application.loadedLevelName);
         Assert.True(Vector3.Distance(start, race.racer.transform.position) > 1f);
     }
+
+    // The replay's cameras with an empty slot (unassigned, or its camera gone) beside a camera at the hero's
+    // start: the view goes to that camera while the hero's ghost is near it and back to the car camera after.
+    [Fact]
+    public void ReplayCamerasSwitchPastAnEmptySlot()
+    {
+        RaceManager race = RaceTests.RunLapRace();
+        EnvCameraManager manager = RaceGhostManager.envCameraManager;
+        GameObject start = new GameObject("Env0");
+        start.AddComponent<Camera>();
+        start.transform.position = race.raceway.GetSpawnPosition(race.racer.carId).position;
+        manager.envCameras = new EnvCamera[] { start.AddComponent<EnvCamera>(), null };
+        Assert.True(PlayerLoop.RunUntil(() => !RaceManager.IsNormal && race.Status == RaceStatus.Racing, 300));
+        GameObject carView = race.carCamera.gameObject;
+        bool shown = false;
+        Assert.True(PlayerLoop.RunUntil(() => (shown |= !carView.activeSelf) && carView.activeSelf, 3000));
+        Play.NoExceptions();
+        Assert.Equal(-1, manager.GetCurrentCameraId());
+    }
 }

@@ -68,6 +68,11 @@ public class EnvCameraManager : MonoBehaviour
         int searchDir = isReverse ? -1 : 1;
         for(int i= 0; i < envCameras.Length; i++)
         {
+            if (!envCameras[i])
+            {
+                continue;
+            }
+
             if (searchDir == 1 && currentCameraIndex == envCameras.Length-1 && envCameras[i].CameraId == 0 && envCameras[i].Enable)
             {
                 currentCameraIndex = i;

@@ -485,4 +485,36 @@ public class RaceTests
         Input.SetKey(KeyCode.S, false);
         Assert.All(ais, ai => Assert.Equal(0.9f, ai.VelocityRatio));
     }
+
+    // The touch buttons' sprites in scales of their own (the left brake's drawn smaller in the race UI's
+    // prefab): each button, pressed and released, goes back to its own sprite's scale.
+    [Fact]
+    public void TouchButtonsGoBackToTheirOwnScaleOnRelease()
+    {
+        PlayerPrefs.DeleteAll();
+        GameSettings.GravitySensorEnable = false;
+        Play.ToMainScene();
+        RaceConst.GuideFinished_LEVEL_11 = true;
+        ((GameObject)Resources.Load("Prefab/Race/RaceUI")).GetComponent<RaceUI_NGUI>().btnBrakeLeft.spriteTarget.transform.localScale = new Vector3(0.8f, 0.8f, 1f);
+        LevelView map = LevelInfoController.instance.GetComponent<LevelView>();
+        Play.Click(map.itemGrid.transform.GetChild(0).GetComponent<ItemChapterWidget>().itemLevels[0]);
+        Assert.True(PlayerLoop.RunUntil(() => RaceManager.instance != null && RaceManager.instance.Status == RaceStatus.Racing, 900));
+        RaceUI_NGUI ui = (RaceUI_NGUI)RaceManager.instance.raceUI;
+
+        RaceUI_ButtonX[] buttons = { ui.btnTurnLeft, ui.btnTurnRight, ui.btnBrakeLeft, ui.btnBrakeRight };
+        KeyCode[] keys = { KeyCode.A, KeyCode.D, KeyCode.S, KeyCode.W };
+        Vector3[] scales = buttons.Select(b => b.spriteTarget.cachedTransform.localScale).ToArray();
+        Assert.Equal(new Vector3(0.8f, 0.8f, 1f), scales[2]);
+        Assert.Equal(Vector3.one, scales[3]);
+        for (int i = 0; i < buttons.Length; i++)
+        {
+            Input.SetKey(keys[i], true);
+            PlayerLoop.Frame();
+            Assert.NotEqual(scales[i], buttons[i].spriteTarget.cachedTransform.localScale);
+            Input.SetKey(keys[i], false);
+            PlayerLoop.Frame();
+            Assert.Equal(scales[i], buttons[i].spriteTarget.cachedTransform.localScale);
+        }
+        Play.NoExceptions();
+    }
 }

@@ -20,7 +20,7 @@ public class RaceUI_ButtonX : AbstractWidget {
 		}
 	}
 
-	private static Vector3 releasedScale = new Vector3(1, 1, 1);
+	private Vector3 releasedScale = new Vector3(1, 1, 1);
 	private static readonly Vector3 pressedScale = new Vector3(1.3f, 1.3f, 1.3f);
 	private static readonly Color pressedColor = new Color(0, 1, 1, 1);
 

@@ -106,6 +106,7 @@ public class Playback {
 
         if (sizeLimit >= FPS_BUFFER_LIMIT_LENGTH) {
             this.DeleteRecodeFile();
+            _data = null;
             return;
         }
 

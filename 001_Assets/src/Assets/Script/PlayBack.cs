@@ -562,6 +562,10 @@ public class Playback {
             }
             if (seekStart + searchStart >= file.Length - FPS_BUFFER_END_LENGTH) {
                 readEnd = true;
+                if (stream != null) {
+                    stream.Close();
+                    stream.Dispose();
+                }
                 return ReadError.READ_ERROR_END;
             }
             if (searchStart + frameLimitLength >= length && (seekStart + _data.Length) != file.Length - FPS_BUFFER_END_LENGTH) {

@@ -24,7 +24,7 @@ public class RaceStatusARPaused : RaceStatusItem
 
         SleepModeManager.instance.RestoreSleepMode();
 
-        mgr.sound.PausePlayBackMusic();
+        mgr.sound.PauseBackgroundMusic();
     }
 
     public override void Leave(RaceStatus to)

@@ -60,7 +60,7 @@ public class WMRaceWay : MonoBehaviour
         WMSection first = sectionMgr.sections[0];
         int row = gridIndex / 2;
         float side = (gridIndex % 2 == 0 ? -0.25f : 0.25f) * roadWidth;
-        Vector3 position = first.StartPoint.position - first.Forward * (SPAWN_FIRST_ROW + row * SPAWN_ROW_SPACE) + first.Right * side;
+        Vector3 position = startPoint.position - first.Forward * (SPAWN_FIRST_ROW + row * SPAWN_ROW_SPACE) + first.Right * side;
         return new WMSpawnPointInfo(position, Quaternion.LookRotation(first.Forward));
     }
 

@@ -106,6 +106,7 @@ public class Playback {
 
         if (sizeLimit >= FPS_BUFFER_LIMIT_LENGTH) {
             this.DeleteRecodeFile();
+            _data = null;
             return;
         }
 
@@ -561,6 +562,10 @@ public class Playback {
             }
             if (seekStart + searchStart >= file.Length - FPS_BUFFER_END_LENGTH) {
                 readEnd = true;
+                if (stream != null) {
+                    stream.Close();
+                    stream.Dispose();
+                }
                 return ReadError.READ_ERROR_END;
             }
             if (searchStart + frameLimitLength >= length && (seekStart + _data.Length) != file.Length - FPS_BUFFER_END_LENGTH) {

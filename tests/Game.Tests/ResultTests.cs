@@ -360,6 +360,7 @@ public class ResultTests
             Assert.False(view.textRecord.gameObject.activeSelf);
             Assert.True(view.btnShowBenefit.gameObject.activeSelf);
             Assert.Equal(i18n.GetString(i18n._136_TIME_OVER), view.labelTotalTime.text);
+            Assert.Equal(1, PlayerInfoData.FailTimes);
             Play.NoExceptions();
         }
         finally

@@ -303,7 +303,7 @@ public class NewResultController : AbstractController
         {
             bool isPassNew = false;
             float recordTime = li.RecordTime;
-            if (recordTime <= 0 || hero.totalTime < recordTime)
+            if (hero.totalTime > 0 && (recordTime <= 0 || hero.totalTime < recordTime))
             {
                 isPassNew = true;
             }

@@ -436,10 +436,19 @@ public class OnlineTests
         Assert.Contains(Utils.ConvertTime2String(256.03f), tab.self.GetComponentInChildren<TableRow>().mCells[3].label.text);
     }
 
-    // A record file path whose folder is gone, in place of the game's own (restored after).
-    static string MissingFolder()
+    // Runs the request with the record's upload path in a folder that is gone, then gives the game's own back.
+    static void WithMissingUploadFolder(System.Action request)
     {
-        return System.IO.Path.Combine(Application.persistentDataPath, "missing", "recode.z7");
+        string uploadPath = Playback.UploadPath;
+        Playback.UploadPath = System.IO.Path.Combine(Application.persistentDataPath, "missing", "recode.z7");
+        try
+        {
+            request();
+        }
+        finally
+        {
+            Playback.UploadPath = uploadPath;
+        }
     }
 
     static void LaterRequestGetsItsAnswer()
@@ -456,18 +465,12 @@ public class OnlineTests
         Play.Fresh();
         Play.ToMainScene();
         System.IO.File.WriteAllBytes(Playback.Filepath, new byte[] { 1, 2, 3 });
-        string uploadPath = Playback.UploadPath;
-        Playback.UploadPath = MissingFolder();
         int uploaded = -1;
-        try
+        WithMissingUploadFolder(() =>
         {
             OnlineController.Instance.UploadRecodeFile((q, r, e) => uploaded = e, "recode1.z7");
             Until(() => uploaded >= 0);
-        }
-        finally
-        {
-            Playback.UploadPath = uploadPath;
-        }
+        });
         Assert.Equal((int)OnlineController.Error.RECODE_FILE_NO_EXIT, uploaded);
         LaterRequestGetsItsAnswer();
     }
@@ -488,18 +491,12 @@ public class OnlineTests
         Assert.Equal(0, uploaded);
         int size = (int)new System.IO.FileInfo(Playback.UploadPath).Length;
 
-        string uploadPath = Playback.UploadPath;
-        Playback.UploadPath = MissingFolder();
         int downloaded = -1;
-        try
+        WithMissingUploadFolder(() =>
         {
             OnlineController.Instance.GetReplayFile(answer.recordPath, size, (q, r, e) => downloaded = e);
             Until(() => downloaded >= 0);
-        }
-        finally
-        {
-            Playback.UploadPath = uploadPath;
-        }
+        });
         Assert.Equal((int)OnlineController.Error.SERVER_ERROR, downloaded);
         LaterRequestGetsItsAnswer();
     }

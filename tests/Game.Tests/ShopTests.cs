@@ -34,6 +34,14 @@ public class ShopTests
         return Array.Find(ControllerTool.Instance.productName, good => good.shopId == shopId).productName;
     }
 
+    // Clicks a shop's video button; the test's own call answers the ad as watched to the end.
+    private static void WatchTheVideo(UIButton button)
+    {
+        Play.Click(button);
+        AndroidJNIHost.UnitySendMessage("AdVedioCallBack", "handleResult", "1");
+        PlayerLoop.Frames(2);
+    }
+
     // The title bar, as a screen creates it on the panel root.
     private static NewTitleBarInfoWidget TitleBar()
     {
@@ -367,16 +375,12 @@ public class ShopTests
         Assert.Equal("Free", shop.CoolTime.text);
 
         // the test's own call answers each ad as watched to the end: +2, then +3 and the cool-down
-        Play.Click(shop.VideoButton);
-        AndroidJNIHost.UnitySendMessage("AdVedioCallBack", "handleResult", "1");
-        PlayerLoop.Frames(2);
+        WatchTheVideo(shop.VideoButton);
         Assert.Equal(n2o + 2, GameSettings.CountN2O);
         Assert.Equal(2, PlayerPrefs.GetInt("saveindex_n20"));
         Assert.True(shop.VideoButton.enabled);
 
-        Play.Click(shop.VideoButton);
-        AndroidJNIHost.UnitySendMessage("AdVedioCallBack", "handleResult", "1");
-        PlayerLoop.Frames(2);
+        WatchTheVideo(shop.VideoButton);
         Assert.Equal(n2o + 5, GameSettings.CountN2O);
         Assert.Equal(1, shop.index);
         DateTime until = DateTime.Parse(PlayerPrefs.GetString("savedata_n20"));
@@ -436,12 +440,8 @@ public class ShopTests
         Assert.Contains(Sku(ShopInfoData.GOOD_COIN_2) + ",2,9999", UnityPayNovAcademic.Charges);
 
         // a second watched video (answered by the test's own call) starts the cool-down
-        Play.Click(shop.VideoButton);
-        AndroidJNIHost.UnitySendMessage("AdVedioCallBack", "handleResult", "1");
-        PlayerLoop.Frames(2);
-        Play.Click(shop.VideoButton);
-        AndroidJNIHost.UnitySendMessage("AdVedioCallBack", "handleResult", "1");
-        PlayerLoop.Frames(2);
+        WatchTheVideo(shop.VideoButton);
+        WatchTheVideo(shop.VideoButton);
         Assert.Equal(coins + ShopInfoData.datas[ShopInfoData.GOOD_COIN_2].GoodAmountOrId + shop.videoCoins[0] + shop.videoCoins[1], GameSettings.CountCoin);
         Assert.False(shop.VideoButton.enabled);
     }
@@ -453,12 +453,7 @@ public class ShopTests
         NewTitleBarInfoWidget bar = TitleBar();
         StoreCoinManager shop = bar.coinshop;
         Play.Click(bar.btnCoin);
-        for (int i = 0; i < 2; i++)
-        {
-            Play.Click(shop.VideoButton);
-            AndroidJNIHost.UnitySendMessage("AdVedioCallBack", "handleResult", "1");
-            PlayerLoop.Frames(2);
-        }
+        for (int i = 0; i < 2; i++) WatchTheVideo(shop.VideoButton);
         Assert.False(shop.VideoButton.enabled);
 
         // the cool-down ends while no frame runs (the game in the background)

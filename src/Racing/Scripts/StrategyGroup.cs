@@ -16,7 +16,7 @@ public class StrategyGroup
 
     private int carCount = 0;
     private int firstAiIndex, lastAiIndex;
-    private WMCar[] cars = new WMCar[8]; 
+    private WMCar[] cars = new WMCar[RaceConst.MAX_PLAYERS]; 
 
     private WMCar hero;
     private float checkPointDistance;
@@ -32,7 +32,7 @@ public class StrategyGroup
         checkPointDistance = raceMgr.raceway.RoadLength*RaceManager.levelConfig.circles;
         neerEndPointDistance = checkPointDistance - CHECKPOINT_NEER_ENDPOINT;
         Debug.Log("StrategyGroup:" + checkPointDistance + ", neer:" + neerEndPointDistance);
-        if (groupType == WMCar.CarType.AI_MID && LevelInfoManager.GetSelectedLevelInfo().RaceType.Id == 2)
+        if (groupType == WMCar.CarType.AI_MID && LevelInfoManager.GetSelectedLevelInfo().RaceType.Id == RaceTypeData.RACE_OUT)
         {
             checkPointDistance *= CHECKPOINT_DISTANCE_OUT;
         }

@@ -1,8 +1,8 @@
 using UnityEngine;
 public class DriverAuto : AbstractDriver
 {
-    public DriverAuto(WMH1 wmh1, WMRaceWayAwareness wayKnow, PE_IUserInput userInput)
-        : base(wmh1, wayKnow, userInput)
+    public DriverAuto(WMDrivenVehicle car, WMRaceWayAwareness wayKnow, PE_IUserInput userInput)
+        : base(car, wayKnow, userInput)
     {
         followDriver = new AutoStateLF(this);
         new AutoStateLT(this);
@@ -13,21 +13,19 @@ public class DriverAuto : AbstractDriver
     }
   
     
-    public void HitCar(WMA1 target)
+    public void HitCar(WMDriftVehicle target)
     {
         if (currentStateIndex == DriverState.LF)
         {
             float targetPass = target.WayAwareness.passDistance;
-            float ownPass = wmh1.WayAwareness.passDistance;
+            float ownPass = Car.WayAwareness.passDistance;
             float targetPosX = target.WayAwareness.posInfo.left;
-            float ownPosX = wmh1.WayAwareness.posInfo.left;
+            float ownPosX = Car.WayAwareness.posInfo.left;
 
-            float flagPosX = targetPosX - ownPosX;
-
-            float stepTo = flagPosX * 2;
+            float stepTo = (targetPosX - ownPosX) * 2;
             float duration = 0.5f;
-            float angle = 0.8f;
-            Switch2State(DriverState.LT, stepTo, duration, angle);
+            float peakRatio = 0.8f;
+            Switch2State(DriverState.LT, stepTo, duration, peakRatio);
         }
     }
 
@@ -36,27 +34,25 @@ public class DriverAuto : AbstractDriver
     /// 阻碍车辆
     /// </summary>
     /// <param name="target"></param>
-    public void FrontBlock(WMA1 target)
+    public void FrontBlock(WMDriftVehicle target)
     {
         if (currentStateIndex == DriverState.LF)
         {
             float targetPass = target.WayAwareness.passDistance;
-            float ownPass = wmh1.WayAwareness.passDistance;
+            float ownPass = Car.WayAwareness.passDistance;
 
             float targetPosX = target.WayAwareness.posInfo.left;
-            float ownPosX = wmh1.WayAwareness.posInfo.left;
+            float ownPosX = Car.WayAwareness.posInfo.left;
 
-            float flagPosX = targetPosX - ownPosX;
-
-            float stepTo = flagPosX * 2;
+            float stepTo = (targetPosX - ownPosX) * 2;
             float duration = 0.5f;
-            float angle = 0.8f;
+            float peakRatio = 0.8f;
 
-            Switch2State(DriverState.LT, stepTo, duration, angle);
+            Switch2State(DriverState.LT, stepTo, duration, peakRatio);
         }
     }
     AutoStateLF followDriver;
-    public void EscapeFollow(WMH1 capture)
+    public void EscapeFollow(WMDrivenVehicle capture)
     {
         followDriver.EnableFollowEscape(capture != null);
     }
@@ -66,7 +62,7 @@ public class DriverAuto : AbstractDriver
         float deltaTime = Time.deltaTime;
         currentTime = currentTime + deltaTime;
 
-        wmh1.carBrake = false;
+        Car.carBrake = false;
 
         if (currentStateHolder != null && !currentStateHolder.Check(currentTime))
             currentStateHolder.Update(currentTime);

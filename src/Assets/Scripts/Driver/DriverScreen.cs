@@ -15,8 +15,8 @@ public class DriverScreen : AbstractDriver
     private float stepStepTo;
     private float stepDuration;
 
-    public DriverScreen(WMH1 wmh1, WMRaceWayAwareness wayKnow, PE_IUserInput userInput)
-        : base(wmh1, wayKnow, userInput) 
+    public DriverScreen(WMDrivenVehicle car, WMRaceWayAwareness wayKnow, PE_IUserInput userInput)
+        : base(car, wayKnow, userInput) 
     {
         new ScreenStateLF(this);
         new ScreenStateDI(this);
@@ -24,7 +24,7 @@ public class DriverScreen : AbstractDriver
         new ScreenStateDH(this);
         new ScreenStateDS(this);
 
-        if (wmh1.driftState)
+        if (car.driftState)
         {
 
             Switch2State(DriverState.DD, DRIFT_ANGLE_HOLD_RATIO, 0, 0);
@@ -45,9 +45,9 @@ public class DriverScreen : AbstractDriver
     }
     public override void FixedUpdate()
     {
-        if (wmh1.driftState)
+        if (Car.driftState)
         {
-            if (wmh1.driftTime <= SMOOTH_STEP_TIME)
+            if (Car.driftTime <= SMOOTH_STEP_TIME)
                 return;
 
             float deltaTime = Time.deltaTime;
@@ -78,8 +78,8 @@ public class DriverScreen : AbstractDriver
     }
     public override void Update()
     {
-        wmh1.Steer(userInput.CarSteer);
-        wmh1.carBrake = userInput.BrakeKey;
+        Car.Steer(userInput.CarSteer);
+        Car.carBrake = userInput.BrakeKey;
 
         if (currentStateHolder != null)
             currentStateHolder.Check(currentTime);

@@ -10,11 +10,11 @@ public class DriverSensor : AbstractDriver
     public const float DRIFT_REVERSE_STEER = 0.9f;
     public const float DRIFT_STOP_ANGLE = 12f;
     public const float DRIFT_STOP_TIME = 0.3f;
-    private float currentClock;
-    private float testStep;
-    private float currentTimeForClock;
-    public DriverSensor(WMH1 wmh1, WMRaceWayAwareness wayKnow, PE_IUserInput userInput)
-        : base(wmh1, wayKnow, userInput) 
+    private float steadySteer;
+    private float candidateSteer;
+    private float candidateTime;
+    public DriverSensor(WMDrivenVehicle car, WMRaceWayAwareness wayKnow, PE_IUserInput userInput)
+        : base(car, wayKnow, userInput) 
     {
         new SensorStateLF(this);
         new SensorStateDI(this);
@@ -22,7 +22,7 @@ public class DriverSensor : AbstractDriver
         new SensorStateDH(this);
         new SensorStateDS(this);
 
-        if (wmh1.driftState)
+        if (car.driftState)
         {
             Switch2State(DriverState.DI, 0, 0, 0);
         }
@@ -34,9 +34,9 @@ public class DriverSensor : AbstractDriver
     }
     public override void FixedUpdate()
     {
-        if (wmh1.driftState)
+        if (Car.driftState)
         {
-            if (wmh1.driftTime <= STEER_SENSITIVE_TIME)
+            if (Car.driftTime <= STEER_SENSITIVE_TIME)
                 return;
 
             float deltaTime = Time.deltaTime;
@@ -50,25 +50,25 @@ public class DriverSensor : AbstractDriver
     }
     public override void Update()
     {
-        wmh1.Steer(userInput.CarSteer);
-        wmh1.carBrake = userInput.BrakeKey;
+        Car.Steer(userInput.CarSteer);
+        Car.carBrake = userInput.BrakeKey;
 
 
-        if (Mathf.Abs(testStep - wmh1.carSteer) < STEER_SENSITIVE_STEP)
+        if (Mathf.Abs(candidateSteer - Car.carSteer) < STEER_SENSITIVE_STEP)
         {
-            currentTimeForClock += Time.deltaTime;
-            if (currentTimeForClock > STEER_SENSITIVE_TIME)
+            candidateTime += Time.deltaTime;
+            if (candidateTime > STEER_SENSITIVE_TIME)
             {
-                currentClock = testStep;
+                steadySteer = candidateSteer;
             }
         }
         else
         {
-            currentTimeForClock = 0f;
-            testStep = wmh1.carSteer;
+            candidateTime = 0f;
+            candidateSteer = Car.carSteer;
         }
         if (currentStateHolder != null)
-            currentStateHolder.Check(currentClock);
+            currentStateHolder.Check(steadySteer);
     }
 
 }

@@ -12,23 +12,23 @@ public class ScreenStateDD : AbstractDriverState
     /// <param name="ratio">收回到的车身角度比例。</param>
     public override void OnEnter(AbstractDriver.DriverState stateFrom, float ratio, float arg2, float arg3)
     {
-        float direction = Mathf.Sign(wmh1_0.BodyRotationAngle);
+        float direction = Mathf.Sign(car.BodyRotationAngle);
         ((DriverScreen)driver).SetStepChangedInformation(direction * ratio, DriverScreen.DRIFT_STOP_TIME);
     }
 
     public override void Update(float step)
     {
-        wmh1_0.BodyRotationAngle = step * RaceConst.DRIFT_ANGLE_MAX;
+        car.BodyRotationAngle = step * RaceConst.DRIFT_ANGLE_MAX;
     }
 
     public override bool Check(float currentTime)
     {
-        if (currentTime >= DriverScreen.DRIFT_STOP_TIME || Mathf.Abs(wmh1_0.BodyRotationAngle) < DriverScreen.DRIFT_STOP_ANGLE)
+        if (currentTime >= DriverScreen.DRIFT_STOP_TIME || Mathf.Abs(car.BodyRotationAngle) < DriverScreen.DRIFT_STOP_ANGLE)
         {
             Switch2State(AbstractDriver.DriverState.DS, 0, 0, 0);
             return true;
         }
-        if (userInput.CarSteer * wmh1_0.BodyRotationAngle > 0 && wmh1_0.carSpeedKM >= ScreenStateLF.DRIFT_SPEED_MIN)
+        if (userInput.CarSteer * car.BodyRotationAngle > 0 && car.carSpeedKM >= ScreenStateLF.DRIFT_SPEED_MIN)
         {
             Switch2State(AbstractDriver.DriverState.DH, 0, 0, 0);
             return true;

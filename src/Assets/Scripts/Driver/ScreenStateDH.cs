@@ -13,18 +13,18 @@ public class ScreenStateDH : AbstractDriverState
 
     public override void OnEnter(AbstractDriver.DriverState stateFrom, float arg1, float arg2, float arg3)
     {
-        float direction = Mathf.Sign(wmh1_0.BodyRotationAngle);
+        float direction = Mathf.Sign(car.BodyRotationAngle);
         ((DriverScreen)driver).SetStepChangedInformation(direction * DriverScreen.DRIFT_ANGLE_HOLD_RATIO, STEP_DURATION);
     }
 
     public override void Update(float step)
     {
-        wmh1_0.BodyRotationAngle = step * RaceConst.DRIFT_ANGLE_MAX;
+        car.BodyRotationAngle = step * RaceConst.DRIFT_ANGLE_MAX;
     }
 
     public override bool Check(float currentTime)
     {
-        if (userInput.CarSteer * wmh1_0.BodyRotationAngle <= 0 || wmh1_0.carSpeedKM < ScreenStateLF.DRIFT_SPEED_MIN)
+        if (userInput.CarSteer * car.BodyRotationAngle <= 0 || car.carSpeedKM < ScreenStateLF.DRIFT_SPEED_MIN)
         {
             Switch2State(AbstractDriver.DriverState.DD, DriverScreen.DRIFT_ANGLE_DEC_RATIO, 0, 0);
             return true;

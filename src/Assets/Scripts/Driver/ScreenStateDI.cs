@@ -16,12 +16,12 @@ public class ScreenStateDI : AbstractDriverState
         DriverScreen screen = (DriverScreen)driver;
         screen.ResetStepChangedInformation();
         screen.SetStepChangedInformation(direction * DriverScreen.DRIFT_ANGLE_INC_RATIO, STATE_DURATION);
-        wmh1_0.StartDrift();
+        car.StartDrift();
     }
 
     public override void Update(float step)
     {
-        wmh1_0.BodyRotationAngle = step * RaceConst.DRIFT_ANGLE_MAX;
+        car.BodyRotationAngle = step * RaceConst.DRIFT_ANGLE_MAX;
     }
 
     public override bool Check(float currentTime)

@@ -18,13 +18,13 @@ public class ScreenStateDS : AbstractDriverState
 
     public override void OnLeave(AbstractDriver.DriverState stateTo)
     {
-        wmh1_0.StopDrift();
+        car.StopDrift();
         ((DriverScreen)driver).ResetStepChangedInformation();
     }
 
     public override void Update(float step)
     {
-        wmh1_0.BodyRotationAngle = step * RaceConst.DRIFT_ANGLE_MAX;
+        car.BodyRotationAngle = step * RaceConst.DRIFT_ANGLE_MAX;
     }
 
     public override bool Check(float currentTime)

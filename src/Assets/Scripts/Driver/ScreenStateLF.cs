@@ -15,7 +15,7 @@ public class ScreenStateLF : AbstractDriverState
     public override bool Check(float currentTime)
     {
         float steer = userInput.CarSteer;
-        if (userInput.BrakeKey && Mathf.Abs(steer) >= DRIFT_STEER_MIN && wmh1_0.carSpeedKM > DRIFT_SPEED_MIN)
+        if (userInput.BrakeKey && Mathf.Abs(steer) >= DRIFT_STEER_MIN && car.carSpeedKM > DRIFT_SPEED_MIN)
         {
             Switch2State(AbstractDriver.DriverState.DI, Mathf.Sign(steer), 0, 0);
             return true;

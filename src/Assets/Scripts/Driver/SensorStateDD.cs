@@ -20,20 +20,20 @@ public class SensorStateDD : AbstractDriverState
 
     public override void Update(float currentTime)
     {
-        float angle = wmh1_0.BodyRotationAngle;
+        float angle = car.BodyRotationAngle;
         float step = DECAY_PER_SECOND * (currentTime - lastTime);
         lastTime = currentTime;
-        wmh1_0.BodyRotationAngle = Mathf.Abs(angle) > step ? angle - Mathf.Sign(angle) * step : 0;
+        car.BodyRotationAngle = Mathf.Abs(angle) > step ? angle - Mathf.Sign(angle) * step : 0;
     }
 
     public override bool Check(float steer)
     {
-        if (Mathf.Abs(wmh1_0.BodyRotationAngle) < DriverSensor.DRIFT_STOP_ANGLE)
+        if (Mathf.Abs(car.BodyRotationAngle) < DriverSensor.DRIFT_STOP_ANGLE)
         {
             Switch2State(AbstractDriver.DriverState.DS, 0, 0, 0);
             return true;
         }
-        if (steer * wmh1_0.BodyRotationAngle > 0 && Mathf.Abs(steer) >= DriverSensor.DRIFT_STOP_STEER && wmh1_0.carSpeedKM >= ScreenStateLF.DRIFT_SPEED_MIN)
+        if (steer * car.BodyRotationAngle > 0 && Mathf.Abs(steer) >= DriverSensor.DRIFT_STOP_STEER && car.carSpeedKM >= ScreenStateLF.DRIFT_SPEED_MIN)
         {
             Switch2State(AbstractDriver.DriverState.DH, 0, 0, 0);
             return true;

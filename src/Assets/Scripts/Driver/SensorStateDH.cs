@@ -19,22 +19,22 @@ public class SensorStateDH : AbstractDriverState
 
     public override void Update(float currentTime)
     {
-        float target = TargetAngle(wmh1_0.carSteer);
-        if (target * wmh1_0.BodyRotationAngle > 0)
+        float target = TargetAngle(car.carSteer);
+        if (target * car.BodyRotationAngle > 0)
         {
-            wmh1_0.BodyRotationAngle = Mathf.Lerp(wmh1_0.BodyRotationAngle, target, 0.2f);
+            car.BodyRotationAngle = Mathf.Lerp(car.BodyRotationAngle, target, 0.2f);
         }
     }
 
     public override bool Check(float steer)
     {
-        float direction = Mathf.Sign(wmh1_0.BodyRotationAngle);
+        float direction = Mathf.Sign(car.BodyRotationAngle);
         if (steer * direction <= -DriverSensor.DRIFT_REVERSE_STEER)
         {
             Switch2State(AbstractDriver.DriverState.DS, 0, 0, 0);
             return true;
         }
-        if (steer * direction < DriverSensor.DRIFT_STOP_STEER || wmh1_0.carSpeedKM < ScreenStateLF.DRIFT_SPEED_MIN)
+        if (steer * direction < DriverSensor.DRIFT_STOP_STEER || car.carSpeedKM < ScreenStateLF.DRIFT_SPEED_MIN)
         {
             Switch2State(AbstractDriver.DriverState.DD, 0, 0, 0);
             return true;

@@ -16,16 +16,16 @@ public class SensorStateDI : AbstractDriverState
 
     public override void OnEnter(AbstractDriver.DriverState stateFrom, float arg1, float arg2, float arg3)
     {
-        wmh1_0.StartDrift();
-        startAngle = wmh1_0.BodyRotationAngle;
+        car.StartDrift();
+        startAngle = car.BodyRotationAngle;
         time = 0;
     }
 
     public override void Update(float currentTime)
     {
         time = currentTime;
-        float target = SensorStateDH.TargetAngle(wmh1_0.carSteer);
-        wmh1_0.BodyRotationAngle = Mathf.Lerp(startAngle, target, currentTime / STATE_DURATION);
+        float target = SensorStateDH.TargetAngle(car.carSteer);
+        car.BodyRotationAngle = Mathf.Lerp(startAngle, target, currentTime / STATE_DURATION);
     }
 
     public override bool Check(float steer)

@@ -18,13 +18,13 @@ public class SensorStateDS : AbstractDriverState
 
     public override void OnLeave(AbstractDriver.DriverState stateTo)
     {
-        wmh1_0.StopDrift();
+        car.StopDrift();
     }
 
     public override void Update(float currentTime)
     {
         time = currentTime;
-        wmh1_0.BodyRotationAngle *= 0.7f;
+        car.BodyRotationAngle *= 0.7f;
     }
 
     public override bool Check(float steer)

@@ -12,7 +12,7 @@ public class SensorStateLF : AbstractDriverState
     /// <param name="steer">稳定后的转向值。</param>
     public override bool Check(float steer)
     {
-        if (userInput.BrakeKey && Mathf.Abs(steer) >= ScreenStateLF.DRIFT_STEER_MIN && wmh1_0.carSpeedKM > ScreenStateLF.DRIFT_SPEED_MIN)
+        if (userInput.BrakeKey && Mathf.Abs(steer) >= ScreenStateLF.DRIFT_STEER_MIN && car.carSpeedKM > ScreenStateLF.DRIFT_SPEED_MIN)
         {
             Switch2State(AbstractDriver.DriverState.DI, 0, 0, 0);
             return true;

@@ -281,7 +281,7 @@ public class RaceManager : MonoBehaviour
         go.transform.position = new Vector3(10000, 10000, 0);
 
         // Initialize the race UI
-        RaceUI_NGUI ui = this.raceUI = go.GetComponent<RaceUI_NGUI>();
+        this.raceUI = go.GetComponent<RaceUI_NGUI>();
         raceUI.Setup(this);
 
 
@@ -564,10 +564,10 @@ public class RaceManager : MonoBehaviour
         }
     }
 
-    private void KickoutRacers(int lap, int num)
+    private void KickoutRacers(int lap, int count)
     {
         sound.PlayToolSound(SoundController.SoundType.AUIDO_OUT);
-        playerCount -= num;
+        playerCount -= count;
         cars[playerCount].OnKickout();
         cars[playerCount + 1].OnKickout();
         raceUI.OnKickout(lap, playerCount, cars[playerCount].register.vehicle.namePlayer, cars[playerCount + 1].register.vehicle.namePlayer);
@@ -714,12 +714,12 @@ public class RaceManager : MonoBehaviour
             if (cars[i] == racer)
                 continue;
 
-            Vector3 localVel = cars[i].carTransform.InverseTransformPoint(racer.carTransform.position);
+            Vector3 localPos = cars[i].carTransform.InverseTransformPoint(racer.carTransform.position);
             // local position Z is less than -5 and closer than the nearest follower found so far. If it exists, this car follows the player's car.
-            if (localVel.z < -5 && localVel.z > maxDistance && localVel.x > -2 && localVel.x < 2 && localVel.y > -5 && localVel.y < 2)
+            if (localPos.z < -5 && localPos.z > maxDistance && localPos.x > -2 && localPos.x < 2 && localPos.y > -5 && localPos.y < 2)
             {
                 followerCar = cars[i];
-                maxDistance = localVel.z;
+                maxDistance = localPos.z;
             }
         }
 

@@ -144,7 +144,7 @@ public class RaceMode_Time : RaceMode
         if (RaceManager.instance.cpm == null) return;
         if (watchCar.totalTime > timeLimitation)
         {
-            raceMgr.Finished(1);
+            raceMgr.Finished(RaceConst.RACE_FINISHED_NOTIME);
         }
 
         if(showAdd > 0)

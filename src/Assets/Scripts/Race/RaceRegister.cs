@@ -10,7 +10,7 @@ public class RaceRegister
     public int standing;
     public float totalTime;
 
-    public LapInfo[] laps = new LapInfo[3];
+    public LapInfo[] laps = new LapInfo[RaceConst.MAX_CIRCLES];
 
     public int TotalN2OFireCount
     {
@@ -94,7 +94,7 @@ public class RaceRegister
 
     public void Reset()
     {
-        for (int i = 0; i < 3; ++i)
+        for (int i = 0; i < RaceConst.MAX_CIRCLES; ++i)
             laps[i].Reset();
     }
 

@@ -1,10 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// 参赛车辆：在WMH1的驾驶之上记录比赛进程（圈数、用时、名次）、氮气道具，
+/// 参赛车辆：在WMDrivenVehicle的驾驶之上记录比赛进程（圈数、用时、名次）、氮气道具，
 /// 并承担路面和护栏（车只沿赛道行驶，落在路面上，撞到路边会减速）。
 /// </summary>
-public class WMCar : WMH1
+public class WMCar : WMDrivenVehicle
 {
     /// <summary>
     /// 车辆类型：AI分组（与AIInfo的AIGroup一致）或玩家。
@@ -454,14 +454,14 @@ public class WMCar : WMH1
     /// <summary>
     /// 每个物理帧：驾驶之后处理路面、护栏和比赛进程。
     /// </summary>
-    protected override void ApplyAction1()
+    protected override void ApplyMotion()
     {
         if (paused)
         {
             carRigidbody.velocity = Vector3.zero;
             return;
         }
-        base.ApplyAction1();
+        base.ApplyMotion();
         KeepOnRoad();
         UpdateRace(Time.deltaTime);
     }

@@ -41,7 +41,7 @@ public class WMCar_Ghost : WMCar
     /// <summary>
     /// 回放车辆不自己行驶，只走回放时间和比赛进程。
     /// </summary>
-    protected override void ApplyAction1()
+    protected override void ApplyMotion()
     {
         if (raceMgr.Status == RaceStatus.Racing || raceMgr.Status == RaceStatus.EndReplay)
         {

@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class AbstractDriver
 {
-    public WMH1 wmh1_0; // the car controller instance
-    protected WMH1 wmh1 { get { return wmh1_0; } }
+    public WMDrivenVehicle car; // the car controller instance
+    protected WMDrivenVehicle Car { get { return car; } }
     public WMRaceWayAwareness wayKnow;
     public PE_IUserInput userInput;
     
@@ -32,9 +32,9 @@ public class AbstractDriver
         COUNT,
     }
 
-    public AbstractDriver(WMH1 wmh1, WMRaceWayAwareness wayKnow, PE_IUserInput userInput)
+    public AbstractDriver(WMDrivenVehicle car, WMRaceWayAwareness wayKnow, PE_IUserInput userInput)
     {
-        this.wmh1_0 = wmh1;
+        this.car = car;
         this.userInput = userInput;
         this.wayKnow = wayKnow;
         this.wayKnow.SetSectionChangedCallback(OnSectionChanged);
@@ -70,7 +70,7 @@ public class AbstractDriver
     //情境认知调用
     protected virtual void OnSectionChanged(bool next)
     {
-        wmh1_0.OnSectionChanged(next);
+        car.OnSectionChanged(next);
         if (currentStateHolder != null) currentStateHolder.OnSectionChanged(next);
     }
 

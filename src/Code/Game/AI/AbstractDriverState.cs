@@ -3,8 +3,8 @@ using UnityEngine;
 public class AbstractDriverState
 {
     protected AbstractDriver driver;
-    protected WMH1 wmh1_0;
-    protected WMH1 wmh1 { get { return wmh1_0; } }
+    protected WMDrivenVehicle car;
+    protected WMDrivenVehicle Car { get { return car; } }
     protected WMRaceWayAwareness wayKnow;
     protected PE_IUserInput userInput;
     protected WMSectionPositionInfo posInfo; 
@@ -13,7 +13,7 @@ public class AbstractDriverState
     public AbstractDriverState(AbstractDriver abstractDriver, AbstractDriver.DriverState state)
     {
         this.driver = abstractDriver;
-        this.wmh1_0 = abstractDriver.wmh1_0;
+        this.car = abstractDriver.car;
         this.wayKnow = abstractDriver.wayKnow;
         this.userInput = abstractDriver.userInput;
         this.posInfo = wayKnow.posInfo;

@@ -59,8 +59,7 @@ public class AbstractWidget : MonoBehaviour
             else if (switchWidget.isPosFix)
             {
                 this.transform.localPosition = switchWidget.posOut;
-                Vector3 tmpVec = switchWidget.posFix;
-                switchWidget.posFix = Vector3.Scale(tmpVec, new Vector3(Constant.ratioWidth, Constant.ratioHeight, 1.0f));
+                switchWidget.posFix = Vector3.Scale(switchWidget.posFix, new Vector3(Constant.ratioWidth, Constant.ratioHeight, 1.0f));
             }
 
             UIAnchor anchor = this.GetComponent<UIAnchor>();

@@ -14,9 +14,9 @@ public class AutoStateDD : AbstractDriverState
 
 	public override void OnSectionChanged(bool next)
 	{
-		if (this.wayKnow.CurrentSectionDriftAngle != 0 && Mathf.Abs(this.wmh1.BodyRotationAngle) < 2f)
+		if (this.wayKnow.CurrentSectionDriftAngle != 0 && Mathf.Abs(this.Car.BodyRotationAngle) < 2f)
 		{
-			this.Switch2State(AbstractDriver.DriverState.DI, (float)this.wayKnow.CurrentSectionDriftAngle, 0f, 0f);
+			this.Switch2State(AbstractDriver.DriverState.DI, this.wayKnow.CurrentSectionDriftAngle, 0f, 0f);
 		}
 	}
 
@@ -30,18 +30,18 @@ public class AutoStateDD : AbstractDriverState
 		{
 			this.mLength = this.wayKnow.current.length - this.posInfo.distance;
 		}
-		float num = Mathf.Abs(this.wmh1.BodyRotationAngle) / this.mLength;
-		if (num > 2f)
+		float anglePerMeter = Mathf.Abs(this.Car.BodyRotationAngle) / this.mLength;
+		if (anglePerMeter > 2f)
 		{
-			this.mLength *= num / 2f;
+			this.mLength *= anglePerMeter / 2f;
 		}
 		this.mStartDisPass = this.wayKnow.passDistance;
-		this.mStartDirecting = this.wmh1.BodyRotationAngle;
+		this.mStartDirecting = this.Car.BodyRotationAngle;
 	}
 
 	public override void Update(float currentTime)
 	{
-		this.wmh1.BodyRotationAngle = Mathf.Lerp(this.mStartDirecting, 0f, this.mDist / this.mLength);
+		this.Car.BodyRotationAngle = Mathf.Lerp(this.mStartDirecting, 0f, this.mDist / this.mLength);
 	}
 
 	public override bool Check(float currentTime)
@@ -67,19 +67,19 @@ public class AutoStateDI : AbstractDriverState
 
 	public override void OnEnter(AbstractDriver.DriverState stateFrom, float nextSectionDirection, float arg2, float arg3)
 	{
-		this.wmh1.StartDrift();
-		float num = (nextSectionDirection > 0f) ? this.posInfo.right : this.posInfo.left;
-		float num2 = num / this.wayKnow.raceWay.RoadWidth;
-		float num3 = UnityEngine.Random.value * num2 + 0.5f;
-		float num4 = UnityEngine.Random.value + 0.5f;
+		this.Car.StartDrift();
+		float sideSpace = (nextSectionDirection > 0f) ? this.posInfo.right : this.posInfo.left;
+		float sideRatio = sideSpace / this.wayKnow.raceWay.RoadWidth;
+		float angleScale = UnityEngine.Random.value * sideRatio + 0.5f;
+		float durationScale = UnityEngine.Random.value + 0.5f;
 		this.mCurrentRotation = 0f;
-		this.mTargetRotation = Mathf.Sign(nextSectionDirection) * 40f * num3;
-		this.mTotal = 0.7f * num4;
+		this.mTargetRotation = Mathf.Sign(nextSectionDirection) * 40f * angleScale;
+		this.mTotal = 0.7f * durationScale;
 	}
 
 	public override void Update(float currentTime)
 	{
-		this.wmh1.BodyRotationAngle = (float)PennerDoubleAnimation.Linear((double)currentTime, (double)this.mCurrentRotation, (double)this.mTargetRotation, (double)this.mTotal);
+		this.Car.BodyRotationAngle = (float)PennerDoubleAnimation.Linear(currentTime, this.mCurrentRotation, this.mTargetRotation, this.mTotal);
 	}
 
 	public override bool Check(float currentTime)
@@ -102,12 +102,12 @@ public class AutoStateDS : AbstractDriverState
 
 	public override void OnLeave(AbstractDriver.DriverState stateTo)
 	{
-		this.wmh1.StopDrift();
+		this.Car.StopDrift();
 	}
 
 	public override void Update(float currentTime)
 	{
-		this.wmh1.BodyRotationAngle *= 0.7f;
+		this.Car.BodyRotationAngle *= 0.7f;
 	}
 
 	public override bool Check(float currentTime)
@@ -128,10 +128,10 @@ public class AutoStateLF : AbstractDriverState
     private float mBarrierWidth;
     private float mLength;
     private float fGoal;
-    private int onNextSectionDriftAngle;
+    private int nextSectionDriftAngle;
     private float TurnDistance;
     private float Distance2Drift;
-    private bool onCurrentSectionDriftAngle;
+    private bool driftIntoNextSection;
     private bool followEscapeSwitch = false;
 
 	public AutoStateLF(AbstractDriver abstractDriver) : base(abstractDriver, AbstractDriver.DriverState.LF)
@@ -149,7 +149,7 @@ public class AutoStateLF : AbstractDriverState
 
 	public override void Update(float currentTime)
 	{
-		this.wmh1.Steer(0f);
+		this.Car.Steer(0f);
 	}
 
     public override void OnSectionChanged(bool next)
@@ -159,47 +159,47 @@ public class AutoStateLF : AbstractDriverState
 
     private void UpdateInfo()
     {
-        onNextSectionDriftAngle = wayKnow.NextSectionDriftAngle;
-        onCurrentSectionDriftAngle = (onNextSectionDriftAngle != 0) && (wayKnow.current.Next.length > 30);
+        nextSectionDriftAngle = wayKnow.NextSectionDriftAngle;
+        driftIntoNextSection = (nextSectionDriftAngle != 0) && (wayKnow.current.Next.length > 30);
         TurnDistance = UnityEngine.Random.Range(10f, 20f);
     }
 
 	public override bool Check(float currentTime)
 	{
         Distance2Drift = wayKnow.current.length - posInfo.distance;
-        if (onCurrentSectionDriftAngle && Distance2Drift < TurnDistance)
+        if (driftIntoNextSection && Distance2Drift < TurnDistance)
         {
-            Switch2State(AbstractDriver.DriverState.DI, onNextSectionDriftAngle, 0, 0);
+            Switch2State(AbstractDriver.DriverState.DI, nextSectionDriftAngle, 0, 0);
             return true;
         }
-        if (wmh1.carSpeedKM > 100)
+        if (Car.carSpeedKM > 100)
         {
             float rDist = posInfo.right - mBarrierWidth;
             float lDist = posInfo.left - mBarrierWidth;
 
             if (followEscapeSwitch)
             {
-                Switch2State(AbstractDriver.DriverState.LT, lDist < rDist ? 6 : -6, getTurnDistance(Distance2Drift), 0.5f);
+                Switch2State(AbstractDriver.DriverState.LT, lDist < rDist ? 6 : -6, GetTurnTime(Distance2Drift), 0.5f);
                 return true;
             }
 
             if (lDist < mStartDirecting)
             {
-                Switch2State(AbstractDriver.DriverState.LT, mWidth, getTurnDistance(Distance2Drift), 0.5f);
+                Switch2State(AbstractDriver.DriverState.LT, mWidth, GetTurnTime(Distance2Drift), 0.5f);
                 return true;
             }
             if (rDist < mStartDirecting)
             {
-                Switch2State(AbstractDriver.DriverState.LT, -mWidth, getTurnDistance(Distance2Drift), 0.5f);
+                Switch2State(AbstractDriver.DriverState.LT, -mWidth, GetTurnTime(Distance2Drift), 0.5f);
                 return true;
             }
         }
         return false;
 	}
 
-    private float getTurnDistance(float rd)
+    private float GetTurnTime(float distanceLeft)
     {
-        return (rd - TurnDistance) / this.wmh1.carSpeedM * UnityEngine.Random.Range(0.6f, 0.9f);
+        return (distanceLeft - TurnDistance) / this.Car.carSpeedM * UnityEngine.Random.Range(0.6f, 0.9f);
     }
 
     public void EnableFollowEscape(bool enable)
@@ -211,7 +211,7 @@ public class AutoStateLF : AbstractDriverState
 public class AutoStateLT : AbstractDriverState
 {
     private float mCurrentAngle;
-    private float mWidth;
+    private float mPeakTime;
     private float mTotal;
 
     private static readonly float MAX_STEER_ANGLE = 20f;
@@ -220,26 +220,26 @@ public class AutoStateLT : AbstractDriverState
 	{
 	}
 
-	public override void OnEnter(AbstractDriver.DriverState stateFrom, float arg1, float arg2, float arg3)
+	public override void OnEnter(AbstractDriver.DriverState stateFrom, float offset, float duration, float peakRatio)
 	{
-        mCurrentAngle = 2 * arg1 / arg2;
+        mCurrentAngle = 2 * offset / duration;
         if (Mathf.Abs(mCurrentAngle) > MAX_STEER_ANGLE)
         {
             mCurrentAngle = Mathf.Sign(mCurrentAngle) * MAX_STEER_ANGLE;
         }
-        mWidth = arg3 * arg2;
-        mTotal = arg2;
+        mPeakTime = peakRatio * duration;
+        mTotal = duration;
 	}
 
 	public override void Update(float currentTime)
 	{
-		if (currentTime < mWidth)
+		if (currentTime < mPeakTime)
 		{
-			this.wmh1.Steer(Mathf.Lerp(0f, mCurrentAngle, currentTime / mWidth) / this.wmh1.turnSpeed);
+			this.Car.Steer(Mathf.Lerp(0f, mCurrentAngle, currentTime / mPeakTime) / this.Car.turnSpeed);
 		}
 		else if (currentTime < mTotal)
 		{
-			this.wmh1.Steer(Mathf.Lerp(mCurrentAngle, 0f, (currentTime - mWidth) / (mTotal - mWidth)) / this.wmh1.turnSpeed);
+			this.Car.Steer(Mathf.Lerp(mCurrentAngle, 0f, (currentTime - mPeakTime) / (mTotal - mPeakTime)) / this.Car.turnSpeed);
 		}
 	}
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class WMA1 : WMB1
+public class WMDriftVehicle : WMVehicle
 {
 	/// <summary>
 	/// The maximum turn.
@@ -62,7 +62,7 @@ public class WMA1 : WMB1
 	protected void FixedUpdate()
 	{
 		wayKnow.ForceUpdate();
-        ApplyAction1();
+        ApplyMotion();
         carDriver.FixedUpdate();
 	}
 
@@ -114,8 +114,8 @@ public class WMA1 : WMB1
 
 		this.time2100KM = accel;
 		this.startAccel = 2.0f;
-		var x2 = 55.555557f / time2100KM - this.startAccel;
-		this.accelSlope = (x2 - this.startAccel) / time2100KM;
+		var endAccel = 55.555557f / time2100KM - this.startAccel;
+		this.accelSlope = (endAccel - this.startAccel) / time2100KM;
 		this.accelAt100 = Mathf.Sqrt(2 * this.accelSlope * 100.0f + this.startAccel * this.startAccel);
 	}
 
@@ -128,7 +128,7 @@ public class WMA1 : WMB1
 		return Mathf.Lerp(accelAt100, 2f, (carSpeedKM-100)/Mathf.Max(topSpeed-100, 1f))*0.5f;
 	}
 	
-	protected virtual void ApplyAction1()
+	protected virtual void ApplyMotion()
 	{
 		WMSectionPositionInfo positionInfo = wayKnow.posInfo;
 
@@ -270,15 +270,13 @@ public class WMA1 : WMB1
 
     protected virtual void OnDriftStop()
     {
-        Transform transform = this.bodyTransform;
-        transform.localPosition = Vector3.zero;
         bodyTransform.localPosition = Vector3.zero;
         BodyRotationAngle = 0f;
         WMSectionPositionInfo positionInfo = this.wayKnow.posInfo;
-        Vector3 carDirection2 = carTransform.InverseTransformDirection(positionInfo.directionForward);
-        carDirection2.y = 0;
-        carDirection2 = carTransform.TransformDirection(carDirection2);
-        carTransform.rotation = Quaternion.LookRotation(carDirection2);
+        Vector3 carDirection = carTransform.InverseTransformDirection(positionInfo.directionForward);
+        carDirection.y = 0;
+        carDirection = carTransform.TransformDirection(carDirection);
+        carTransform.rotation = Quaternion.LookRotation(carDirection);
     }
 
 	/// <summary>

@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// 由驾驶者(AbstractDriver)操控的车辆：在WMA1上接收赛道认知的分段变化。
+/// 由驾驶者(AbstractDriver)操控的车辆：在WMDriftVehicle上接收赛道认知的分段变化。
 /// </summary>
-public class WMH1 : WMA1
+public class WMDrivenVehicle : WMDriftVehicle
 {
     /// <summary>
     /// 驾驶者转来的分段变化，子类据此处理比赛进程。

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class WMB1 : MonoBehaviour
+public class WMVehicle : MonoBehaviour
 {
     public class Wheel
     {
@@ -120,34 +120,34 @@ public class WMB1 : MonoBehaviour
             this.OnSetupComponent(trans[i]);
         }
 
-        frontWheelCenter = (wheels[0].steerColumn.localPosition + wheels[1].steerColumn.localPosition) * 0.5f;
-        rearWheelCenter = (wheels[2].steerColumn.localPosition+wheels[3].steerColumn.localPosition) * 0.5f;
+        frontWheelCenter = (wheels[WHEEL_FL].steerColumn.localPosition + wheels[WHEEL_FR].steerColumn.localPosition) * 0.5f;
+        rearWheelCenter = (wheels[WHEEL_RL].steerColumn.localPosition+wheels[WHEEL_RR].steerColumn.localPosition) * 0.5f;
     }
 
     protected virtual void OnSetupComponent(Transform comp)
     {
         string name = comp.name;
-        if (name.Equals("WheelFL"))
+        if (name.Equals(WHEEL_FL_NAME))
         {
-            wheels[0] = SetupWheel(comp, true);
+            wheels[WHEEL_FL] = SetupWheel(comp, true);
             return;
         }
-        if (name.Equals("WheelFR"))
+        if (name.Equals(WHEEL_FR_NAME))
         {
-            wheels[1] = SetupWheel(comp, true);
+            wheels[WHEEL_FR] = SetupWheel(comp, true);
             return;
         }
-        if (name.Equals("WheelRL"))
+        if (name.Equals(WHEEL_RL_NAME))
         {
-            wheels[2] = SetupWheel(comp, false);
+            wheels[WHEEL_RL] = SetupWheel(comp, false);
             return;
         }
-        if (name.Equals("WheelRR"))
+        if (name.Equals(WHEEL_RR_NAME))
         {
-            wheels[3] = SetupWheel(comp, false);
+            wheels[WHEEL_RR] = SetupWheel(comp, false);
             return;
         }
-        if (name.Equals("Body"))
+        if (name.Equals(BODY_NAME))
         {
             carBody = comp;
             return;
@@ -211,7 +211,7 @@ public class WMB1 : MonoBehaviour
 
 	private Wheel SetupWheel(Transform wheelTransform, bool isFront)
     {
-        UnityEngine.GameObject gameObject = new UnityEngine.GameObject(wheelTransform.name + " Collider")
+        UnityEngine.GameObject colliderObject = new UnityEngine.GameObject(wheelTransform.name + " Collider")
         {
             layer = this.carObject.layer,
             transform = 
@@ -221,12 +221,12 @@ public class WMB1 : MonoBehaviour
                 rotation = wheelTransform.rotation
             }
         };
-        WheelCollider wheelCollider = gameObject.AddComponent(typeof(WheelCollider)) as WheelCollider;
-        wheelCollider.suspensionDistance = WMB1.SUSPENSION_DISTANCE;
-        JointSpring suspensionSpring2 = wheelCollider.suspensionSpring;
-        suspensionSpring2.spring = (isFront ? FRONT_SPRING : REAR_SPRING);
-        suspensionSpring2.damper = WMB1.SUSPENSION_DAMPER;
-        wheelCollider.suspensionSpring = suspensionSpring2;
+        WheelCollider wheelCollider = colliderObject.AddComponent(typeof(WheelCollider)) as WheelCollider;
+        wheelCollider.suspensionDistance = WMVehicle.SUSPENSION_DISTANCE;
+        JointSpring suspensionSpring = wheelCollider.suspensionSpring;
+        suspensionSpring.spring = (isFront ? FRONT_SPRING : REAR_SPRING);
+        suspensionSpring.damper = WMVehicle.SUSPENSION_DAMPER;
+        wheelCollider.suspensionSpring = suspensionSpring;
         Wheel carWheel = new Wheel();
         carWheel.collider = wheelCollider;
         wheelCollider.sidewaysFriction = this.wfc_side;
@@ -238,13 +238,13 @@ public class WMB1 : MonoBehaviour
         }
         carWheel.collider.radius = wheelRadius;
         carWheel.driveWheel = !isFront;
-        UnityEngine.GameObject gameObject2 = new UnityEngine.GameObject(wheelTransform.name + " Steer Column");
-        gameObject2.layer = this.carObject.layer;
-        gameObject2.transform.position = wheelTransform.position;
-        gameObject2.transform.rotation = wheelTransform.rotation;
-        gameObject2.transform.parent = this.bodyTransform;
-        wheelTransform.parent = gameObject2.transform;
-        carWheel.steerColumn = gameObject2.transform;
+        UnityEngine.GameObject steerColumnObject = new UnityEngine.GameObject(wheelTransform.name + " Steer Column");
+        steerColumnObject.layer = this.carObject.layer;
+        steerColumnObject.transform.position = wheelTransform.position;
+        steerColumnObject.transform.rotation = wheelTransform.rotation;
+        steerColumnObject.transform.parent = this.bodyTransform;
+        wheelTransform.parent = steerColumnObject.transform;
+        carWheel.steerColumn = steerColumnObject.transform;
         return carWheel;
     }
 	
@@ -266,7 +266,7 @@ public class WMB1 : MonoBehaviour
 			}
 			else
 			{
-				w.wheelGraphic.position = collider.transform.position + -collider.transform.up * WMB1.SUSPENSION_DISTANCE;
+				w.wheelGraphic.position = collider.transform.position + -collider.transform.up * WMVehicle.SUSPENSION_DISTANCE;
 				w.wheelVelo *= 0.9f;
 				w.groundSpeed *= 0.9f;
 			}

@@ -21,7 +21,7 @@ public class RaceUI_NGUI : RaceUIBase
 		this.ResetRaceGui(RaceManager.IsNormal, RaceManager.AfterGame, SceneConstant.isAwardRank);
 		this.touchTipLabel.text = i18n.GetString(144);
 		this.replayLabel.text = i18n.GetString(237);
-		this.sps = this.btn_N20Fire.GetComponentsInChildren<UISprite>();
+		this.nitroFireSprites = this.btn_N20Fire.GetComponentsInChildren<UISprite>();
 		RaceUIBase.screenModeTime = 0f;
 		RaceUIBase.sensorModeTime = 0f;
 	}
@@ -29,22 +29,22 @@ public class RaceUI_NGUI : RaceUIBase
 	public void ShowFinishFont(int id)
 	{
 		LevelInfo selectedLevelInfo = LevelInfoManager.GetSelectedLevelInfo();
-		bool flag = false;
+		bool isWin = false;
 		switch (selectedLevelInfo.RaceType.Id)
 		{
-		case 0:
+		case RaceTypeData.RACE_RANK:
 			if (id < 3)
 			{
-				flag = true;
+				isWin = true;
 			}
 			break;
-		case 1:
-			flag = true;
+		case RaceTypeData.RACE_TIME_ATTACK:
+			isWin = true;
 			break;
-		case 2:
+		case RaceTypeData.RACE_OUT:
 			if (id < 2)
 			{
-				flag = true;
+				isWin = true;
 			}
 			break;
 		}
@@ -52,10 +52,10 @@ public class RaceUI_NGUI : RaceUIBase
 		{
 			if (id != 0)
 			{
-				flag = false;
+				isWin = false;
 			}
 		}
-		if (flag)
+		if (isWin)
 		{
 			if (this.winFont != null)
 			{
@@ -263,9 +263,9 @@ public class RaceUI_NGUI : RaceUIBase
 
 	private void ShowSpeedNum()
 	{
-		int num = (int)(this.watchCar.carSpeedKM * RaceConst.GLOBAL_SPEED_RATIO_DIV);
-		this.labelSpeed.text = num.ToString();
-		if (num >= this.showTopSpeed)
+		int speed = (int)(this.watchCar.carSpeedKM * RaceConst.GLOBAL_SPEED_RATIO_DIV);
+		this.labelSpeed.text = speed.ToString();
+		if (speed >= this.showTopSpeed)
 		{
 			this.labelSpeed.color = Color.yellow;
 		}
@@ -284,9 +284,8 @@ public class RaceUI_NGUI : RaceUIBase
 				Prop_NitroDrift driftNitro = ((WMCar_Hero)this.watchCar).driftNitro;
 				Prop_Nitro stockNitro = ((WMCar_Hero)this.watchCar).stockNitro;
 				this.sliderDriftNitro.value = driftNitro.GetProgress();
-				float num = 1f;
-				this.spriteDriftNitro_fg.alpha = num;
-				bool flag = false;
+				this.spriteDriftNitro_fg.alpha = 1f;
+				bool showDriftLight = false;
 				if (driftNitro.IsFull())
 				{
 					this.spriteDriftNitro_fg.gameObject.SetActive(false);
@@ -301,7 +300,7 @@ public class RaceUI_NGUI : RaceUIBase
 					this.drift_nitro_hight_light_alpha = 0f;
 					if (!driftNitro.IsBeUsed() && this.watchCar.IsDrift)
 					{
-						flag = true;
+						showDriftLight = true;
 					}
 				}
 				if (stockNitro.currentCoolTime <= 0f && driftNitro.IsFull() && stockNitro.currentProgress <= 0f)
@@ -314,12 +313,11 @@ public class RaceUI_NGUI : RaceUIBase
 					this.spriteDrift_bg.gameObject.SetActive(false);
 					this.spriteDrift_bg_ta.enabled = false;
 				}
-				if (flag)
+				if (showDriftLight)
 				{
 					this.spriteDriftNitro_l.gameObject.SetActive(true);
 					float progress = driftNitro.GetProgress();
-					float num2 = progress * this.sliderDriftNitro.fullSize.x + 120f;
-					this.drift_notro_hight_light_pos.x = num2;
+					this.drift_notro_hight_light_pos.x = progress * this.sliderDriftNitro.fullSize.x + 120f;
 					this.spriteDriftNitro_l.cachedTransform.localPosition = this.drift_notro_hight_light_pos;
 				}
 				else
@@ -332,9 +330,8 @@ public class RaceUI_NGUI : RaceUIBase
 			else
 			{
 				this.sliderDriftNitro.value = RaceGhostManager.DriftNitroProgress;
-				float num3 = 1f;
-				this.spriteDriftNitro_fg.alpha = num3;
-				bool flag2 = false;
+				this.spriteDriftNitro_fg.alpha = 1f;
+				bool showDriftLight = false;
 				if (RaceGhostManager.DriftNitroProgress == 1f)
 				{
 					this.spriteDriftNitro_hl.gameObject.SetActive(true);
@@ -347,10 +344,10 @@ public class RaceUI_NGUI : RaceUIBase
 					this.drift_nitro_hight_light_alpha = 0f;
 					if (RaceGhostManager.DriftNitroProgress > 0f && this.watchCar.IsDrift)
 					{
-						flag2 = true;
+						showDriftLight = true;
 					}
 				}
-				if ((double)RaceGhostManager.NitroCoolTime <= 0.0 && RaceGhostManager.DriftNitroProgress == 1f && RaceGhostManager.StockNitroProgress <= 0f)
+				if (RaceGhostManager.NitroCoolTime <= 0.0 && RaceGhostManager.DriftNitroProgress == 1f && RaceGhostManager.StockNitroProgress <= 0f)
 				{
 					this.spriteDrift_bg.gameObject.SetActive(true);
 					this.spriteDrift_bg_ta.enabled = true;
@@ -360,12 +357,11 @@ public class RaceUI_NGUI : RaceUIBase
 					this.spriteDrift_bg.gameObject.SetActive(false);
 					this.spriteDrift_bg_ta.enabled = false;
 				}
-				if (flag2)
+				if (showDriftLight)
 				{
 					this.spriteDriftNitro_l.gameObject.SetActive(true);
 					float driftNitroProgress = RaceGhostManager.DriftNitroProgress;
-					float num4 = driftNitroProgress * this.sliderDriftNitro.fullSize.x + 120f;
-					this.drift_notro_hight_light_pos.x = num4;
+					this.drift_notro_hight_light_pos.x = driftNitroProgress * this.sliderDriftNitro.fullSize.x + 120f;
 					this.spriteDriftNitro_l.cachedTransform.localPosition = this.drift_notro_hight_light_pos;
 				}
 				else
@@ -380,23 +376,23 @@ public class RaceUI_NGUI : RaceUIBase
 
 	public override void UpdateBtn_N20Fire()
 	{
-		if (this.sps != null && this.sps.Length > 0)
+		if (this.nitroFireSprites != null && this.nitroFireSprites.Length > 0)
 		{
-			for (int i = 0; i < this.sps.Length; i++)
+			for (int i = 0; i < this.nitroFireSprites.Length; i++)
 			{
 				if (this.watchCar.driftNitro.GetProgress() > 0f)
 				{
-					this.sps[i].alpha = 1f;
+					this.nitroFireSprites[i].alpha = 1f;
 				}
 				else
 				{
-					this.sps[i].alpha = 0.3f;
+					this.nitroFireSprites[i].alpha = 0.3f;
 				}
 			}
 		}
 		else
 		{
-			this.sps = this.btn_N20Fire.GetComponentsInChildren<UISprite>();
+			this.nitroFireSprites = this.btn_N20Fire.GetComponentsInChildren<UISprite>();
 		}
 	}
 
@@ -415,39 +411,39 @@ public class RaceUI_NGUI : RaceUIBase
 		{
 			if (Input.GetKey(KeyCode.A))
 			{
-				this.buttons[0].TestTouch_1(0, TouchPhase.Began, this.buttons[0].transform.position);
+				this.buttons[0].TestTouchIgnoreRect(0, TouchPhase.Began, this.buttons[0].transform.position);
 			}
 			if (Input.GetKey(KeyCode.D))
 			{
-				this.buttons[1].TestTouch_1(1, TouchPhase.Began, this.buttons[1].transform.position);
+				this.buttons[1].TestTouchIgnoreRect(1, TouchPhase.Began, this.buttons[1].transform.position);
 			}
 			if (Input.GetKey(KeyCode.S))
 			{
-				this.buttons[2].TestTouch_1(2, TouchPhase.Began, this.buttons[2].transform.position);
+				this.buttons[2].TestTouchIgnoreRect(2, TouchPhase.Began, this.buttons[2].transform.position);
 			}
 			if (Input.GetKey(KeyCode.W))
 			{
-				this.buttons[3].TestTouch_1(3, TouchPhase.Began, this.buttons[3].transform.position);
+				this.buttons[3].TestTouchIgnoreRect(3, TouchPhase.Began, this.buttons[3].transform.position);
 			}
 			if (Input.GetKeyUp(KeyCode.A))
 			{
-				this.buttons[0].TestTouch_1(0, TouchPhase.Ended, this.buttons[0].transform.position);
+				this.buttons[0].TestTouchIgnoreRect(0, TouchPhase.Ended, this.buttons[0].transform.position);
 			}
 			if (Input.GetKeyUp(KeyCode.D))
 			{
-				this.buttons[1].TestTouch_1(1, TouchPhase.Ended, this.buttons[1].transform.position);
+				this.buttons[1].TestTouchIgnoreRect(1, TouchPhase.Ended, this.buttons[1].transform.position);
 			}
 			if (Input.GetKeyUp(KeyCode.S))
 			{
-				this.buttons[2].TestTouch_1(2, TouchPhase.Ended, this.buttons[2].transform.position);
+				this.buttons[2].TestTouchIgnoreRect(2, TouchPhase.Ended, this.buttons[2].transform.position);
 			}
 			if (Input.GetKeyUp(KeyCode.W))
 			{
-				this.buttons[3].TestTouch_1(3, TouchPhase.Ended, this.buttons[3].transform.position);
+				this.buttons[3].TestTouchIgnoreRect(3, TouchPhase.Ended, this.buttons[3].transform.position);
 			}
 		}
 		this.ShowSpeedNum();
-		for (int num = this.watchCar.currentLap, k = 0; k <= num; k++)
+		for (int currentLap = this.watchCar.currentLap, k = 0; k <= currentLap; k++)
 		{
 			this.formatedRecords[k] = RaceUIBase.FormatSeconds(k + 1, (int)(this.watchCar.timeRecords[k] * 100f));
 			this.labelTimes[k].text = this.formatedRecords[k];
@@ -493,7 +489,7 @@ public class RaceUI_NGUI : RaceUIBase
 
 	protected void UpdateCameraView()
 	{
-		this.raceManager.SetCameraView(GameSettings.DriveView == 1, false);
+		this.raceManager.SetCameraView(GameSettings.DriveView == (int)GameSettings.DriveViewEnum.STANDARD, false);
 		this.UpdateCameraViewSprite();
 	}
 
@@ -501,10 +497,10 @@ public class RaceUI_NGUI : RaceUIBase
 	{
 		switch (GameSettings.DriveView)
 		{
-		case 0:
+		case (int)GameSettings.DriveViewEnum.OVERLOOK:
 			this.spriteCamera.spriteName = "youxineibu9-1";
 			break;
-		case 1:
+		case (int)GameSettings.DriveViewEnum.STANDARD:
 			this.spriteCamera.spriteName = "youxineibu9";
 			break;
 		}
@@ -607,7 +603,7 @@ public class RaceUI_NGUI : RaceUIBase
 
 	private void TurnLeftPressedImp(RaceUI_ButtonX btn)
 	{
-		if (this.lastPressKey != 2)
+		if (this.lastPressKey != PRESSKEY_RIGHT)
 		{
 			this.carSteer = -btn.presstime * 3f;
 		}
@@ -617,14 +613,14 @@ public class RaceUI_NGUI : RaceUIBase
 	{
 		if (press)
 		{
-			this.lastPressKey = 1;
+			this.lastPressKey = PRESSKEY_LEFT;
 			this.carSteerPressed = -1;
 		}
 		else
 		{
-			if (this.lastPressKey == 1)
+			if (this.lastPressKey == PRESSKEY_LEFT)
 			{
-				this.lastPressKey = 0;
+				this.lastPressKey = PRESSKEY_NONE;
 				this.carSteerPressed = 0;
 			}
 			this.btnTurnRight.ResetPressTime();
@@ -633,7 +629,7 @@ public class RaceUI_NGUI : RaceUIBase
 
 	private void TurnRightPressedImp(RaceUI_ButtonX btn)
 	{
-		if (this.lastPressKey != 1)
+		if (this.lastPressKey != PRESSKEY_LEFT)
 		{
 			this.carSteer = btn.presstime * 3f;
 		}
@@ -643,14 +639,14 @@ public class RaceUI_NGUI : RaceUIBase
 	{
 		if (press)
 		{
-			this.lastPressKey = 2;
+			this.lastPressKey = PRESSKEY_RIGHT;
 			this.carSteerPressed = 1;
 		}
 		else
 		{
-			if (this.lastPressKey == 2)
+			if (this.lastPressKey == PRESSKEY_RIGHT)
 			{
-				this.lastPressKey = 0;
+				this.lastPressKey = PRESSKEY_NONE;
 				this.carSteerPressed = 0;
 			}
 			this.btnTurnLeft.ResetPressTime();
@@ -705,9 +701,9 @@ public class RaceUI_NGUI : RaceUIBase
 
 	private GameObject ShowPanel(GameObject prefab)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(prefab) as GameObject;
-		gameObject.transform.parent = this.panelRoot;
-		return gameObject;
+		GameObject panel = UnityEngine.Object.Instantiate(prefab) as GameObject;
+		panel.transform.parent = this.panelRoot;
+		return panel;
 	}
 
 	public override void StopHelp()
@@ -749,8 +745,7 @@ public class RaceUI_NGUI : RaceUIBase
 			{
 				GameSettings.CountN2O--;
 				this.watchCar.stockNitro.FireProp();
-				int @int = PlayerPrefs.GetInt("N20InGame", 0);
-				PlayerPrefs.SetInt("N20InGame", @int + 1);
+				PlayerPrefs.SetInt("N20InGame", PlayerPrefs.GetInt("N20InGame", 0) + 1);
 				this.itemNitro.OnNitroFire(true);
 				this.raceManager.UpdateAIN2OCount();
 			}
@@ -963,7 +958,7 @@ public class RaceUI_NGUI : RaceUIBase
 
 	public GameObject btn_N20Fire;
 
-	private UISprite[] sps;
+	private UISprite[] nitroFireSprites;
 
 	private Vector3 drift_notro_hight_light_pos = new Vector3(0f, 0f, 0f);
 

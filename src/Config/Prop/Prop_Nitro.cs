@@ -7,11 +7,11 @@ public class Prop_Nitro : RandomProp
 
     protected override void FirePropImp()
     {
-        if (this.id == 2)
+        if (this.id == RaceConst.N2O_ID_BUY)
         {
             this.car.register.laps[car.currentLap].n2oFireCount++;
         }
-        else if (this.id == 1)
+        else if (this.id == RaceConst.N2O_ID_PICK)
         {
             this.car.register.laps[car.currentLap].n2oPickCount++;
         }

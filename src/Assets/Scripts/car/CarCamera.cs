@@ -77,7 +77,7 @@ public class CarCamera : MonoBehaviour
         cameraTransform = mainCamera.transform;
         targetCar = watchCar;
         target = watchCar.carTransform;
-        thirdView = GameSettings.DriveView == 1;
+        thirdView = GameSettings.DriveView == (int)GameSettings.DriveViewEnum.STANDARD;
         Reset();
     }
 

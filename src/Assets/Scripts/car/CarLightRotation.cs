@@ -27,32 +27,32 @@ public class CarLightRotation : MonoBehaviour {
 			myTransform = this.transform;
 			myTarget = GameObject.FindGameObjectWithTag("MainCamera").transform;
 			//查找可发光的灯的所有子节点
-			Transform[] path = gameObject.GetComponentsInChildren<Transform>();
+			Transform[] children = gameObject.GetComponentsInChildren<Transform>();
 
-			for (int i = 1; i < path.Length; i++)
+			for (int i = 1; i < children.Length; i++)
 			{ 
-				string childName = path[i].name;
+				string childName = children[i].name;
 
 				if (childName.StartsWith("LightF"))
 				{
-					materialsF[lightsFCount] = path[i].gameObject.renderer.material;
+					materialsF[lightsFCount] = children[i].gameObject.renderer.material;
 					UpdateAlpha(materialsF[lightsFCount],180f);
-					lightsF[lightsFCount++] = path[i];
+					lightsF[lightsFCount++] = children[i];
 				}
 				else if (childName.StartsWith("LightR"))
 				{
-					materialsR[lightsRCount] = path[i].gameObject.renderer.material;
+					materialsR[lightsRCount] = children[i].gameObject.renderer.material;
 					UpdateAlpha(materialsR[lightsRCount],180f);
-					lightsR[lightsRCount++] = path[i];
+					lightsR[lightsRCount++] = children[i];
 				}
 
 				else if(childName.StartsWith("WheelF"))
 				{
-					path[i].gameObject.renderer.enabled = false;
+					children[i].gameObject.renderer.enabled = false;
 				}
 				else if(childName.StartsWith("WheelR"))
 				{
-					path[i].gameObject.renderer.enabled = false;
+					children[i].gameObject.renderer.enabled = false;
 				}
 
                 else if (childName.StartsWith("W_"))

@@ -13,7 +13,7 @@ public class CarObserverDynamic : CarObserverPath {
             var startPosition = point.position;
             //垂直方向射线
             var offsetY = RaceUtils.CaculateDistanceToCollider(startPosition + Vector3.up * 50f - point.right * 2,
-                -Vector3.up, 11, 200);
+                -Vector3.up, RaceConst.LAYER_ROAD, 200);
             positionTo = positionFrom = startPosition + Vector3.up * (52f - offsetY);
             //横方向射线
             positionTo += (-point.right + point.forward * rm.raceway.racingReverse) * rm.raceway.RoadWidth * 0.2f;

@@ -42,10 +42,10 @@ public class CarShow : MonoBehaviour {
 	
 	void AddTheTouchPoint(Vector2 position)
 	{
-		int num = (mLastTouch + 1 <= NUM_PAST - 1) ? mLastTouch + 1 : 0;
-		prePosition[num] = position;
-		preTime[num] = Time.time;
-		mLastTouch = num;
+		int next = (mLastTouch + 1 <= NUM_PAST - 1) ? mLastTouch + 1 : 0;
+		prePosition[next] = position;
+		preTime[next] = Time.time;
+		mLastTouch = next;
 	}
 	
 	Vector2 GetCurrentVeloity()
@@ -61,8 +61,8 @@ public class CarShow : MonoBehaviour {
             startPosition = sPosition;
 		}		
 		
-		int num = ((index - startPosition + NUM_PAST) % NUM_PAST) + 1;
-		if (num < 2)
+		int count = ((index - startPosition + NUM_PAST) % NUM_PAST) + 1;
+		if (count < 2)
 		{
 			return Vector2.zero;
 		}

@@ -89,8 +89,8 @@ public abstract class RaceUIBase : AbstractController, ItemSettingWidget.Setting
         StartCoroutine(AdTool.ShowAdAndVideoDelay(AdTool.AdShowType.TableScreenAd02, 0f));
     }
 
-    public void SetIsPause(bool isj) {
-        ispause = isj;
+    public void SetIsPause(bool pause) {
+        ispause = pause;
     }
 
     public override void Update() {
@@ -131,11 +131,11 @@ public abstract class RaceUIBase : AbstractController, ItemSettingWidget.Setting
 
     public void SetModeTime()
     {
-        if (GameSettings.ControlWay == 0)
+        if (GameSettings.ControlWay == (int)GameSettings.ControlWayEnum.GRAVITY)
         {
             RaceUI_NGUI.sensorModeTime += UnityEngine.Time.deltaTime;
         }
-        if (GameSettings.ControlWay == 1)
+        if (GameSettings.ControlWay == (int)GameSettings.ControlWayEnum.KEY)
         {
             RaceUI_NGUI.screenModeTime += UnityEngine.Time.deltaTime;
         }
@@ -269,8 +269,8 @@ public abstract class RaceUIBase : AbstractController, ItemSettingWidget.Setting
         message = i18n.GetString(214);
         title = i18n.GetString(42);
 
-        AbstractController abc = this.gameObject.GetComponent<AbstractController>();
-        AbstractController dialog = ComponentConstant.CreateAlert(null, abc, title, message, ExitMatchConfirm, ExitMatchConfirm);
+        AbstractController parent = this.gameObject.GetComponent<AbstractController>();
+        AbstractController dialog = ComponentConstant.CreateAlert(null, parent, title, message, ExitMatchConfirm, ExitMatchConfirm);
     }
 
     protected void ExitMatchConfirm(GameObject btn)
@@ -310,19 +310,19 @@ public abstract class RaceUIBase : AbstractController, ItemSettingWidget.Setting
         } else if (key.Equals("music_switch")) {
         } else if (key.Equals("sound_switch")) {
         } else if(key.Equals("drive_view")) {
-            raceManager.SetCameraView(val == 1, true);
+            raceManager.SetCameraView(val == (int)GameSettings.DriveViewEnum.STANDARD, true);
         }
     }
 
     #endregion
 
     public void SwitchInputScreen() {
-        GameSettings.ControlWay = 1;
+        GameSettings.ControlWay = (int)GameSettings.ControlWayEnum.KEY;
         SwitchInputMode(InputMode.ScreenMode, false);
     }
 
     public void SwitchInputSensor() {
-        GameSettings.ControlWay = 0;
+        GameSettings.ControlWay = (int)GameSettings.ControlWayEnum.GRAVITY;
         SwitchInputMode(InputMode.SensorMode, false);
     }
 
@@ -385,10 +385,10 @@ public abstract class RaceUIBase : AbstractController, ItemSettingWidget.Setting
     public void UpdateControlWay(bool force) {
         InputMode mode = InputMode.ScreenMode;
         switch (GameSettings.ControlWay) {
-            case 1:
+            case (int)GameSettings.ControlWayEnum.KEY:
                 mode = InputMode.ScreenMode;
                 break;
-            case 0:
+            case (int)GameSettings.ControlWayEnum.GRAVITY:
                 mode = InputMode.SensorMode;
                 break;
         }

@@ -71,7 +71,7 @@ public class RaceUI_ButtonX : AbstractWidget {
         return false;
     }
 
-    public bool TestTouch_1(int fingerId, TouchPhase phase, Vector2 position)
+    public bool TestTouchIgnoreRect(int fingerId, TouchPhase phase, Vector2 position)
     {
         if (active && (finger == -1 || finger == fingerId) && phase != TouchPhase.Canceled && phase != TouchPhase.Ended)
         {
@@ -161,16 +161,16 @@ public class RaceUI_ButtonX : AbstractWidget {
 		presstime=0;
 	}
 	//NGUI适配
-	static float rationHeight = Screen.height/1080f;
-	static float rationWidth = Screen.width/1920f;
+	static float rationHeight = Screen.height/RaceConst.DESIGN_SCREEN_HEIGHT;
+	static float rationWidth = Screen.width/RaceConst.DESIGN_SCREEN_WIDTH;
 	private void TransformActionRectFromDesign2Target()
 	{
 		if (cachedTransform != null) {
 			float y = 0f;
-			float w = (960 + rectAction.x) * rationWidth;
-			float h = rectAction.width * rationWidth;
+			float x = (960 + rectAction.x) * rationWidth;
+			float width = rectAction.width * rationWidth;
 			float height = rectAction.height * rationHeight;
-			rectAction.Set(w, y, h, height);
+			rectAction.Set(x, y, width, height);
 		}
 	}
 }

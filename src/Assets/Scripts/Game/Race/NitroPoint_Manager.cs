@@ -156,12 +156,11 @@ public class NitroPoint_Manager : MonoBehaviour
                 pos = posInfo.position;
                 break;
             }
-            float height = RaceUtils.CaculateDistanceToCollider(pos + (Vector3.up * 50), -Vector3.up, 11, 200f);
+            float height = RaceUtils.CaculateDistanceToCollider(pos + (Vector3.up * 50), -Vector3.up, RaceConst.LAYER_ROAD, 200f);
 
 			pos += Vector3.up * ( 51f - height );
 			
-			Quaternion quaVar = Quaternion.LookRotation(posInfo.directionForward);
-            nitro = (GameObject)Instantiate(prefab, pos, quaVar);
+            nitro = (GameObject)Instantiate(prefab, pos, Quaternion.LookRotation(posInfo.directionForward));
             nitro.name = (totalCount + i).ToString();
             nitro.transform.parent = parent;
             nitroList[totalCount + i] = nitro;

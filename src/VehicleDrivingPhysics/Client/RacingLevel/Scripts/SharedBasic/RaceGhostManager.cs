@@ -299,7 +299,7 @@ public class RaceGhostManager : RaceManager
 		int playerCount = 0;
 		if (playback.ReadRecodeHead (ref playerCount, ref pbDirection, ref pbRoadID, ref pbCircles, ref pbCirclesTime, ref pbBrand, ref pbPaint, ref pbName, ref pbTopSpeed) == Constant.Status.kStatusSuccess) {
 
-			if (RaceManager.levelConfig.info.RaceType.Id == 2) {
+			if (RaceManager.levelConfig.info.RaceType.Id == RaceTypeData.RACE_OUT) {
 				RaceManager.playerCount = GetStartPlayerCount ();
 			}
 			
@@ -356,13 +356,13 @@ public class RaceGhostManager : RaceManager
 	/// 根据枚举值获取关卡的GID
 	/// </summary>
 	/// <returns>The track identifier by gid.</returns>
-	/// <param name="trackId">Track identifier.</param>
-	public static int GetTrackIdByGid (int trackId)
+	/// <param name="gid">Track identifier.</param>
+	public static int GetTrackIdByGid (int gid)
 	{
 		for (int index = 0; index < TrackInfoData.datas.Length; index++) {
-			TrackInfo temp = TrackInfoData.datas [index];
-			if (temp != null && temp.GID == trackId) {
-				return temp.Id;
+			TrackInfo trackInfo = TrackInfoData.datas [index];
+			if (trackInfo != null && trackInfo.GID == gid) {
+				return trackInfo.Id;
 			}
 		}
 		return 0;
@@ -464,7 +464,7 @@ public class RaceGhostManager : RaceManager
 		} else {
 			RaceManager.IsNormal = true;
 			NeedPlayBack = needRecodeSave;
-			if (RaceManager.levelConfig.info.RaceType.Id == 2) {
+			if (RaceManager.levelConfig.info.RaceType.Id == RaceTypeData.RACE_OUT) {
 				RaceManager.playerCount = GetStartPlayerCount ();
 			}
 

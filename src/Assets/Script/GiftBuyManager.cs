@@ -10,7 +10,7 @@ public class GiftBuyManager : MonoBehaviour
 
     private int[] carIdInfo;
 
-    private MainView go;
+    private MainView mainView;
 
     void Awake()
     {
@@ -23,7 +23,7 @@ public class GiftBuyManager : MonoBehaviour
 		{
 			AudioManager.instance.PlayVideoGiftBag();
         }
-        go = FindObjectOfType<MainView>();
+        mainView = FindObjectOfType<MainView>();
     }
 
     private int[] GetGiftCarId()
@@ -130,16 +130,16 @@ public class GiftBuyManager : MonoBehaviour
 
     public void Hidebutton()
     {
-        if (giftId == 73 && go != null)
+        if (giftId == 73 && mainView != null)
         {
-            go.btnGiftFirst.gameObject.SetActive(false);
+            mainView.btnGiftFirst.gameObject.SetActive(false);
         }
 
         if (giftId == 75)
         {
-            if (go != null)
+            if (mainView != null)
             {
-                go.btnGiftSecond.gameObject.SetActive(false);
+                mainView.btnGiftSecond.gameObject.SetActive(false);
             }
             ShowCarModelInExam show = null;
             show = FindObjectOfType<ShowCarModelInExam>();

@@ -14,8 +14,8 @@ public class Playback {
 
     private const int FPS_BUFFER_LIMIT_LENGTH = 5242880;
 
-    private const int FPS_BUFFER_HEAD_LENGTH_1 = 1 + 2 + 4;
-    private const int FPS_BUFFER_HEAD_LENGTH = FPS_BUFFER_HEAD_LENGTH_1 + 4 + 4 + 4;//头信息长度;
+    private const int FPS_BUFFER_HEAD_TIMES_OFFSET = 1 + 2 + 4;
+    private const int FPS_BUFFER_HEAD_LENGTH = FPS_BUFFER_HEAD_TIMES_OFFSET + 4 + 4 + 4;//头信息长度;
     private const int FPS_BUFFER_EACH_HEAD_LENGTH = 4 + 4 + 4 + 50;//人头信息固定长度;
     private const int FPS_BUFFER_EACH_NAME_LENGTH = 50;
     private const int FPS_BUFFER_BODY_LENGTH = 1 + 12 + 12 + 2 + 1;
@@ -418,7 +418,7 @@ public class Playback {
         }
         else {
             stream = file.OpenWrite();
-            stream.Seek(FPS_BUFFER_HEAD_LENGTH_1, System.IO.SeekOrigin.Begin);
+            stream.Seek(FPS_BUFFER_HEAD_TIMES_OFFSET, System.IO.SeekOrigin.Begin);
         }
         stream.Write(_data, 0, index);
         stream.Flush();

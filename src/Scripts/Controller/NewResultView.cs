@@ -169,17 +169,17 @@ public class NewResultView : AbstractView
     {
         AdTool.ShowAdAndVideo(AdTool.AdShowType.VideoAd18, LevelInfoManager.GetSelectedLevelInfo().Id,()=> {
 
-            GameObject obj1 = null;
+            GameObject toastParent = null;
             if (FindObjectOfType<NewBtnCarModelManager>() != null)
             {
-                obj1 = FindObjectOfType<NewBtnCarModelManager>().panelroot.transform.parent.gameObject;
+                toastParent = FindObjectOfType<NewBtnCarModelManager>().panelroot.transform.parent.gameObject;
             }
             GameSettings.AddCountN2O(3);
             if (!ControllerTool.Instance.isAndroidDebug && !ControllerTool.Instance.isIOSDebug)
             {
                 MeldaLio.getGoods("N20", 3, 7, LevelInfoManager.GetSelectedLevelInfo().Id);
             }
-            RewardToastManager.RewardToast(1, 3, obj1);
+            RewardToastManager.RewardToast(1, 3, toastParent);
 
         }, null);
     }
@@ -193,16 +193,16 @@ public class NewResultView : AbstractView
     {
         //文件流信息
         StreamWriter sw;
-        FileInfo t = new FileInfo(path + "//" + name);
-        if (!t.Exists)
+        FileInfo file = new FileInfo(path + "//" + name);
+        if (!file.Exists)
         {
             //如果此文件不存在则创建
-            sw = t.CreateText();
+            sw = file.CreateText();
         }
         else
         {
             //如果此文件存在则打开
-            sw = t.AppendText();
+            sw = file.AppendText();
         }
 
         //以行的形式写入信息
@@ -308,7 +308,7 @@ public class NewResultView : AbstractView
         }
         else
         {
-            if (LevelInfoManager.GetSelectedLevelInfo().ChapterId != 9)
+            if (LevelInfoManager.GetSelectedLevelInfo().ChapterId != ChapterInfoData.CPT_EXAM)
             {
                 panelButtons_normal.SetActive(true);
                 panelButtons.SetActive(false);
@@ -546,7 +546,7 @@ public class NewResultView : AbstractView
     /// </summary>
     protected void AnimationBenefitBotton()
     {
-        if (LevelInfoManager.GetSelectedLevelInfo().ChapterId != 9)
+        if (LevelInfoManager.GetSelectedLevelInfo().ChapterId != ChapterInfoData.CPT_EXAM)
         {
             panelButtons_normal.SetActive(true);
             panelButtons.SetActive(false);
@@ -617,11 +617,11 @@ public class NewResultView : AbstractView
     {
 		//人机手动比例
 		float allSensorModeTime = RaceUIBase.sensorModeTime + RaceUIBase.screenModeTime;
-		int sss = (int)(RaceUIBase.sensorModeTime / allSensorModeTime * 100);
-		int fff = (100-sss);
+		int sensorPercent = (int)(RaceUIBase.sensorModeTime / allSensorModeTime * 100);
+		int screenPercent = (100-sensorPercent);
 		if (!ControllerTool.Instance.isAndroidDebug && !ControllerTool.Instance.isIOSDebug)
 		{
-			MeldaLio.userControl(LevelInfoManager.GetSelectedLevelInfo ().Id, sss.ToString(), fff.ToString());
+			MeldaLio.userControl(LevelInfoManager.GetSelectedLevelInfo ().Id, sensorPercent.ToString(), screenPercent.ToString());
 		}
 		RaceUIBase.sensorModeTime = 0;
 		RaceUIBase.screenModeTime = 0;
@@ -629,7 +629,7 @@ public class NewResultView : AbstractView
 		int starInt = star;
 		if(star !=1 && star !=2 && star !=3)
 			starInt=0;
-		if (LevelInfoManager.GetSelectedLevelInfo().ChapterId >= 9 && isWin)
+		if (LevelInfoManager.GetSelectedLevelInfo().ChapterId >= ChapterInfoData.CPT_EXAM && isWin)
 		{
 			starInt = 1;
 		}
@@ -650,11 +650,11 @@ public class NewResultView : AbstractView
         }
 
         string resultString = null;
-        if (LevelInfoManager.GetSelectedLevelInfo().RaceType.Id == 2)
+        if (LevelInfoManager.GetSelectedLevelInfo().RaceType.Id == RaceTypeData.RACE_OUT)
         {
             resultString = Utils.ConvertTime2String(registers[0].totalTime);
         }
-        else if (LevelInfoManager.GetSelectedLevelInfo().RaceType.Id == 1)
+        else if (LevelInfoManager.GetSelectedLevelInfo().RaceType.Id == RaceTypeData.RACE_TIME_ATTACK)
         {
             if (!registers[0].isFinishedLaps || registers[0].totalTime > LevelInfoManager.GetSelectedLevelInfo().TimeLimitPassStandard[2])
             {
@@ -670,7 +670,7 @@ public class NewResultView : AbstractView
             resultString = Utils.ConvertTime2String(registers[0].totalTime);
         }
         PanGradeShowResult.msg = resultString;
-        if (SceneConstant.isAwardRank == false && isWin && LevelInfoManager.GetSelectedLevelInfo().ChapterId == 9)
+        if (SceneConstant.isAwardRank == false && isWin && LevelInfoManager.GetSelectedLevelInfo().ChapterId == ChapterInfoData.CPT_EXAM)
         {
             gradeResult.Init();
         }
@@ -678,8 +678,8 @@ public class NewResultView : AbstractView
         {
             gradeResult.ShowContainer();
 
-            labelCoins = 0;
-            labelSkillPoint = 0;
+            totalRewardCoins = 0;
+            totalRewardSkillPoints = 0;
 
             int[] rewardCoins = new int[3];
             int[] rewardSkillPoints = new int[3];
@@ -717,11 +717,11 @@ public class NewResultView : AbstractView
                         }
                         else
                         {
-                            if (selectedLevel.RaceType.Id == 2)
+                            if (selectedLevel.RaceType.Id == RaceTypeData.RACE_OUT)
                             {
                                 labelLap2[i].text = i18n.GetString(i18n._135_OUT_RACE);
                             }
-                            if (selectedLevel.RaceType.Id == 1)
+                            if (selectedLevel.RaceType.Id == RaceTypeData.RACE_TIME_ATTACK)
                             {
                                 labelLap2[i].text = i18n.GetString(i18n._136_TIME_OVER);
                             }
@@ -788,12 +788,12 @@ public class NewResultView : AbstractView
                 }
                 else
                 {
-                    if (selectedLevel.RaceType.Id == 2)
+                    if (selectedLevel.RaceType.Id == RaceTypeData.RACE_OUT)
                     {
                         labelTotalTime.text = i18n.GetString(i18n._135_OUT_RACE);
                         labelTotalRecord.gameObject.SetActive(false);
                     }
-                    if (selectedLevel.RaceType.Id == 1)
+                    if (selectedLevel.RaceType.Id == RaceTypeData.RACE_TIME_ATTACK)
                     {
                         labelTotalTime.text = i18n.GetString(i18n._136_TIME_OVER);
                         labelTotalRecord.gameObject.SetActive(false);
@@ -811,7 +811,7 @@ public class NewResultView : AbstractView
                             labelPlayerIndex[i].text = "[FFFF00]" + (i + 1) + "[-]";
                             labelPlayerNames[i].text = "[FFFF00]" + registers[i].vehicle.namePlayer + "[-]";
                             labelPlayerCarNames[i].text = "[FFFF00]" + registers[i].vehicle.carName + "[-]";
-                            if (selectedLevel.RaceType.Id == 2)
+                            if (selectedLevel.RaceType.Id == RaceTypeData.RACE_OUT)
                             {
                                 if (i > 1)
                                 {
@@ -822,7 +822,7 @@ public class NewResultView : AbstractView
                                     labelTimes[i].text = "[FFFF00]" + Utils.ConvertTime2String(registers[i].totalTime) + "[-]";
                                 }
                             }
-                            else if (selectedLevel.RaceType.Id == 1)
+                            else if (selectedLevel.RaceType.Id == RaceTypeData.RACE_TIME_ATTACK)
                             {
                                 if (registers[i].totalTime < 0)
                                 {
@@ -845,7 +845,7 @@ public class NewResultView : AbstractView
                             labelPlayerIndex[i].text = (i + 1) + "";
                             labelPlayerNames[i].text = registers[i].vehicle.namePlayer;
                             labelPlayerCarNames[i].text = registers[i].vehicle.carName;
-                            if (selectedLevel.RaceType.Id == 2)
+                            if (selectedLevel.RaceType.Id == RaceTypeData.RACE_OUT)
                             {
                                 if (i > 1)
                                 {
@@ -856,7 +856,7 @@ public class NewResultView : AbstractView
                                     labelTimes[i].text = Utils.ConvertTime2String(registers[i].totalTime);
                                 }
                             }
-                            else if (selectedLevel.RaceType.Id == 1)
+                            else if (selectedLevel.RaceType.Id == RaceTypeData.RACE_TIME_ATTACK)
                             {
                                 if ((!registers[i].isFinishedLaps) || registers[i].totalTime > selectedLevel.TimeLimitPassStandard[2])
                                 {
@@ -891,16 +891,16 @@ public class NewResultView : AbstractView
             }
             else
             {
-                if (isWin && LevelInfoManager.GetSelectedLevelInfo().ChapterId != 9)
+                if (isWin && LevelInfoManager.GetSelectedLevelInfo().ChapterId != ChapterInfoData.CPT_EXAM)
                 {
                     AudioManager.instance.PlayNormalWin();
                 }
 
-                if (!isWin && LevelInfoManager.GetSelectedLevelInfo().ChapterId != 9)
+                if (!isWin && LevelInfoManager.GetSelectedLevelInfo().ChapterId != ChapterInfoData.CPT_EXAM)
                 {
                     AudioManager.instance.PlayNormalLose();
                 }
-                if (!isWin && LevelInfoManager.GetSelectedLevelInfo().ChapterId == 9)
+                if (!isWin && LevelInfoManager.GetSelectedLevelInfo().ChapterId == ChapterInfoData.CPT_EXAM)
                 {
                     AudioManager.instance.PlayExamLose();
                 }
@@ -931,7 +931,7 @@ public class NewResultView : AbstractView
                         labelLevelUp.text = string.Empty;
                     }
 
-                    if (selectedLevel.ChapterId == 9)
+                    if (selectedLevel.ChapterId == ChapterInfoData.CPT_EXAM)
                     {
                         btnShowBenefit.SetDelegate(ShowPanelExamBenefit);
                     }
@@ -1002,7 +1002,7 @@ public class NewResultView : AbstractView
                     UMengConstant.FailLevel("Level-" + selectedLevel.Id);
                     UMengConstant.OnEvent("Pass", string.Format("{0}_FailCnt", selectedLevel.GID));
 
-                    if (selectedLevel.ChapterId == 9)
+                    if (selectedLevel.ChapterId == ChapterInfoData.CPT_EXAM)
                     {
                         panelStar.SetActive(false);
                         imgPass.gameObject.SetActive(true);
@@ -1029,7 +1029,7 @@ public class NewResultView : AbstractView
                     else
                     {
                         int id = selectedLevel.LimitId;
-                        if (selectedLevel.LimitType.Id == 4)
+                        if (selectedLevel.LimitType.Id == LimitInfoData.LIMIT_CLASS_FORCE)
                         {
                             List<CarInfo> carInfoList = CarInfoManager.GetCurrentCarClassListInfo(id);
                             if (carInfoList.Count > 0 && carInfoList[carInfoList.Count - 1].Id != hero.vehicle.carId)
@@ -1046,13 +1046,13 @@ public class NewResultView : AbstractView
                                 btnUpload_normal.SetDelegate(delRetry);
                             }
                         }
-                        else if (selectedLevel.LimitType.Id == 3)
+                        else if (selectedLevel.LimitType.Id == LimitInfoData.LIMIT_CAR_FORCE)
                         {
                             labelLoseTop.text = i18n.GetString(i18n._163_TIP_INCREASE_TECH_ONLY_CAN_WIN);
                             btnUpload.SetDelegate(delRetry);
                             btnUpload_normal.SetDelegate(delRetry);
                         }
-                        else if ((selectedLevel.LimitType.Id == 1 || selectedLevel.LimitType.Id == 2 || selectedLevel.LimitType.Id == 0)
+                        else if ((selectedLevel.LimitType.Id == LimitInfoData.LIMIT_CAR_SHOW || selectedLevel.LimitType.Id == LimitInfoData.LIMIT_CLASS_SHOW || selectedLevel.LimitType.Id == LimitInfoData.LIMIT_NONE)
                             && hero.vehicle.carId != CarInfoData.datas[15].Id)
                         {
                             labelLoseTop.text = string.Format(i18n.GetString(i18n._161_TIP_GET_BETTER_VEHICLE), CarInfoData.datas[hero.vehicle.carId + 1].CarName);
@@ -1068,7 +1068,7 @@ public class NewResultView : AbstractView
                         }
                     }
 
-                    if (LevelInfoManager.GetSelectedLevelInfo().ChapterId == 9)
+                    if (LevelInfoManager.GetSelectedLevelInfo().ChapterId == ChapterInfoData.CPT_EXAM)
                     {
                         btnUpload.gameObject.SetActive(true);
                         btnVideoN20.gameObject.SetActive(true);
@@ -1095,11 +1095,11 @@ public class NewResultView : AbstractView
                         }
                         else
                         {
-                            if (selectedLevel.RaceType.Id == 2)
+                            if (selectedLevel.RaceType.Id == RaceTypeData.RACE_OUT)
                             {
                                 labelLap2[i].text = i18n.GetString(i18n._135_OUT_RACE);
                             }
-                            if (selectedLevel.RaceType.Id == 1)
+                            if (selectedLevel.RaceType.Id == RaceTypeData.RACE_TIME_ATTACK)
                             {
                                 labelLap2[i].text = i18n.GetString(i18n._136_TIME_OVER);
                             }
@@ -1117,7 +1117,7 @@ public class NewResultView : AbstractView
                     widgetLabelTotal.transform.localPosition = widgetLabelLap[RaceManager.levelConfig.circles].transform.localPosition;
                 }
 
-                if (isWin && selectedLevel.ChapterId != 9)
+                if (isWin && selectedLevel.ChapterId != ChapterInfoData.CPT_EXAM)
                 {
                     if (isFirstPass)
                     {
@@ -1201,12 +1201,12 @@ public class NewResultView : AbstractView
                 }
                 else
                 {
-                    if (selectedLevel.RaceType.Id == 2)
+                    if (selectedLevel.RaceType.Id == RaceTypeData.RACE_OUT)
                     {
                         labelTotalTime.text = i18n.GetString(i18n._135_OUT_RACE);
                         labelTotalRecord.gameObject.SetActive(false);
                     }
-                    if (selectedLevel.RaceType.Id == 1)
+                    if (selectedLevel.RaceType.Id == RaceTypeData.RACE_TIME_ATTACK)
                     {
                         labelTotalTime.text = i18n.GetString(i18n._136_TIME_OVER);
                         labelTotalRecord.gameObject.SetActive(false);
@@ -1216,11 +1216,11 @@ public class NewResultView : AbstractView
                 selectedLevel.RecordTime = pureTime;
                 if (pureTime == -1)
                 {
-                    if (selectedLevel.RaceType.Id == 2)
+                    if (selectedLevel.RaceType.Id == RaceTypeData.RACE_OUT)
                     {
                         labelTime.text = i18n.GetString(i18n._135_OUT_RACE);
                     }
-                    if (selectedLevel.RaceType.Id == 1)
+                    if (selectedLevel.RaceType.Id == RaceTypeData.RACE_TIME_ATTACK)
                     {
                         labelTime.text = i18n.GetString(i18n._136_TIME_OVER);
                     }
@@ -1230,7 +1230,7 @@ public class NewResultView : AbstractView
                     labelTime.text = Utils.ConvertTime2String(pureTime);
                 }
 
-                if (selectedLevel.RaceType.Id == 1)
+                if (selectedLevel.RaceType.Id == RaceTypeData.RACE_TIME_ATTACK)
                 {
                     for (int i = 0; i < labelLapMode.Length; i++)
                     {
@@ -1261,7 +1261,7 @@ public class NewResultView : AbstractView
 
                 if (isWin)
                 {
-                    if (selectedLevel.ChapterId != 9)
+                    if (selectedLevel.ChapterId != ChapterInfoData.CPT_EXAM)
                     {
                         if (oldArchievementId == ArchiveInfoManager.GetCurrentArchivement().Id)
                         {
@@ -1308,7 +1308,7 @@ public class NewResultView : AbstractView
                             labelPlayerIndex[i].text = "[FFFF00]" + (i + 1) + "[-]";
                             labelPlayerNames[i].text = "[FFFF00]" + registers[i].vehicle.namePlayer + "[-]";
                             labelPlayerCarNames[i].text = "[FFFF00]" + registers[i].vehicle.carName + "[-]";
-                            if (selectedLevel.RaceType.Id == 2)
+                            if (selectedLevel.RaceType.Id == RaceTypeData.RACE_OUT)
                             {
                                 if (i > 1)
                                 {
@@ -1329,7 +1329,7 @@ public class NewResultView : AbstractView
                                     }
                                 }
                             }
-                            else if (selectedLevel.RaceType.Id == 1)
+                            else if (selectedLevel.RaceType.Id == RaceTypeData.RACE_TIME_ATTACK)
                             {
                                 if (registers[i].totalTime < 0)
                                 {
@@ -1365,7 +1365,7 @@ public class NewResultView : AbstractView
                             labelPlayerIndex[i].text = (i + 1) + "";
                             labelPlayerNames[i].text = registers[i].vehicle.namePlayer;
                             labelPlayerCarNames[i].text = registers[i].vehicle.carName;
-                            if (selectedLevel.RaceType.Id == 2)
+                            if (selectedLevel.RaceType.Id == RaceTypeData.RACE_OUT)
                             {
                                 if (i > 1)
                                 {
@@ -1386,7 +1386,7 @@ public class NewResultView : AbstractView
                                     }
                                 }
                             }
-                            else if (selectedLevel.RaceType.Id == 1)
+                            else if (selectedLevel.RaceType.Id == RaceTypeData.RACE_TIME_ATTACK)
                             {
                                 if ((!registers[i].isFinishedLaps) || registers[i].totalTime > selectedLevel.TimeLimitPassStandard[2])
                                 {
@@ -1427,21 +1427,21 @@ public class NewResultView : AbstractView
                 labelTitle.text = string.Format(i18n.GetString(i18n._143_TITLE_RESULT), rank, labelTime.text);
                 if (needShowBenefit[0])
                 {
-                    labelCoins += rewardCoins[0];
-                    labelSkillPoint += rewardSkillPoints[0];
+                    totalRewardCoins += rewardCoins[0];
+                    totalRewardSkillPoints += rewardSkillPoints[0];
                 }
                 if (needShowBenefit[1])
                 {
-                    labelCoins += rewardCoins[1];
-                    labelSkillPoint += rewardSkillPoints[1];
+                    totalRewardCoins += rewardCoins[1];
+                    totalRewardSkillPoints += rewardSkillPoints[1];
                 }
                 if (needShowBenefit[2])
                 {
-                    labelCoins += rewardCoins[2];
-                    labelSkillPoint += rewardSkillPoints[2];
+                    totalRewardCoins += rewardCoins[2];
+                    totalRewardSkillPoints += rewardSkillPoints[2];
                 }
 
-                if (LevelInfoManager.GetSelectedLevelInfo().ChapterId < 9 && isWin)
+                if (LevelInfoManager.GetSelectedLevelInfo().ChapterId < ChapterInfoData.CPT_EXAM && isWin)
                 {
                     panelResult.SetActive(true);
                     panelResultLeft.SetActive(true);
@@ -1461,12 +1461,12 @@ public class NewResultView : AbstractView
                     panelButtons_normal.transform.FindChild("DoubleRewards").gameObject.SetActive(true);
                     btnUpload_normal.gameObject.SetActive(false);
 
-                    winLabelCoins.text = string.Empty + labelCoins;
+                    winLabelCoins.text = string.Empty + totalRewardCoins;
                     winLabelSkillPoint.text = string.Empty + LevelInfoManager.GetSelectedLevelInfo().winN20;
 
                     GameSettings.AddCountN2O(LevelInfoManager.GetSelectedLevelInfo().winN20);
                 }
-                else if (LevelInfoManager.GetSelectedLevelInfo().ChapterId < 9 && !isWin)
+                else if (LevelInfoManager.GetSelectedLevelInfo().ChapterId < ChapterInfoData.CPT_EXAM && !isWin)
                 {
                     panelLose.SetActive(false);
                     panelStar.transform.parent.gameObject.SetActive(false);
@@ -1498,14 +1498,14 @@ public class NewResultView : AbstractView
             {
                 panelButtons_normal.transform.FindChild("DoubleRewards").gameObject.SetActive(false);
                 NewPanelWinManager.instance.AfterVideo();
-                GameSettings.AddCountCoin(labelCoins);
+                GameSettings.AddCountCoin(totalRewardCoins);
                 GameSettings.AddCountN2O(LevelInfoManager.GetSelectedLevelInfo().winN20);
                 GameObject obj = null;
                 if (FindObjectOfType<NewBtnCarModelManager>() != null)
                 {
                     obj = FindObjectOfType<NewBtnCarModelManager>().panelroot.transform.parent.gameObject;
                 }
-                RewardToastManager.RewardToast(0, labelCoins, parentPan);
+                RewardToastManager.RewardToast(0, totalRewardCoins, parentPan);
                 if (LevelInfoManager.GetSelectedLevelInfo().winN20 != 0)
                 {
                     RewardToastManager.RewardToast(1, LevelInfoManager.GetSelectedLevelInfo().winN20, parentPan);
@@ -1562,13 +1562,13 @@ public class NewResultView : AbstractView
     public UILabel winLabelSkillPoint;
     public UILabel loseLabelCoins;
     public UILabel loseLabelSkillPoint;
-    private int labelCoins = 0;
-    private int labelSkillPoint = 0;
+    private int totalRewardCoins = 0;
+    private int totalRewardSkillPoints = 0;
     private static Action bs;
     public ShowCarModelInExam showCar;
     public void ShowVideoBag()
     {
-        if (LevelInfoManager.GetSelectedLevelInfo().ChapterId != 9)
+        if (LevelInfoManager.GetSelectedLevelInfo().ChapterId != ChapterInfoData.CPT_EXAM)
         {
             GiftShowManager.instance.ShowVideoBag(parentPan, -1);
         }

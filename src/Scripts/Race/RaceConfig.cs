@@ -66,7 +66,7 @@ public class RaceConfig
 
     public static RaceConfig GetLevelConfig(LevelInfoMatch info, VehicleInfo car, ResponseAIInfo ais, EntityAwardRank match)
 	{
-        List<VehicleInfo> ais1 = new List<VehicleInfo>();
+        List<VehicleInfo> aiVehicles = new List<VehicleInfo>();
 
         for (int i = 0; i < ais.aiList.Count; i++)
         {
@@ -75,10 +75,10 @@ public class RaceConfig
             role.SetName(ais.aiList[i].aiName);
             ai.SetRoleInfo(role);
 
-            ais1.Add(new VehicleInfo(ai, car));
+            aiVehicles.Add(new VehicleInfo(ai, car));
         }
 
-        VehicleInfo[] aiArr = ais1.ToArray();
+        VehicleInfo[] aiArr = aiVehicles.ToArray();
 
 
         RaceConst.RoadDirection direction = info.IsReverse ? RaceConst.RoadDirection.Reverse : RaceConst.RoadDirection.Positive;

@@ -108,8 +108,8 @@ public class NewResultController : AbstractController
             LevelInfoManager.SetSelectedLevelInfo(LevelInfoManager.GetSelectedLevelInfo().Id + 1);
             LevelInfo levelInfo = LevelInfoManager.GetSelectedLevelInfo();
             VehicleInfo playerVehicleInfo = new VehicleInfo(true, GameSettings.HeroName, GameSettings.HeroHead, CarInfoManager.GetCurrentCarInfo());
-            AIInfo[] aIInfos = AIInfoManager.GetAIInfosByLevelId(levelInfo.Id);
-            RaceGhostManager.StartNornalLevel(RaceConfig.GetLevelConfig(levelInfo, playerVehicleInfo), playerVehicleInfo, aIInfos.Length + 1, true);
+            AIInfo[] aiInfos = AIInfoManager.GetAIInfosByLevelId(levelInfo.Id);
+            RaceGhostManager.StartNornalLevel(RaceConfig.GetLevelConfig(levelInfo, playerVehicleInfo), playerVehicleInfo, aiInfos.Length + 1, true);
         }
     }
     public override void Back(GameObject button)
@@ -152,7 +152,7 @@ public class NewResultController : AbstractController
     {
         LevelInfo li = LevelInfoManager.GetSelectedLevelInfo();
 
-        if (li.ChapterId == 9 || li.ChapterId == 0)//每关或每个考试每种FPS，只记录一次
+        if (li.ChapterId == ChapterInfoData.CPT_EXAM || li.ChapterId == ChapterInfoData.CPT_1)//每关或每个考试每种FPS，只记录一次
         {
             string level_id = "FPSR" + li.GID;
             if (PlayerPrefs.GetInt(level_id, 0) == 0)
@@ -225,11 +225,11 @@ public class NewResultController : AbstractController
             int medalCount = 0;
             switch (li.RaceType.Id)
             {
-                case (int)RaceType.LapTrack:
+                case RaceType.LapTrack:
                     if (hero.standing < 3)
                     {
                         isPass = true;
-                        if (li.ChapterId < 9)
+                        if (li.ChapterId < ChapterInfoData.CPT_EXAM)
                         {
                             medalCount = 3 - hero.standing;//名次与勋章编号刚好相反
                             if (li.UnlockStars == 0)
@@ -239,11 +239,11 @@ public class NewResultController : AbstractController
                         }
                     }
                     break;
-                case (int)RaceType.MultiLapLimited:
+                case RaceType.MultiLapLimited:
                     if (hero.finishedStatus == (int)RaceFinishedStatus.Finished && hero.standing < 2)
                     {
                         isPass = true;
-                        if (li.ChapterId < 9)
+                        if (li.ChapterId < ChapterInfoData.CPT_EXAM)
                         {
                             medalCount = 3 - hero.standing;//名次与勋章编号刚好相反
                             if (li.UnlockStars == 0)
@@ -253,11 +253,11 @@ public class NewResultController : AbstractController
                         }
                     }
                     break;
-                case (int)RaceType.CountDown:
+                case RaceType.CountDown:
                     if (hero.finishedStatus == (int)RaceFinishedStatus.Finished)
                     {
                         isPass = true;
-                        if (li.ChapterId < 9)
+                        if (li.ChapterId < ChapterInfoData.CPT_EXAM)
                         {
                             medalCount = hero.totalTime < li.TimeLimitPassStandard[0] ? 3 : hero.totalTime < li.TimeLimitPassStandard[1] ? 2 : 1;
                             if (li.UnlockStars == 0)
@@ -269,7 +269,7 @@ public class NewResultController : AbstractController
                     break;
             }
 
-            if (li.ChapterId == 9 || li.ChapterId == 10)
+            if (li.ChapterId == ChapterInfoData.CPT_EXAM || li.ChapterId == 10)
             {
                 if (hero.standing != 0)
                 {
@@ -288,11 +288,11 @@ public class NewResultController : AbstractController
             resultView.UpdateResult(isPass, hero.standing + 1, hero, registers, getMedal, medalCount);
             if (isPass)
             {
-                if (li.ChapterId == 9)
+                if (li.ChapterId == ChapterInfoData.CPT_EXAM)
                 {
                     ViewOnline.CurrentExam = li.Id;
                 }
-                else if (li.ChapterId < 9)
+                else if (li.ChapterId < ChapterInfoData.CPT_EXAM)
                 {
                     ViewOnline.CurrentLevel = li.Id;
                 }
@@ -316,7 +316,7 @@ public class NewResultController : AbstractController
     void ShowOnlineView(GameObject go)
     {
         LevelInfo li = LevelInfoManager.GetSelectedLevelInfo();
-        if (li.ChapterId == 9)
+        if (li.ChapterId == ChapterInfoData.CPT_EXAM)
         {
             ViewOnline.Show(null, resultView.parentPan,ViewOnline.TabEnum.Exam, ViewOnline.CurrentLevel, LevelInfoManager.GetSelectedLevelInfo().Id);
         }

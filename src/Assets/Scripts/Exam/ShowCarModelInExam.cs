@@ -3,8 +3,8 @@ using System.Collections;
 
 public class ShowCarModelInExam : MonoBehaviour
 {
-    private Camera _Camera_1;
-    private Camera _Camera_2;
+    private Camera carCamera;
+    private Camera lightCamera;
     private Camera[] car_Cameras;
     private int isOpenId;
     private int threeOpenId=0;
@@ -86,18 +86,18 @@ public class ShowCarModelInExam : MonoBehaviour
             winOrLose = iswin;
             currentCar = carInfo;
             carmodel = (GameObject)Instantiate(Resources.Load("Prefab/Component/CarModel"), new Vector3(-30000, -30000, 1000), Quaternion.identity);
-            _Camera_1 = carmodel.transform.FindChild("CarCamera").GetComponent<Camera>();
-            _Camera_2 = _Camera_1.gameObject.transform.FindChild("LightCamera").GetComponent<Camera>();
-			_Camera_2.depth=-1;
+            carCamera = carmodel.transform.FindChild("CarCamera").GetComponent<Camera>();
+            lightCamera = carCamera.gameObject.transform.FindChild("LightCamera").GetComponent<Camera>();
+			lightCamera.depth=-1;
             carButton.SetActive(true);
             carbuttonParent.SetActive(true);
-            _Camera_1.depth=-1;
-            _Camera_1.GetComponent<TweenPosition>().from = startValue[0];
-            _Camera_1.GetComponent<TweenPosition>().to = endValue[0];
-            _Camera_1.GetComponent<TweenRotation>().from = startValue[1];
-            _Camera_1.GetComponent<TweenRotation>().to= endValue[1];
+            carCamera.depth=-1;
+            carCamera.GetComponent<TweenPosition>().from = startValue[0];
+            carCamera.GetComponent<TweenPosition>().to = endValue[0];
+            carCamera.GetComponent<TweenRotation>().from = startValue[1];
+            carCamera.GetComponent<TweenRotation>().to= endValue[1];
 
-            _Camera_1.gameObject.GetComponent<CarShowWidget>().ShowCar(carInfo);
+            carCamera.gameObject.GetComponent<CarShowWidget>().ShowCar(carInfo);
             StartCoroutine(ShowCarEnable());
         }
         else
@@ -171,10 +171,10 @@ public class ShowCarModelInExam : MonoBehaviour
     IEnumerator ShowCarEnable()
     {
         yield return new WaitForSeconds(showOneTime);
-        _Camera_1.gameObject.GetComponent<CarShowWidget>().Enabled();
-        _Camera_1.depth = 5;
-        _Camera_1.transform.localPosition = startValue[0];
-        _Camera_1.transform.localRotation = Quaternion.Euler( startValue[1]);
+        carCamera.gameObject.GetComponent<CarShowWidget>().Enabled();
+        carCamera.depth = 5;
+        carCamera.transform.localPosition = startValue[0];
+        carCamera.transform.localRotation = Quaternion.Euler( startValue[1]);
         isOpenId = 0;
         open = false;
         if (newbtnmodel == null)
@@ -187,18 +187,18 @@ public class ShowCarModelInExam : MonoBehaviour
         if (isOpenId==1)
         {
 
-            _Camera_1.GetComponent<TweenPosition>().enabled = true;
-            _Camera_1.GetComponent<TweenPosition>().PlayForward();
-            _Camera_1.GetComponent<TweenRotation>().enabled = true;
-            _Camera_1.GetComponent<TweenRotation>().PlayForward();
+            carCamera.GetComponent<TweenPosition>().enabled = true;
+            carCamera.GetComponent<TweenPosition>().PlayForward();
+            carCamera.GetComponent<TweenRotation>().enabled = true;
+            carCamera.GetComponent<TweenRotation>().PlayForward();
             isOpenId = 3;
         }
         if (isOpenId == 2)
         {
-            _Camera_1.GetComponent<TweenPosition>().enabled = true; ;
-            _Camera_1.GetComponent<TweenPosition>().PlayReverse();
-            _Camera_1.GetComponent<TweenRotation>().enabled = true; ;
-            _Camera_1.GetComponent<TweenRotation>().PlayReverse();
+            carCamera.GetComponent<TweenPosition>().enabled = true; ;
+            carCamera.GetComponent<TweenPosition>().PlayReverse();
+            carCamera.GetComponent<TweenRotation>().enabled = true; ;
+            carCamera.GetComponent<TweenRotation>().PlayReverse();
             isOpenId = 0;
         }
 
@@ -233,7 +233,7 @@ public class ShowCarModelInExam : MonoBehaviour
                 CreateNewBtnModel(currentCar);
             }
             newbtnmodel.GetComponent<NewBtnCarModelManager>().init(currentCar);
-            if (LevelInfoManager.GetSelectedLevelInfo().ChapterId == 9)
+            if (LevelInfoManager.GetSelectedLevelInfo().ChapterId == ChapterInfoData.CPT_EXAM)
             {
                 this.gameObject.GetComponent<NewResultView>().panelButtons.SetActive(false);
             }
@@ -250,7 +250,7 @@ public class ShowCarModelInExam : MonoBehaviour
             carButton.GetComponent<TweenScale>().enabled = true;
             carButton.GetComponent<TweenScale>().PlayReverse();
 			newbtnmodel.GetComponent <NewBtnCarModelManager>().HideBtnPanel();
-            if (LevelInfoManager.GetSelectedLevelInfo().ChapterId == 9)
+            if (LevelInfoManager.GetSelectedLevelInfo().ChapterId == ChapterInfoData.CPT_EXAM)
             {
                 this.gameObject.GetComponent<NewResultView>().panelButtons.SetActive(true);
             }

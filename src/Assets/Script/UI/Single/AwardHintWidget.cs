@@ -110,11 +110,11 @@ public class AwardHintWidget : AbstractWidget {
             widgetCoins.transform.localPosition = widgetSkill.transform.localPosition;
 			return;
 		}
-        if (info.ChapterId == 9)
+        if (info.ChapterId == ChapterInfoData.CPT_EXAM)
         {	
-            int awardSkillPoint = info.Id - LevelInfoManager.GetExamChapter().LevelInfos[0].Id + 1;
+            int archiveIndex = info.Id - LevelInfoManager.GetExamChapter().LevelInfos[0].Id + 1;
             SetModeDescription(383, 384);
-            SetAwardSkillPoint(info.CurrentMostSkillPoint, 116, ArchiveInfoData.datas[awardSkillPoint].Icon);
+            SetAwardSkillPoint(info.CurrentMostSkillPoint, 116, ArchiveInfoData.datas[archiveIndex].Icon);
             SetAwardCoin(info.CurrentMostCoin);
             return;
         }
@@ -124,13 +124,13 @@ public class AwardHintWidget : AbstractWidget {
 		
         switch (info.RaceType.Id)
 		{
-		case 2:
+		case RaceTypeData.RACE_OUT:
 			SetModeDescription(376, 379);
 			break;
-		case 0:
+		case RaceTypeData.RACE_RANK:
 			SetModeDescription(374, 377);
 			break;
-		case 1:
+		case RaceTypeData.RACE_TIME_ATTACK:
 			SetModeDescription(375, 378);
 			break;
 		}

@@ -106,7 +106,7 @@ public class PaintInfoManager
     {
         ToastWidget.Toast(GameObject.FindGameObjectWithTag("PanelRoot"), msg);
 
-        //步骤1: 设置全部的 Paint 为unlocked
+        //设置全部的 Paint 为unlocked
         for (int i = 0; i < PaintInfoData.datas.Length; i++)
         {
             for (int j = 0; j < PaintInfoData.datas[i].Length; j++)

@@ -34,22 +34,22 @@ public class PanGradeShowResult : MonoBehaviour
     public void AddCoinsDelay()
     {
         GradeInfo info = GradeInfoManager.GetGradeInfoById(PlayerInfoData.PlayerLevel);
-        float coin_1 = info.mRewardCoins / AdController.instance.addCount;
-        float coin_2 = info.mRewardN20 / AdController.instance.addCount;
-        StartCoroutine(DelayAddCoins(coin_1,coin_2));
+        float coinStep = info.mRewardCoins / AdController.instance.addCount;
+        float n20Step = info.mRewardN20 / AdController.instance.addCount;
+        StartCoroutine(DelayAddCoins(coinStep,n20Step));
     }
 
-    IEnumerator DelayAddCoins(float sp1, float sp2)
+    IEnumerator DelayAddCoins(float coinStep, float n20Step)
     {
         int id = 0;
-        float coin_1 = 0;
-        float coin_2 = 0;
+        float coins = 0;
+        float n20 = 0;
         while (id < AdController.instance.addCount)
         { 
-            coin_1 += sp1;
-            rewardCoin.text = ((int)coin_1).ToString();
-            coin_2 += sp2;
-            rewardN20.text = ((int)coin_2).ToString();
+            coins += coinStep;
+            rewardCoin.text = ((int)coins).ToString();
+            n20 += n20Step;
+            rewardN20.text = ((int)n20).ToString();
             id++;
             yield return new WaitForSeconds(AdController.instance.spaceTime);
         }

@@ -64,10 +64,10 @@ public class TenSecondsCountDown : MonoBehaviour
             }
             else
             {
-                float b = currentSec - showSec;
-                if (b > 0.7f)
+                float fraction = currentSec - showSec;
+                if (fraction > 0.7f)
                 {
-                    showScale.x = showScale.y = b * b;
+                    showScale.x = showScale.y = fraction * fraction;
                     cacheTransform.localScale = showScale * 2;
                     labelSec.alpha = 1.5f - showScale.x;
                 }

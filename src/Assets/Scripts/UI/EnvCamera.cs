@@ -350,7 +350,7 @@ public class EnvCamera : CarCamera {
     public void UpdateSideHover()
     {
         float distance = 10.0f;
-        float one = distance;
+        float radius = distance;
         float height = 1.5f;
 
         if (hoverTime == 0 && targetCar.WayAwareness.posInfo.left < targetCar.WayAwareness.posInfo.right)
@@ -362,22 +362,22 @@ public class EnvCamera : CarCamera {
         float x = 0;
         if (hoverLeft)
         {
-            y = -one + hoverTime * one * 0.6f;
-            if (y > -one * 0.85f)
+            y = -radius + hoverTime * radius * 0.6f;
+            if (y > -radius * 0.85f)
             {
-                y = -one * 0.85f;
+                y = -radius * 0.85f;
             }
-            x = -Mathf.Sqrt(one * one - y * y); 
+            x = -Mathf.Sqrt(radius * radius - y * y); 
             
         }
         else
         {
-            y = one - hoverTime * one * 0.6f;
-            if (y < one * 0.85f)
+            y = radius - hoverTime * radius * 0.6f;
+            if (y < radius * 0.85f)
             {
-                y = one * 0.85f;
+                y = radius * 0.85f;
             }
-            x = Mathf.Sqrt(one * one - y * y);
+            x = Mathf.Sqrt(radius * radius - y * y);
         }
 
         Vector3 p = this.target.transform.localPosition;

@@ -134,7 +134,7 @@ public class ExamController : AbstractController
 
     protected void ShowCarSelectInvoke()
     {
-        CarController.entry = 2;
+        CarController.entry = (int)CarController.EntryEnum.exam;
         CarController.modelid = 2;
         CarView.entry = 0;
         AudioUtil.PlaySoundEffect(examView.soundContinue);
@@ -148,8 +148,7 @@ public class ExamController : AbstractController
             GameSettings.HeroHead,
             CarInfoManager.GetCurrentCarInfo());
 
-        var rc = RaceConfig.GetLevelConfig(levelInfo, heroCar);
-        RaceGhostManager.StartNornalLevel(rc, heroCar, aiInfos.Length + 1, true);
+        RaceGhostManager.StartNornalLevel(RaceConfig.GetLevelConfig(levelInfo, heroCar), heroCar, aiInfos.Length + 1, true);
     }
 
 	public void Init(CommonController controller)

@@ -149,7 +149,7 @@ public class CarView : AbstractView
     public UnityEngine.GameObject circleInside;
     public UnityEngine.GameObject circleMiddle;
 
-    static public ItemPaintWidget[] componentsInChildren = new ItemPaintWidget[7];
+    static public ItemPaintWidget[] itemPaintWidgets = new ItemPaintWidget[7];
 
     public UISprite spritePaint;
     public UISprite spritePaintDisable;
@@ -191,7 +191,7 @@ public class CarView : AbstractView
 
     private bool hasDeductFee = false;
 
-    /// @sum 2.7.7 打开车屋时的车辆炫彩特效
+    /// 打开车屋时的车辆炫彩特效
     public UnityEngine.GameObject PaintBg;
     public UnityEngine.GameObject btnPaint;
     public UnityEngine.GameObject[] BtnDiscount;
@@ -286,8 +286,7 @@ public class CarView : AbstractView
     }
     public void ToVideoCar(int id)
     {
-        AudioManager audioManager = AudioManager.instance;
-        audioManager.PlayButtonOnClick();
+        AudioManager.instance.PlayButtonOnClick();
         CarInfoManager.ChangeCarById(id);
         UpdateCar();
     }
@@ -307,11 +306,9 @@ public class CarView : AbstractView
     }
     private void Update()
     {
-        Transform cc = circleInside.transform;
-        cc.localEulerAngles += new Vector3(0, 0, 40.0f * Time.deltaTime);
+        circleInside.transform.localEulerAngles += new Vector3(0, 0, 40.0f * Time.deltaTime);
 
-        Transform cm = circleMiddle.transform;
-        cm.localEulerAngles -= new Vector3(0, 0, 36.0f * Time.deltaTime);
+        circleMiddle.transform.localEulerAngles -= new Vector3(0, 0, 36.0f * Time.deltaTime);
 
         if (SceneConstant.isAwardRank && !hasDeductFee)
         {
@@ -451,16 +448,16 @@ public class CarView : AbstractView
                 title = AwardRankManager.CurrentEntity.name;
                 switch (AwardRankManager.CurrentEntity.GetLimitTypeId())
                 {
-                    case 0: hint = i18n.GetString(381); break;
-                    case 1: hint = string.Format(i18n.GetString(101), CarInfoManager.GetCarInfoById(CarInfoManager.AwardRankFitCarIndex).CarName); break;
-                    case 3: hint = string.Format(i18n.GetString(103), CarInfoManager.GetCarInfoById(CarInfoManager.AwardRankFitCarIndex).CarName); break;
-                    case 2: hint = string.Format(i18n.GetString(100), ClassInfoData.datas[AwardRankManager.CurrentEntity.GetLimitClassId()].ClassTypeName); break;
-                    case 4: hint = string.Format(i18n.GetString(102), ClassInfoData.datas[AwardRankManager.CurrentEntity.GetLimitClassId()].ClassTypeName); break;
-                    case 5: hint = string.Format(i18n.GetString(106), CarInfoManager.GetCarInfoById(CarInfoManager.AwardRankFitCarIndex).CarName);
+                    case LimitInfoData.LIMIT_NONE: hint = i18n.GetString(381); break;
+                    case LimitInfoData.LIMIT_CAR_SHOW: hint = string.Format(i18n.GetString(101), CarInfoManager.GetCarInfoById(CarInfoManager.AwardRankFitCarIndex).CarName); break;
+                    case LimitInfoData.LIMIT_CAR_FORCE: hint = string.Format(i18n.GetString(103), CarInfoManager.GetCarInfoById(CarInfoManager.AwardRankFitCarIndex).CarName); break;
+                    case LimitInfoData.LIMIT_CLASS_SHOW: hint = string.Format(i18n.GetString(100), ClassInfoData.datas[AwardRankManager.CurrentEntity.GetLimitClassId()].ClassTypeName); break;
+                    case LimitInfoData.LIMIT_CLASS_FORCE: hint = string.Format(i18n.GetString(102), ClassInfoData.datas[AwardRankManager.CurrentEntity.GetLimitClassId()].ClassTypeName); break;
+                    case LimitInfoData.LIMIT_CAR_ONLY: hint = string.Format(i18n.GetString(106), CarInfoManager.GetCarInfoById(CarInfoManager.AwardRankFitCarIndex).CarName);
                         btnNext.gameObject.SetActive(false);
                         btnPrev.gameObject.SetActive(false);
                         break;
-                    case 6: hint = string.Format(i18n.GetString(105), ClassInfoData.datas[AwardRankManager.CurrentEntity.GetLimitClassId()].ClassTypeName); break;
+                    case LimitInfoData.LIMIT_CLASS_ONLY: hint = string.Format(i18n.GetString(105), ClassInfoData.datas[AwardRankManager.CurrentEntity.GetLimitClassId()].ClassTypeName); break;
                     default: break;
                 }
                 titleBar.SetStateDoubleLine(title, hint, null);
@@ -469,7 +466,7 @@ public class CarView : AbstractView
             else
             {
                 title = string.Format(i18n.GetString(79), LevelInfoManager.GetSelectedLevelInfo().ChapterId + 1, LevelInfoManager.GetSelectedLevelInfo().Id % 6 + 1, LevelInfoManager.GetSelectedLevelInfo().TrackInfo.TrackName + " " + LevelInfoManager.GetSelectedLevelInfo().RaceType.ModeName);
-                if (LevelInfoManager.GetSelectedLevelInfo().ChapterId == 9)
+                if (LevelInfoManager.GetSelectedLevelInfo().ChapterId == ChapterInfoData.CPT_EXAM)
                 {
                     title = "L-" + (LevelInfoManager.GetSelectedLevelInfo().Id - LevelInfoManager.GetExamChapter().LevelInfos[0].Id + 1) + " " + i18n.GetString(383);
                 }
@@ -477,20 +474,20 @@ public class CarView : AbstractView
                 hint = LevelInfoManager.GetSelectedLevelInfo().LimitType.Hint;
                 switch (LevelInfoManager.GetSelectedLevelInfo().LimitType.Id)
                 {
-                    case 1:
+                    case LimitInfoData.LIMIT_CAR_SHOW:
                         hint = string.Format(i18n.GetString(101), CarInfoManager.GetCarInfoById(LevelInfoManager.GetSelectedLevelInfo().LimitId).CarName);
                         break;
 
-                    case 3:
+                    case LimitInfoData.LIMIT_CAR_FORCE:
                         hint = string.Format(i18n.GetString(103), CarInfoManager.GetCarInfoById(LevelInfoManager.GetSelectedLevelInfo().LimitId).CarName);
                         CarInfoManager.ChangeCarById(LevelInfoManager.GetSelectedLevelInfo().LimitId);
                         break;
 
-                    case 2:
+                    case LimitInfoData.LIMIT_CLASS_SHOW:
                         hint = string.Format(i18n.GetString(100), ClassInfoData.datas[LevelInfoManager.GetSelectedLevelInfo().LimitId].ClassTypeName);
                         break;
 
-                    case 4:
+                    case LimitInfoData.LIMIT_CLASS_FORCE:
                         hint = string.Format(i18n.GetString(102), ClassInfoData.datas[LevelInfoManager.GetSelectedLevelInfo().LimitId].ClassTypeName);
                         if (CarInfoManager.GetCurrentCarInfo().ClassType.Id < LevelInfoManager.GetSelectedLevelInfo().LimitId)
                         {
@@ -534,11 +531,11 @@ public class CarView : AbstractView
         bool isForce = false;
         switch (LevelInfoManager.GetSelectedLevelInfo().LimitType.Id)
         {
-            case 3:
+            case LimitInfoData.LIMIT_CAR_FORCE:
                 if (CarInfoManager.GetCurrentCarInfo().Id != LevelInfoManager.GetSelectedLevelInfo().LimitId)
                     isForce = true;
                 break;
-            case 4:
+            case LimitInfoData.LIMIT_CLASS_FORCE:
                 if (CarInfoManager.GetCurrentCarInfo().ClassType.Id < LevelInfoManager.GetSelectedLevelInfo().LimitId)
                     isForce = true;
                 break;
@@ -556,15 +553,15 @@ public class CarView : AbstractView
         }
         switch (LevelInfoManager.GetSelectedLevelInfo().LimitType.Id)
         {
-            case 0:
+            case LimitInfoData.LIMIT_NONE:
                 break;
-            case 1:
-            case 3:
+            case LimitInfoData.LIMIT_CAR_SHOW:
+            case LimitInfoData.LIMIT_CAR_FORCE:
                 CarInfoManager.ChangeCarById(LevelInfoManager.GetSelectedLevelInfo().LimitId);
                 UpdateCar();
                 break;
-            case 2:
-            case 4:
+            case LimitInfoData.LIMIT_CLASS_SHOW:
+            case LimitInfoData.LIMIT_CLASS_FORCE:
                 ChangeCarClassType(3 - LevelInfoManager.GetSelectedLevelInfo().LimitId);
                 UpdateCar();
                 break;
@@ -643,16 +640,16 @@ public class CarView : AbstractView
         titleBar.btnC.imgFG.gameObject.SetActive(false);
         switch (CarInfoManager.GetCurrentCarInfo().ClassType.Id)
         {
-            case 3:
+            case ClassInfoData.CLASS_C:
                 titleBar.btnC.imgFG.gameObject.SetActive(true);
                 break;
-            case 2:
+            case ClassInfoData.CLASS_B:
                 titleBar.btnB.imgFG.gameObject.SetActive(true);
                 break;
-            case 1:
+            case ClassInfoData.CLASS_A:
                 titleBar.btnA.imgFG.gameObject.SetActive(true);
                 break;
-            case 0:
+            case ClassInfoData.CLASS_S:
                 titleBar.btnS.imgFG.gameObject.SetActive(true);
                 break;
         }
@@ -785,21 +782,21 @@ public class CarView : AbstractView
     private void UpdateCarPaintPaenl(CarInfo info)
     {
         // 清除旧数据
-        for (int i = 0; i < componentsInChildren.Length; i++)
+        for (int i = 0; i < itemPaintWidgets.Length; i++)
         {
-            if (componentsInChildren[i] != null)
+            if (itemPaintWidgets[i] != null)
             {
-                DestroyImmediate(componentsInChildren[i].gameObject);
+                DestroyImmediate(itemPaintWidgets[i].gameObject);
             }
         }
-        for (int i = 0; i < componentsInChildren.Length; i++)
+        for (int i = 0; i < itemPaintWidgets.Length; i++)
         {
-            componentsInChildren[i] = null;
+            itemPaintWidgets[i] = null;
         }
         // 注意炫彩列表的生成delegate
         for (int i = 0; i < info.PaintArray.Length; i++)
         {
-            componentsInChildren[i] = ItemPaintWidget.Create(containerItemPaint, controller, i, info.PaintArray.Length, ChangePaint,ResetBuyBtn);
+            itemPaintWidgets[i] = ItemPaintWidget.Create(containerItemPaint, controller, i, info.PaintArray.Length, ChangePaint,ResetBuyBtn);
         }
             
         if (CarInfoManager.GetCurrentCarInfo().GetCurrentSelectedPaint().IsLocked)
@@ -1087,8 +1084,7 @@ public class CarView : AbstractView
     }
     public void Btn_ShowDiscount()
     {
-        AudioManager audioManager = AudioManager.instance;
-        audioManager.PlayButtonOnClick();
+        AudioManager.instance.PlayButtonOnClick();
         if (BtnDiscount[1].activeInHierarchy)
         {
             UpdateVideoDiscount(CarInfoManager.GetCurrentCarInfo(), false);
@@ -1113,7 +1109,7 @@ public class CarView : AbstractView
         }, null);
     }
     /// <summary>
-    /// 7.1更新视频折扣信息
+    /// 更新视频折扣信息
     /// </summary>
     /// <param name="info"></param>
     /// <param name="open"></param>
@@ -1313,12 +1309,11 @@ public class CarView : AbstractView
         UpdateInfo();
     }
     /// <summary>
-    /// 7.3炫彩状态按钮
+    /// 炫彩状态按钮
     /// </summary>
     public void Btn_Paint()
     {
-        AudioManager audioManager = AudioManager.instance;
-        audioManager.PlayButtonOnClick();
+        AudioManager.instance.PlayButtonOnClick();
         if (ItemPaintWidget.unfold == 1)
         {
             ItemPaintWidget.unfold = 0;

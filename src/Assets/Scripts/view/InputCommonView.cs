@@ -100,26 +100,26 @@ public class InputCommonView : AbstractView
 			labels [1].text = nickName;
 		}
 		labels [2].text = i18n.GetString (39);
-		UILabel[] labels2 = inputRelName.GetComponentsInChildren<UILabel> ();
+		UILabel[] nameLabels = inputRelName.GetComponentsInChildren<UILabel> ();
 		if (nameCheck) {
-			labels2 [0].text = i18n.GetString (37);
+			nameLabels [0].text = i18n.GetString (37);
 		} else {
-			labels2 [0].text = i18n.GetString (34);
+			nameLabels [0].text = i18n.GetString (34);
 		}
 		if (null != relName && relName != string.Empty) {
-			labels2 [1].text = relName;
+			nameLabels [1].text = relName;
 		}
-		labels2 [2].text = i18n.GetString (40);
-		UILabel[] labels3 = inputPhoneNumber.GetComponentsInChildren<UILabel> ();
+		nameLabels [2].text = i18n.GetString (40);
+		UILabel[] phoneLabels = inputPhoneNumber.GetComponentsInChildren<UILabel> ();
 		if (phoneCheck) {
-			labels3 [0].text = i18n.GetString (38);
+			phoneLabels [0].text = i18n.GetString (38);
 		} else {
-			labels3 [0].text = i18n.GetString (35);
+			phoneLabels [0].text = i18n.GetString (35);
 		}
 		if (null != phoneNumber && phoneNumber != string.Empty) {
-			labels3 [1].text = phoneNumber;
+			phoneLabels [1].text = phoneNumber;
 		}
-		labels3 [2].text = i18n.GetString (41);
+		phoneLabels [2].text = i18n.GetString (41);
 	}
 
 	public void DisableScale ()
@@ -278,7 +278,7 @@ public class InputCommonView : AbstractView
 			return;
 		case 0:
 			if (res.status.Value != 0) {
-				error = (int)res.status.Value;
+				error = res.status.Value;
 			}
 			break;
 		}

@@ -45,7 +45,7 @@ public class ExamView : AbstractView
 
     private List<ItemExamWidget> itemExamList = new List<ItemExamWidget>();
     public int ItemWidth { get { return itemWidth; } }
-    private int itemWidth = (int)(1920 * Constant.ratioWidth);
+    private int itemWidth = (int)(ItemExamWidget.WIDTH * Constant.ratioWidth);
 
     private bool isMoveable = true;
     public bool IsMoveable { get { return isMoveable; } set { isMoveable = value; } }

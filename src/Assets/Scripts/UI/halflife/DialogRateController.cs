@@ -5,27 +5,27 @@ using UnityEngine;
  */
 public class DialogRateController:AbstractController
 {
-	private DialogRateView dialogCommonView;
+	private DialogRateView dialogRateView;
 	
 	
 	private void Awake () {
-		dialogCommonView = base.GetComponent<DialogRateView>();
-		dialogCommonView.delConfirm = new UIEventListener.VoidDelegate(this.Confirm);
-		dialogCommonView.delClose = new UIEventListener.VoidDelegate(this.Cancel);
+		dialogRateView = base.GetComponent<DialogRateView>();
+		dialogRateView.delConfirm = new UIEventListener.VoidDelegate(this.Confirm);
+		dialogRateView.delClose = new UIEventListener.VoidDelegate(this.Cancel);
 
 	    DisableLevelView();
 	}
 	
     private void Confirm(GameObject button) {
-		if(this.dialogCommonView.delConfirmAdditional!=null){
-			this.dialogCommonView.delConfirmAdditional(button);
+		if(this.dialogRateView.delConfirmAdditional!=null){
+			this.dialogRateView.delConfirmAdditional(button);
 		}
         EnableLevelView();
         Close();
     }
     private void Cancel(GameObject button) {
-		if(this.dialogCommonView.delCancelAdditional!=null){
-			this.dialogCommonView.delCancelAdditional(button);
+		if(this.dialogRateView.delCancelAdditional!=null){
+			this.dialogRateView.delCancelAdditional(button);
 		}
         EnableLevelView();
         Close();
@@ -35,8 +35,8 @@ public class DialogRateController:AbstractController
         Close();
     }
     private void Close() {
-		  if(dialogCommonView.ScaleAble){
-		        dialogCommonView.MoveOut();
+		  if(dialogRateView.ScaleAble){
+		        dialogRateView.MoveOut();
 		        Invoke("CloseInvoke", 0.2f);
 		  }else{
 		  	CloseInvoke();
@@ -52,7 +52,7 @@ public class DialogRateController:AbstractController
 	
 	public override void Back(GameObject button) {
         
-        this.dialogCommonView.delClose(button);
+        this.dialogRateView.delClose(button);
     }
 	
 	

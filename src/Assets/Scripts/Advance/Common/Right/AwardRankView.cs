@@ -19,7 +19,7 @@ public class AwardRankView : AbstractView
 	public ItemIndexWidget itemIndex;
 	private bool isMoveable = true;
 	private List<ItemAwardRankWidget> itemAwardRankList  = new List<ItemAwardRankWidget>();
-	private int itemWidth = (int)(1920 * Constant.ratioWidth);
+	private int itemWidth = (int)(ItemAwardRankWidget.WIDTH * Constant.ratioWidth);
 
 	public AudioClip soundContinue = null;
 	
@@ -209,14 +209,14 @@ public class AwardRankView : AbstractView
 			{
 				tempVector = itemAwardRankList[i].transform.localPosition;
 				float itemPos = tempVector.x;
-				int num = (int)((pos - itemPos) / (1920 * Constant.ratioWidth));
-				if (num >= (itemAwardRankList.Count / 2))
+				int itemOffset = (int)((pos - itemPos) / (ItemAwardRankWidget.WIDTH * Constant.ratioWidth));
+				if (itemOffset >= (itemAwardRankList.Count / 2))
 				{
-					itemAwardRankList[i].transform.localPosition += new Vector3(1920 * itemAwardRankList.Count * Constant.ratioWidth, 0, 0);
+					itemAwardRankList[i].transform.localPosition += new Vector3(ItemAwardRankWidget.WIDTH * itemAwardRankList.Count * Constant.ratioWidth, 0, 0);
 				}
-				else if (num <= -(itemAwardRankList.Count / 2))
+				else if (itemOffset <= -(itemAwardRankList.Count / 2))
 				{
-					itemAwardRankList[i].transform.localPosition -= new Vector3(1920 * itemAwardRankList.Count * Constant.ratioWidth, 0, 0);
+					itemAwardRankList[i].transform.localPosition -= new Vector3(ItemAwardRankWidget.WIDTH * itemAwardRankList.Count * Constant.ratioWidth, 0, 0);
 				}
 			}
 		}

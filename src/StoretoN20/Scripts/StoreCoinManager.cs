@@ -156,8 +156,7 @@ public class StoreCoinManager : MonoBehaviour {
     //重置冷却时间
     private void ResetTime()
     {
-        DateTime a = DateTime.Now.AddMinutes(AdController.instance.FreeVideoCoolTime);
-        date = a.ToString();
+        date = DateTime.Now.AddMinutes(AdController.instance.FreeVideoCoolTime).ToString();
     }
 
     //判断当前是否可领取

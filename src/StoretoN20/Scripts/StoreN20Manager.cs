@@ -182,8 +182,7 @@ public class StoreN20Manager : MonoBehaviour {
     //重置冷却时间
     private void ResetTime()
     {
-        DateTime a = DateTime.Now.AddMinutes(AdController.instance.FreeVideoCoolTime);
-        date = a.ToString();
+        date = DateTime.Now.AddMinutes(AdController.instance.FreeVideoCoolTime).ToString();
     }
 
     //判断当前是否可领取
@@ -193,8 +192,7 @@ public class StoreN20Manager : MonoBehaviour {
         {
             return true;
         }
-        int t = DateTime.Parse(date).CompareTo(DateTime.Now);
-        if (t <= 0)
+        if (DateTime.Parse(date).CompareTo(DateTime.Now) <= 0)
         {
             return true;
         }
@@ -204,11 +202,10 @@ public class StoreN20Manager : MonoBehaviour {
     //获取冷却时间
     string GetCoolTime()
     {
-        DateTime dt = DateTime.Parse(date);
-        TimeSpan hours = dt - DateTime.Now;
-        float h = hours.Hours;
-        float m = hours.Minutes;
-        float s = hours.Seconds;
+        TimeSpan left = DateTime.Parse(date) - DateTime.Now;
+        float h = left.Hours;
+        float m = left.Minutes;
+        float s = left.Seconds;
         var ha = h.ToString();
         var ma = m.ToString();
         var sa = s.ToString();

@@ -67,7 +67,7 @@ public class SignInController : AbstractController
                     signInCountContinue = 999;
                 }
                 GameSettings.CountSigninContinue = signInCountContinue;
-                if (signInCount == 6)
+                if (signInCount == DailyInfoData.DAY_7)
                 {
                     signInCount = 0;
                 }
@@ -100,7 +100,7 @@ public class SignInController : AbstractController
             signInCountContinue = 999;
         }
         GameSettings.CountSigninContinue = signInCountContinue;
-        if (signInCount == 6)
+        if (signInCount == DailyInfoData.DAY_7)
         {
             signInCount = 0;
         }
@@ -171,7 +171,7 @@ public class SignInController : AbstractController
             case 1://昨天签过，今天能再签一个
                 signInCount = GameSettings.CountSignIn + 1;
                 signInCountContinue = GameSettings.CountSigninContinue + 1;
-                if (signInCount > 6)//连续天数大于6天，从第一天重新开始
+                if (signInCount > DailyInfoData.DAY_7)//连续天数大于6天，从第一天重新开始
                 {
                     signInCount = 0;
                 }
@@ -188,10 +188,10 @@ public class SignInController : AbstractController
     public static string GetNextRewardTime()
     {
         System.DateTime nextDate = System.DateTime.Now.Date.AddDays(1); ;
-        System.TimeSpan tt = nextDate - System.DateTime.Now;
-        float hours = tt.Hours;
-        float mins = tt.Minutes;
-        float seconds = tt.Seconds;
+        System.TimeSpan timeLeft = nextDate - System.DateTime.Now;
+        float hours = timeLeft.Hours;
+        float mins = timeLeft.Minutes;
+        float seconds = timeLeft.Seconds;
         string s_hours = hours.ToString();
         string s_mins = mins.ToString();
         string s_seconds = seconds.ToString();
@@ -207,7 +207,6 @@ public class SignInController : AbstractController
         {
             s_seconds = "0" + seconds.ToString();
         }
-        string showText = s_hours + ":" + s_mins + ":" + s_seconds;
-        return showText;
+        return s_hours + ":" + s_mins + ":" + s_seconds;
     }
 }

@@ -47,18 +47,18 @@ public class SignInView : AbstractView
         btnDoubleSignIn.SetDelegate(delDoubleSignIn);
         btnAutoAlert.SetDelegate(delAutoAlert);
 
-        int level1Index = WealthManager.GetWealthLevel();
-        float wealthNumber1 = WealthLevelData.datas[level1Index].multiples;
-        string wealthName1 = WealthLevelData.datas[level1Index].GetWealthName();
+        int levelIndex = WealthManager.GetWealthLevel();
+        float wealthNumber = WealthLevelData.datas[levelIndex].multiples;
+        string wealthName = WealthLevelData.datas[levelIndex].GetWealthName();
 
         if(labWealth != null)
         {
-            labWealth.text = string.Format(i18n.GetString((int)ConstStringKey.WEALTH_LEVEL_CURRENT), wealthName1, wealthNumber1);
+            labWealth.text = string.Format(i18n.GetString((int)ConstStringKey.WEALTH_LEVEL_CURRENT), wealthName, wealthNumber);
         }
 
         if(labWealthNext != null)
         {
-            if(level1Index >= 9)
+            if(levelIndex >= WealthLevelData.LEVEL_10)
             {
                 labWealthNext.cachedGameObject.SetActive(false);
                 labWealth.cachedTransform.localPosition = labWealthNext.cachedTransform.localPosition;
@@ -66,11 +66,11 @@ public class SignInView : AbstractView
             else
             {
                 labWealthNext.cachedGameObject.SetActive(false);
-                level1Index++;
-                wealthNumber1 = WealthLevelData.datas[level1Index].multiples;
-                wealthName1 = WealthLevelData.datas[level1Index].GetWealthName();
+                levelIndex++;
+                wealthNumber = WealthLevelData.datas[levelIndex].multiples;
+                wealthName = WealthLevelData.datas[levelIndex].GetWealthName();
 
-                labWealthNext.text = string.Format(i18n.GetString((int)ConstStringKey.WEALTH_LEVEL_NEXT), wealthName1, wealthNumber1);
+                labWealthNext.text = string.Format(i18n.GetString((int)ConstStringKey.WEALTH_LEVEL_NEXT), wealthName, wealthNumber);
             }
 
            

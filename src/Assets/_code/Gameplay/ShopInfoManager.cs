@@ -56,7 +56,7 @@ public class ShopInfoManager
 		string type = ShopInfoManager.ShopType.SHOP_COIN.ToString(); 
 		List<ShopInfo> childList = new List<ShopInfo>();
 		
-		while(count <77)
+		while(count <ShopInfoData._ID_MAX)
 		{
 			if(type != ShopInfoData.datas[count].ShopType)
 			{

@@ -49,8 +49,7 @@ public class ControllerTool : MonoBehaviour
         {
             for (int i = 0; i < list.Count; i++)
             {
-                Infos tClass = new Infos();
-                PropertyInfo[] pi = tClass.GetType().GetProperties();//获取当前对象的公共属性
+                PropertyInfo[] pi = new Infos().GetType().GetProperties();//获取当前对象的公共属性
 
                 Json.Append("{");
                 for (int j = 0; j < pi.Length; j++)
@@ -124,11 +123,11 @@ public class Infos
 [Serializable]
 public class GoodInfo
 {
-    public GoodInfo(int _id1,int _id2, string str)
+    public GoodInfo(int good,int shop, string name)
     {
-        goodId = _id1;
-        shopId = _id2;
-        productName = str;
+        goodId = good;
+        shopId = shop;
+        productName = name;
     }
     public int goodId;
     public int shopId;

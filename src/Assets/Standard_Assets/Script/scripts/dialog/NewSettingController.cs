@@ -1,12 +1,12 @@
 using UnityEngine;
 
 public class NewSettingController : AbstractController {
-	private NewSettingView pauseView;
+	private NewSettingView settingView;
 	private static UIEventListener.VoidDelegate delUpdateUI;
 	
 	void Awake () {
-		pauseView = GetComponent<NewSettingView>();
-		pauseView.delClose = Close;
+		settingView = GetComponent<NewSettingView>();
+		settingView.delClose = Close;
 	}
 	
 	// Use this for initialization
@@ -17,7 +17,7 @@ public class NewSettingController : AbstractController {
 	private void Close(GameObject obj)
 	{
 		
-		pauseView.panel.Out();
+		settingView.panel.Out();
 		Invoke("CloseInvoke",0.2f);
 		
 	}

@@ -313,7 +313,7 @@ public class OnlineTests
     static void Matches(params EntityAwardRank[] list)
     {
         ResponseAwardRank response = new ResponseAwardRank { status = 0, matchList = list.ToList() };
-        typeof(AwardRankManager).GetMethod("OnRequestCallback1", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+        typeof(AwardRankManager).GetMethod("OnAwardRankCallback", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
             .Invoke(AwardRankManager.Instance, new object[] { null, response, 0 });
     }
 
@@ -412,7 +412,7 @@ public class OnlineTests
         OpenAwardRank();
         // the server's matches, its answer without a status
         ResponseAwardRank answer = new ResponseAwardRank { matchList = new System.Collections.Generic.List<EntityAwardRank> { AwardRankManager.Instance.GetEntityAwardRank(0) } };
-        typeof(AwardRankManager).GetMethod("OnRequestCallback1", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+        typeof(AwardRankManager).GetMethod("OnAwardRankCallback", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
             .Invoke(AwardRankManager.Instance, new object[] { null, answer, 0 });
         DialogCommonView dialog = UnityEngine.Object.FindObjectOfType<DialogCommonView>();
         Assert.NotNull(dialog);

@@ -106,8 +106,8 @@ public class EntityAwardRank
     //读取配置文件
     public bool GetPrefabValue(InterfaceEnum index)
     {
-        int test = UnityEngine.PlayerPrefs.GetInt(matchId + " " + index, 65535);
-        if (test != 65535 && test != 0)
+        int saved = UnityEngine.PlayerPrefs.GetInt(matchId + " " + index, 65535);
+        if (saved != 65535 && saved != 0)
         {
             return true;
         }

@@ -54,7 +54,7 @@ public class SkillDataProvider : TableDataProvider
 
 	public virtual CellData[] SetRowData(int row, EntityUserInfo user)
 	{
-		SetColData(0, (int?)(row + 1));
+		SetColData(0, row + 1);
 
 		SetColData(1, atlasAvatar, "Avatar_" + user.icon, user.name);
 

@@ -36,7 +36,7 @@ public class TabRecord : TabContent
         // 设置文本
         this.labelNewGame.text = i18n.GetString(323);
         this.labelBetterGame.text = i18n.GetString(322);
-        this.labelNewGameTip.text = i18n.GetString(this.localLevelID < 54 ? 324 : 325);
+        this.labelNewGameTip.text = i18n.GetString(this.localLevelID < LevelInfoData.LV_EXAM_1 ? 324 : 325);
         this.labelChangeName.text = i18n.GetString(284);
 
 
@@ -136,12 +136,12 @@ public class TabRecord : TabContent
     {
         // 点击开始游戏时进行解锁检测
         LevelInfo curLevelInfo = LevelInfoManager.GetLevelInfoByLevelId(localLevelID);
-        if (curLevelInfo.ChapterId == 9)
+        if (curLevelInfo.ChapterId == ChapterInfoData.CPT_EXAM)
         {
             // 30个普通关卡排行
             if (!LevelInfoManager.IsExamBuyed(curLevelInfo.Id))
             {
-                GameSettings.IndexExamPage = localLevelID - 54;
+                GameSettings.IndexExamPage = localLevelID - LevelInfoData.LV_EXAM_1;
                 SceneConstant.ShowCommonScene(2);
             }
             else
@@ -174,19 +174,19 @@ public class TabRecord : TabContent
     void InitLevelButtons()
     {
         // 30个普通关卡排行
-        if (localLevelID >= 54)
+        if (localLevelID >= LevelInfoData.LV_EXAM_1)
         {
             btnLevels[1].text = FormatLevelName(localLevelID, 319);
-            btnLevels[0].text = FormatLevelName(localLevelID != 54 ? localLevelID - 1 : 62, 317);
-            btnLevels[2].text = FormatLevelName(localLevelID != 62 ? localLevelID + 1 : 54, 318);
+            btnLevels[0].text = FormatLevelName(localLevelID != LevelInfoData.LV_EXAM_1 ? localLevelID - 1 : LevelInfoData.LV_EXAM_9, 317);
+            btnLevels[2].text = FormatLevelName(localLevelID != LevelInfoData.LV_EXAM_9 ? localLevelID + 1 : LevelInfoData.LV_EXAM_1, 318);
         }
 
         // 54个章节关卡排行
         else
         {
             btnLevels[1].text = FormatLevelName(localLevelID, 315);
-            btnLevels[0].text = FormatLevelName(localLevelID != 0 ? localLevelID - 1 : 53, 313);
-            btnLevels[2].text = FormatLevelName(localLevelID != 53 ? localLevelID + 1 : 0, 314);
+            btnLevels[0].text = FormatLevelName(localLevelID != 0 ? localLevelID - 1 : LevelInfoData.LV_9_6, 313);
+            btnLevels[2].text = FormatLevelName(localLevelID != LevelInfoData.LV_9_6 ? localLevelID + 1 : 0, 314);
         }
 
         if (labelCar != null) labelCar.text = CarInfoManager.GetCarInfoById(FindCarID(localLevelID)).CarName;
@@ -219,9 +219,9 @@ public class TabRecord : TabContent
     string FormatLevelName(int levelId, int str)
     { // 30个普通关卡排行
         LevelInfo level = LevelInfoManager.GetLevelInfoByLevelId(levelId);
-        if (levelId >= 54)
+        if (levelId >= LevelInfoData.LV_EXAM_1)
         {
-            int normalLevelIndex = levelId - 54;
+            int normalLevelIndex = levelId - LevelInfoData.LV_EXAM_1;
             ArchiveInfo archive = ArchiveInfoData.datas[normalLevelIndex + 1];
             return string.Format(i18n.GetString(str), normalLevelIndex + 1, archive.ArchiveName);
         }
@@ -241,7 +241,7 @@ public class TabRecord : TabContent
         int? carId = entity.cid;
         if (carId == null)
         {
-            if (level.LimitType.Id == 1)
+            if (level.LimitType.Id == LimitInfoData.LIMIT_CAR_SHOW)
             {
                 carId = level.LimitId;
             }
@@ -262,15 +262,15 @@ public class TabRecord : TabContent
     public void OnLevelLeft()
     {
         // 30个普通关卡排行
-        if (localLevelID >= 54)
+        if (localLevelID >= LevelInfoData.LV_EXAM_1)
         {
-            if (--localLevelID < 54) localLevelID = 62;
+            if (--localLevelID < LevelInfoData.LV_EXAM_1) localLevelID = LevelInfoData.LV_EXAM_9;
         }
 
         // 54个章节关卡排行
         else
         {
-            if (--localLevelID < 0) localLevelID = 53;
+            if (--localLevelID < 0) localLevelID = LevelInfoData.LV_9_6;
         }
         InitLevelButtons();
         RequestDatas(null, null);
@@ -291,15 +291,15 @@ public class TabRecord : TabContent
     public void OnLevelRight()
     {
         // 30个普通关卡排行
-        if (localLevelID >= 54)
+        if (localLevelID >= LevelInfoData.LV_EXAM_1)
         {
-            if (++localLevelID > 62) localLevelID = 54;
+            if (++localLevelID > LevelInfoData.LV_EXAM_9) localLevelID = LevelInfoData.LV_EXAM_1;
         }
 
         // 54个章节关卡排行
         else
         {
-            if (++localLevelID > 53) localLevelID = 0;
+            if (++localLevelID > LevelInfoData.LV_9_6) localLevelID = 0;
         }
         InitLevelButtons();
         RequestDatas(null, null);

@@ -15,7 +15,7 @@ public class WealthDataProvider : SkillDataProvider
 	{
 		int wealth = user.wealth != null ? user.wealth.Value : 0;
 
-		SetColData(0, (int?)(row + 1));
+		SetColData(0, row + 1);
 
 		SetColData(1, atlasAvatar, "Avatar_" + user.icon, user.name);
 

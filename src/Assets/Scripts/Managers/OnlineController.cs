@@ -371,14 +371,14 @@ public class OnlineController : MonoBehaviour
 			if (www.error == null) {
 				Debug.Log ("error1 : " + www.size + "         " + (i + 1));
 				if (www.size == filesize) {
-					bool r;
+					bool written;
 					try {
-						r = WriteReplayFile (www.bytes, www.size);
+						written = WriteReplayFile (www.bytes, www.size);
 					} catch (Exception e) {
 						Debug.Log ("write replay fail : " + e.Message);
-						r = false;
+						written = false;
 					}
-					if (r) {
+					if (written) {
 						FireCallback (null, null, Error.SUCCESS);
 					} else {
 						FireCallback (null, null, Error.SERVER_ERROR);
@@ -466,23 +466,23 @@ public class OnlineController : MonoBehaviour
 	public string GetOnlineErrorMsg (int error)
 	{
 		switch (error) {
-		case -6:
+		case (int)Error.RESULT_ALREADY_AWARD:
 			return i18n.GetString (196);
-		case -5:
+		case (int)Error.RESULT_NO_MATCH:
 			return i18n.GetString (197);
-		case -4:
+		case (int)Error.RESULT_MATCH_FINISHED:
 			return i18n.GetString (198);
-		case -3:
+		case (int)Error.RESULT_INVALID_MATCHID:
 			return i18n.GetString (199);
-		case -2:
+		case (int)Error.RESULT_INVALID_USERID:
 			return i18n.GetString (200);
-		case -1:
+		case (int)Error.RESULT_BLACK:
 			return i18n.GetString (201);
-		case 1:
+		case (int)Error.SERVER_ERROR:
 			return i18n.GetString (26);
-		case 2:
+		case (int)Error.NETWORK_ERROR:
 			return i18n.GetString (25);
-		case 3:
+		case (int)Error.COIN_LACK_ERROR:
 			return i18n.GetString (202);
 		default:
 			return i18n.GetString (203);
@@ -492,9 +492,9 @@ public class OnlineController : MonoBehaviour
 	public string GetOnlineErrorTitle (int error)
 	{
 		switch (error) {
-		case 1:
+		case (int)Error.SERVER_ERROR:
 			return i18n.GetString (24);
-		case 2:
+		case (int)Error.NETWORK_ERROR:
 			return i18n.GetString (23);
 		default:
 			return i18n.GetString (42);
@@ -508,20 +508,20 @@ public class OnlineController : MonoBehaviour
 		string title = "Error";
 		msg = Instance.GetOnlineErrorMsg (error);
 		title = Instance.GetOnlineErrorTitle (error);
-		if (error != 1 && error != 2) {
+		if (error != (int)Error.SERVER_ERROR && error != (int)Error.NETWORK_ERROR) {
 			confirm = null;
 		}
 		if (null == confirm) {
 			AbstractController myController = parent.gameObject.GetComponent<AbstractController> ();
 			AbstractController dialogAbstractController = ComponentConstant.CreateAlert (null, myController,title, msg, cancel, cancel);
-			UIPanel myComponent = dialogAbstractController.GetComponent<UIPanel> ();
-			myComponent.depth = 3;
+			UIPanel panel = dialogAbstractController.GetComponent<UIPanel> ();
+			panel.depth = 3;
 		} else {
 			//			显示提示弹窗，点击确定之后，弹窗消失
-			DialogCommonController dialogDialog = null;
-			dialogDialog = ComponentConstant.CreateDialog (null, parent, null, title, 
+			DialogCommonController dialog = null;
+			dialog = ComponentConstant.CreateDialog (null, parent, null, title, 
                                                     msg, confirm, cancel);
-			dialogDialog.SetDepth (3);
+			dialog.SetDepth (3);
 		}
 
 	}

@@ -93,7 +93,7 @@ public class OnlineSettings
 	public static bool IsBlackUser ()
 	{
 		int? state = GetIntProperty (KEY_USER_STATUS);
-		return (null != state && state == -1);
+		return (null != state && state == (int)OnlineController.Error.RESULT_BLACK);
 	}
 
 }

@@ -12,12 +12,12 @@ public class ResponseAIInfo : ResponseQueryBase
 
 	private int GetRotate(int index)
 	{
-		int num = 10 - this.aiList[index].crashCount.Value / 2;
-		if (num < 5)
+		int rotate = 10 - this.aiList[index].crashCount.Value / 2;
+		if (rotate < 5)
 		{
-			num = 5;
+			rotate = 5;
 		}
-		return num;
+		return rotate;
 	}
 
 	private int GetGroup(int index)
@@ -62,10 +62,10 @@ public class ResponseAIInfo : ResponseQueryBase
 	{
 		if (index >= 0 && this.aiList != null && index < this.aiList.Count)
 		{
-			int matchId = 441 + index;
-			int id = 23442 + index;
-			int playertype = 0;
-			int raceCount = 8;
+			int id = 441 + index;
+			int gid = 23442 + index;
+			int levelId = 0;
+			int aiLevel = 8;
 			int carId = CarInfoManager.GetCarIdByGID(this.aiList[index].carId.Value);
 			int paintId = PaintInfoManager.GetPaintIdByGid(this.aiList[index].carPaint.Value);
 			int group = this.GetGroup(index);
@@ -75,11 +75,11 @@ public class ResponseAIInfo : ResponseQueryBase
 			int n2oCount = this.aiList[index].n2oCount.Value;
 			int carMaxSpeed = CarInfoManager.GetCarMaxSpeed(carId, this.aiList[index].carLevel.Value);
 			int carAccele = CarInfoManager.GetCarAccele(carId, this.aiList[index].carLevel.Value);
-			AIInfoMatch aIInfoMatch = new AIInfoMatch(matchId, id, playertype, raceCount, carId, paintId, group, compensate, rotate, n2oCount, rhythmType, 0, 0, 0, carMaxSpeed, carAccele);
+			AIInfoMatch aiInfo = new AIInfoMatch(id, gid, levelId, aiLevel, carId, paintId, group, compensate, rotate, n2oCount, rhythmType, 0, 0, 0, carMaxSpeed, carAccele);
 			RoleInfoMatch roleInfoMatch = new RoleInfoMatch();
 			roleInfoMatch.SetName(this.aiList[index].aiName);
-			aIInfoMatch.SetRoleInfo(roleInfoMatch);
-			return aIInfoMatch;
+			aiInfo.SetRoleInfo(roleInfoMatch);
+			return aiInfo;
 		}
 		return null;
 	}

@@ -102,19 +102,19 @@ public class CheckPoint_Manager : MonoBehaviour
 
     void TimeExpired()
     {
-        RaceManager.instance.Finished(1);
+        RaceManager.instance.Finished(RaceConst.RACE_FINISHED_NOTIME);
     }
 
     public static CheckPoint_Manager Setup(RaceManager mgr)
     {
         LevelInfo levelInfo = LevelInfoManager.GetSelectedLevelInfo();
-        if (levelInfo.RaceType.Id != 1)
+        if (levelInfo.RaceType.Id != RaceTypeData.RACE_TIME_ATTACK)
         {
             return null;
         }
 
-        GameObject prefab = (GameObject)GameObject.Instantiate(mgr.prefabCheckPointsManager);
-        CheckPoint_Manager ret = prefab.GetComponent<CheckPoint_Manager>();
+        GameObject go = (GameObject)GameObject.Instantiate(mgr.prefabCheckPointsManager);
+        CheckPoint_Manager ret = go.GetComponent<CheckPoint_Manager>();
         ret.raceMgr = mgr;
         return ret;
     }

@@ -34,27 +34,27 @@ public class RewardToastManager : MonoBehaviour
 
 	public static void RewardToast(int id, int count, GameObject parentPanel)
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/Component/RewardToast"));
+		GameObject toast = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/Component/RewardToast"));
 		if (null == parentPanel)
 		{
 			parentPanel = GameObject.FindGameObjectWithTag("PanelRoot");
 		}
 		if (id == 0)
 		{
-			gameObject.GetComponent<UIPanel>().depth = 201;
+			toast.GetComponent<UIPanel>().depth = 201;
 		}
 		else
 		{
-			gameObject.GetComponent<UIPanel>().depth = 200;
+			toast.GetComponent<UIPanel>().depth = 200;
 		}
-		gameObject.transform.FindChild("count").GetComponent<UILabel>().text = "x " + count.ToString();
+		toast.transform.FindChild("count").GetComponent<UILabel>().text = "x " + count.ToString();
 		if (id < 2 && id >= 0)
 		{
-			gameObject.transform.FindChild("icon").GetComponent<UISprite>().spriteName = RewardToastManager.IconName[id];
+			toast.transform.FindChild("icon").GetComponent<UISprite>().spriteName = RewardToastManager.IconName[id];
 		}
-		gameObject.transform.parent = parentPanel.transform;
-		gameObject.transform.localPosition = parentPanel.transform.localPosition;
-		gameObject.transform.localScale = parentPanel.transform.localScale;
-		gameObject.transform.localEulerAngles = parentPanel.transform.localEulerAngles;
+		toast.transform.parent = parentPanel.transform;
+		toast.transform.localPosition = parentPanel.transform.localPosition;
+		toast.transform.localScale = parentPanel.transform.localScale;
+		toast.transform.localEulerAngles = parentPanel.transform.localEulerAngles;
 	}
 }

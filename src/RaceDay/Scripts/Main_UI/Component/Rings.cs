@@ -13,8 +13,7 @@ public class Rings : MonoBehaviour
 
 	private void Update()
 	{
-		Vector3 localScale = this.myTransform.localScale;
-		this.myTransform.localScale = localScale * 1.5f;
+		this.myTransform.localScale = this.myTransform.localScale * 1.5f;
 		this.playTime += Time.deltaTime;
 		if (this.playTime > 0.5f)
 		{

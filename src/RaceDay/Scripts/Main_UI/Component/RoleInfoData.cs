@@ -36,21 +36,21 @@ public class RoleInfoData
 
 	public static readonly RoleInfo[] datas = new RoleInfo[]
 	{
-		new RoleInfo(0, 24001, 424, 9),
-		new RoleInfo(1, 24002, 425, 9),
-		new RoleInfo(2, 24003, 426, 9),
-		new RoleInfo(3, 24004, 427, 7),
-		new RoleInfo(4, 24005, 428, 7),
-		new RoleInfo(5, 24006, 429, 7),
-		new RoleInfo(6, 24007, 430, 7),
-		new RoleInfo(7, 24008, 431, 6),
-		new RoleInfo(8, 24009, 432, 6),
-		new RoleInfo(9, 24010, 433, 6),
-		new RoleInfo(10, 24011, 434, 4),
-		new RoleInfo(11, 24012, 435, 4),
-		new RoleInfo(12, 24013, 436, 4),
-		new RoleInfo(13, 24014, 437, 2),
-		new RoleInfo(14, 24015, 438, 2),
-		new RoleInfo(15, 24016, 439, 2)
+		new RoleInfo(ROLE_01, 24001, 424, 9),
+		new RoleInfo(ROLE_02, 24002, 425, 9),
+		new RoleInfo(ROLE_03, 24003, 426, 9),
+		new RoleInfo(ROLE_04, 24004, 427, 7),
+		new RoleInfo(ROLE_05, 24005, 428, 7),
+		new RoleInfo(ROLE_06, 24006, 429, 7),
+		new RoleInfo(ROLE_07, 24007, 430, 7),
+		new RoleInfo(ROLE_08, 24008, 431, 6),
+		new RoleInfo(ROLE_09, 24009, 432, 6),
+		new RoleInfo(ROLE_10, 24010, 433, 6),
+		new RoleInfo(ROLE_11, 24011, 434, 4),
+		new RoleInfo(ROLE_12, 24012, 435, 4),
+		new RoleInfo(ROLE_13, 24013, 436, 4),
+		new RoleInfo(ROLE_14, 24014, 437, 2),
+		new RoleInfo(ROLE_15, 24015, 438, 2),
+		new RoleInfo(ROLE_16, 24016, 439, 2)
 	};
 }

@@ -18,9 +18,9 @@ public class RotateWithMouse : MonoBehaviour
 
 	private float rotationY;
 
-	private float rotationX_1;
+	private float autoRotationX;
 
-	private float rotationY_1;
+	private float autoRotationY;
 
 	private TouchPhase[] touchArray = new TouchPhase[2];
 
@@ -123,8 +123,8 @@ public class RotateWithMouse : MonoBehaviour
 
 	protected void Start()
 	{
-		this.posYMin = 0.11111111f * (float)Screen.height;
-		this.posYMax = 0.8888889f * (float)Screen.height;
+		this.posYMin = 0.11111111f * Screen.height;
+		this.posYMax = 0.8888889f * Screen.height;
 		this.minView /= Constant.ratioWidth;
 		this.maxView /= Constant.ratioWidth;
 	}
@@ -139,7 +139,7 @@ public class RotateWithMouse : MonoBehaviour
 
 	private void OperateView()
 	{
-		float num = 0f;
+		float pointerY = 0f;
 		if (Input.touchCount < 2)
 		{
 			if (this.rotationX > 0f)
@@ -156,8 +156,8 @@ public class RotateWithMouse : MonoBehaviour
 				{
 					this.touchArray[0] = this.touchArray[1];
 					this.touchArray[1] = Input.GetTouch(0).phase;
-					num = Input.GetTouch(0).position.y;
-					if (num >= this.posYMin && num <= this.posYMax)
+					pointerY = Input.GetTouch(0).position.y;
+					if (pointerY >= this.posYMin && pointerY <= this.posYMax)
 					{
 						this.rotationX = -Input.GetAxis("Mouse X") * this.scaleRotationX;
 						this.rotationY = Input.GetAxis("Mouse Y") * this.scaleRotationY;
@@ -178,8 +178,8 @@ public class RotateWithMouse : MonoBehaviour
 			}
 			else if (Input.GetMouseButton(0))
 			{
-				num = Input.mousePosition.y;
-				if (num >= this.posYMin && num <= this.posYMax)
+				pointerY = Input.mousePosition.y;
+				if (pointerY >= this.posYMin && pointerY <= this.posYMax)
 				{
 					this.rotationX = -Input.GetAxis("Mouse X") * this.scaleRotationX;
 					this.rotationY = Input.GetAxis("Mouse Y") * this.scaleRotationY;
@@ -189,11 +189,11 @@ public class RotateWithMouse : MonoBehaviour
 			}
 			else if (Input.touchCount == 0)
 			{
-				if (Mathf.Abs(this.rotationX) <= Mathf.Abs((float)this.Ros * AdController.instance.X_speed * this.scaleRotationX))
+				if (Mathf.Abs(this.rotationX) <= Mathf.Abs(this.Ros * AdController.instance.X_speed * this.scaleRotationX))
 				{
-					this.rotationX_1 = (float)this.Ros * AdController.instance.X_speed * this.scaleRotationX;
-					this.rotationY_1 = this.scaleRotationY;
-					this.reviseView_1();
+					this.autoRotationX = this.Ros * AdController.instance.X_speed * this.scaleRotationX;
+					this.autoRotationY = this.scaleRotationY;
+					this.reviseAutoView();
 					return;
 				}
 			}
@@ -211,26 +211,26 @@ public class RotateWithMouse : MonoBehaviour
 				{
 					this.rotationX = -20f;
 				}
-				float num2 = this.rotationX;
-				float num3 = Mathf.Abs(this.rotationX / this.scalePosiontX / 10f);
-				float num4 = 0.07f;
+				float lastRotationX = this.rotationX;
+				float decaySpeed = Mathf.Abs(this.rotationX / this.scalePosiontX / 10f);
+				float damping = 0.07f;
 				if (Mathf.Abs(this.rotationX) < 1f)
 				{
-					num4 = 0.03f;
+					damping = 0.03f;
 				}
 				if (this.rotationX > 0f)
 				{
-					this.rotationX -= num4 * num3;
+					this.rotationX -= damping * decaySpeed;
 				}
 				else
 				{
-					this.rotationX += num4 * num3;
+					this.rotationX += damping * decaySpeed;
 				}
 				if (Mathf.Abs(this.rotationX) < 0.01f)
 				{
 					this.rotationX = 0f;
 				}
-				if (num2 * this.rotationX > 0f && num3 > 0f)
+				if (lastRotationX * this.rotationX > 0f && decaySpeed > 0f)
 				{
 					this.carCube.RotateAround(base.transform.position, Vector3.up, this.rotationX / 2f);
 				}
@@ -247,24 +247,24 @@ public class RotateWithMouse : MonoBehaviour
 			{
 				return;
 			}
-			Vector2 position = Input.GetTouch(0).position;
-			Vector2 position2 = Input.GetTouch(1).position;
-			float num7 = Vector2.Distance(position, position2);
+			Vector2 firstTouch = Input.GetTouch(0).position;
+			Vector2 secondTouch = Input.GetTouch(1).position;
+			float touchDistance = Vector2.Distance(firstTouch, secondTouch);
 			if (this.oldDis > 0f)
 			{
-				float num8 = this.oldDis / num7;
-				if (this.carCamera.fieldOfView * num8 < this.minView)
+				float zoomScale = this.oldDis / touchDistance;
+				if (this.carCamera.fieldOfView * zoomScale < this.minView)
 				{
-					num8 = this.minView / this.carCamera.fieldOfView;
+					zoomScale = this.minView / this.carCamera.fieldOfView;
 				}
-				else if (this.carCamera.fieldOfView * num8 > this.maxView)
+				else if (this.carCamera.fieldOfView * zoomScale > this.maxView)
 				{
-					num8 = this.maxView / this.carCamera.fieldOfView;
+					zoomScale = this.maxView / this.carCamera.fieldOfView;
 				}
-				this.carCamera.fieldOfView *= num8;
+				this.carCamera.fieldOfView *= zoomScale;
 				this.lightCamera.fieldOfView = this.carCamera.fieldOfView;
 			}
-			this.oldDis = num7;
+			this.oldDis = touchDistance;
 		}
 	}
 
@@ -276,11 +276,11 @@ public class RotateWithMouse : MonoBehaviour
 		}
 	}
 
-	private void reviseView_1()
+	private void reviseAutoView()
 	{
 		if (this.carCube != null)
 		{
-			this.carCube.RotateAround(this.cachedTransform.position, Vector3.up, this.rotationX_1 / 2f);
+			this.carCube.RotateAround(this.cachedTransform.position, Vector3.up, this.autoRotationX / 2f);
 		}
 	}
 

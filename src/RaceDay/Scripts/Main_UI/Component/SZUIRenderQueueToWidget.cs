@@ -18,10 +18,10 @@ internal class SZUIRenderQueueToWidget : MonoBehaviour
 		}
 		if (this.widget != null && this.widget.drawCall != null && renderer != null)
 		{
-			int num = this.widget.drawCall.renderQueue + this.rendererQOffset;
-			if (num > 0)
+			int renderQueue = this.widget.drawCall.renderQueue + this.rendererQOffset;
+			if (renderQueue > 0)
 			{
-				renderer.sharedMaterial.renderQueue = num;
+				renderer.sharedMaterial.renderQueue = renderQueue;
 			}
 		}
 		if (this.runOnlyOnce && Application.isPlaying)

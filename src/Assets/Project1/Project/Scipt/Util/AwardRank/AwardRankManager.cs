@@ -23,7 +23,7 @@ public class AwardRankManager
     public static ResponseAIInfo CurrentAIInfo { get; set; }
     public int CurrentItem { get { return currentItem; } set { currentItem = value; } }
 
-    protected void OnRequestCallback1(object request, object response, int error)
+    protected void OnAwardRankCallback(object request, object response, int error)
     {
         this.response = response as ResponseAwardRank;
         if (this.response != null && this.response.matchList != null && this.response.matchList.Count!=0)
@@ -47,7 +47,7 @@ public class AwardRankManager
             onRequestCallback(request, response, error);
         }
     }
-    protected void OnRequestCallback2(object request, object response, int error)
+    protected void OnAwardRankUpdateCallback(object request, object response, int error)
     {
         if (response != null)
         {
@@ -88,11 +88,11 @@ public class AwardRankManager
         this.onRequestCallback = onRequestCallback;
         if(OnlineSettings.GetIntProperty("OL_USERID") == null)
         {
-            OnlineController.Instance.ListAwardRankUpdate(OnRequestCallback2);
+            OnlineController.Instance.ListAwardRankUpdate(OnAwardRankUpdateCallback);
         }
         else
         {
-            OnlineController.Instance.ListAwardRank(OnRequestCallback1);
+            OnlineController.Instance.ListAwardRank(OnAwardRankCallback);
         }
     }
     public int GetEntityAwardRankNum()

@@ -29,11 +29,11 @@ public class EffectShiftFire2 : MonoBehaviour
 
     private void Update()
     {
-        float del;
-        del = Time.deltaTime;
-        if (del > ANIMATION_TIME)
-            del = ANIMATION_TIME;
-        currentTime += del;
+        float deltaTime;
+        deltaTime = Time.deltaTime;
+        if (deltaTime > ANIMATION_TIME)
+            deltaTime = ANIMATION_TIME;
+        currentTime += deltaTime;
         if (currentTime < ANIMATION_TIME)
             cachedTransform.localScale = Vector3.Lerp(Vector3.zero, Vector3.one, currentTime * 14f);
         else if (currentTime > ANIMATION_TIME2)

@@ -404,10 +404,10 @@ public class EngineSoundController : MonoBehaviour
     {
         if (wmCar.carBrake)
         {
-            return  this.engineSounds[10];
+            return  this.engineSounds[(int)EngineSoundType.EAUDIO_GEAR_SHIFT_DOWN];
         }
         else
-            return this.engineSounds[9];
+            return this.engineSounds[(int)EngineSoundType.EAUDIO_GEAR_SHIFT];
     }
 
     /// <summary>

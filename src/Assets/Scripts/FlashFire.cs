@@ -7,8 +7,8 @@ public class FlashFire : MonoBehaviour
     private Material material;
 
     private Transform cameraTransform;
-    private Transform t;
-    private Transform p;
+    private Transform cachedTransform;
+    private Transform parentTransform;
 
     // Use this for initialization
     void Awake()
@@ -16,8 +16,8 @@ public class FlashFire : MonoBehaviour
         material = gameObject.renderer.material;
 
         cameraTransform = RaceGhostManager.envCameraManager.GetCurrentCamera().transform;
-        t = transform;
-        p = t.parent;
+        cachedTransform = transform;
+        parentTransform = cachedTransform.parent;
     }
 
     // Update is called once per frame

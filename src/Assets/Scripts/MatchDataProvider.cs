@@ -59,7 +59,7 @@ public class MatchDataProvider : TableDataProvider
 
 	public CellData[] SetRowData(int row, EntityAwardRankItem item)
 	{
-		SetColData(0, (int?)(row + 1));
+		SetColData(0, row + 1);
 
 		SetColData(1, atlasAvatar, "Avatar_" + item.userIcon, item.userName);
 

@@ -16,7 +16,7 @@ public class ViewOnline : AbstractView
 
     public static int FistTab = (int)TabEnum.Level;// 打开时选中的标签
     public static int CurrentLevel = 0;// 最近的普通关卡
-    public static int CurrentExam = 54;// 最近的考试关卡
+    public static int CurrentExam = LevelInfoData.LV_EXAM_1;// 最近的考试关卡
 
     public TabWidget tabWidget;
     public ImageButtonWidget btnBack;

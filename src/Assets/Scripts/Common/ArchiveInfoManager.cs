@@ -27,15 +27,15 @@ public class ArchiveInfoManager
 	{
 		get
 		{
-			int num = 0;
+			int count = 0;
 			for (int i = ArchiveInfoData._ID_MAX - 1; i >= 0; i--)
 			{
 				if (ArchiveInfoData.datas[i].IsObtainedByExam)
 				{
-					num++;
+					count++;
 				}
 			}
-			return num;
+			return count;
 		}
 	}
 

@@ -18,20 +18,20 @@ public class CarInfoManager
 				if (SceneConstant.isAwardRank)
 				{
 					switch (AwardRankManager.CurrentEntity.GetLimitTypeId ()) {
-					case 0:
+					case LimitInfoData.LIMIT_NONE:
 						result = CarInfoData.datas.Length - 1;
 						break;
-					case 1:
-					case 3:
-					case 5:
+					case LimitInfoData.LIMIT_CAR_SHOW:
+					case LimitInfoData.LIMIT_CAR_FORCE:
+					case LimitInfoData.LIMIT_CAR_ONLY:
 						CarInfo info = CarInfoManager.GetCarInfoByGID(AwardRankManager.CurrentEntity.carLimitValue.Value);
 						if(info != null){
 							result = info.Id;
 						}
 						break;
-					case 2:
-					case 4:
-					case 6:
+					case LimitInfoData.LIMIT_CLASS_SHOW:
+					case LimitInfoData.LIMIT_CLASS_FORCE:
+					case LimitInfoData.LIMIT_CLASS_ONLY:
 						List<CarInfo>  list = CarInfoManager.GetCurrentCarClassListInfo(AwardRankManager.CurrentEntity.GetLimitClassId());
 						result = list[list.Count - 1].Id;
 						break;
@@ -64,7 +64,7 @@ public class CarInfoManager
 		{
 			List<CarInfo> list = new List<CarInfo>();
 
-			for (int j = 0; j < 16; j++)
+			for (int j = 0; j < CarInfoData._ID_MAX; j++)
 			{
 				if(CarInfoData.datas[j].ClassType.Id == i){
 					list.Add(CarInfoData.datas[j]);
@@ -155,7 +155,7 @@ public class CarInfoManager
 
 	public static CarInfo GetCarInfoById(int carId)
 	{
-		if (carId >= 0 && carId < 16 )
+		if (carId >= 0 && carId < CarInfoData._ID_MAX )
 		{
 			return CarInfoData.datas[carId];
 		}
@@ -166,7 +166,7 @@ public class CarInfoManager
 	{
 		List<int> result = new List<int>();
 
-		for (int idx = 1; idx < 16 ; idx++) {
+		for (int idx = 1; idx < CarInfoData._ID_MAX ; idx++) {
 			if(!CarInfoData.datas[idx].IsLocked){
 				result.Add(CarInfoData.datas[idx].GID);
 			}
@@ -178,7 +178,7 @@ public class CarInfoManager
 	public static int GetUnlockCarsWealth(){
 
 		int result = 0;
-		for (int idx = 1; idx < 16 ; idx++) {
+		for (int idx = 1; idx < CarInfoData._ID_MAX ; idx++) {
 			if(!CarInfoData.datas[idx].IsLocked){
 				result += WealthManager.GetGoodWealthByGoodID(CarInfoData.datas[idx].BuyShopInfo.Id);
 			}
@@ -191,7 +191,7 @@ public class CarInfoManager
 
 	public static CarInfo GetCarInfoByGID(int gid)
 	{
-		for (int i = 0; i < 16; i++)
+		for (int i = 0; i < CarInfoData._ID_MAX; i++)
 		{
 			if (CarInfoData.datas[i].GID == gid)
 			{
@@ -204,7 +204,7 @@ public class CarInfoManager
 
 	public static int GetCarIdByGID(int gid)
 	{
-		for (int i = 0; i < 16; i++)
+		for (int i = 0; i < CarInfoData._ID_MAX; i++)
 		{
 			if (CarInfoData.datas[i].GID == gid)
 			{

@@ -83,7 +83,7 @@ public class ArchiveDialogView : AbstractView
 		{
 			this.labelScore.text = string.Format(i18n.GetString(283), ArchiveInfoManager.SkillPoint, ArchiveInfoData.datas[archiveIndex + 1].SkillPoint);
 		}
-		else if (archiveIndex + 1 == ArchiveInfoData._ID_MAX && ArchiveInfoManager.GetCurrentArchivement().Id != 9)
+		else if (archiveIndex + 1 == ArchiveInfoData._ID_MAX && ArchiveInfoManager.GetCurrentArchivement().Id != ArchiveInfoData.RANK_10)
 		{
 			this.labelScore.text = string.Format(i18n.GetString(283), ArchiveInfoManager.SkillPoint, "----------");
 		}
@@ -91,15 +91,15 @@ public class ArchiveDialogView : AbstractView
 		{
 			this.labelScore.text = string.Format(i18n.GetString(277), ArchiveInfoManager.SkillPoint);
 		}
-		this.labelArchivementHint.text = string.Format(i18n.GetString(168), ArchiveInfoData.datas[archiveIndex].N2OAddon);
+		this.labelArchivementHint.text = string.Format(i18n.GetString(i18n._168_LAB_ADD_N2O), ArchiveInfoData.datas[archiveIndex].N2OAddon);
 		this.labelHint.text = i18n.GetString(279);
 		this.labelWealth.text = string.Format(i18n.GetString(280), WealthLevelData.datas[wealthIndex].GetWealthName());
 		this.labelWealthScore.text = i18n.GetString(281);
-		if (wealthIndex + 1 < 10)
+		if (wealthIndex + 1 < WealthLevelData._ID_MAX)
 		{
 			this.labelWealthScoreValue.text = string.Format(i18n.GetString(283), WealthManager.Wealth, WealthLevelData.datas[wealthIndex + 1].wealthBegin);
 		}
-		else if (wealthIndex + 1 == 10 && WealthManager.GetWealthLevel() != 9)
+		else if (wealthIndex + 1 == WealthLevelData._ID_MAX && WealthManager.GetWealthLevel() != WealthLevelData.LEVEL_10)
 		{
 			this.labelWealthScoreValue.text = string.Format(i18n.GetString(283), WealthManager.Wealth, "------------");
 		}

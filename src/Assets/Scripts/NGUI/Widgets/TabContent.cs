@@ -78,17 +78,17 @@ public class TabContent : MonoBehaviour
 		//如果自己的排名过低则无法本地处理
 		if (dataProvider.GetPageOffset() != 0)
 		{
-			RequestDatas((int?)0, (int?)0);
+			RequestDatas(0, 0);
 		}
 		else //本地就可以处理，直接跳转到数据的顶端
 		{
-			tableWidget.SetFirstRow((int?)0);
+			tableWidget.SetFirstRow(0);
 			UpdateSelfButton();
 		}
 	}
 	private void FocusSelfCallback()
 	{
-		tableWidget.SetFirstRow((int?)null);
+		tableWidget.SetFirstRow(null);
 		UpdateSelfButton();
 	}
 	//手动刷新，显示Self
@@ -227,14 +227,14 @@ public class TabContent : MonoBehaviour
         int firstRow = tableWidget.GetFirstRow();
         int lastRow = tableWidget.GetLastRow();
         TableDataProvider dataProvider = this.dataProvider;
-        int rowCount2 = dataProvider.GetPageSize() - tableWidget.rowCount;
+        int pageStep = dataProvider.GetPageSize() - tableWidget.rowCount;
         if (lastRow >= dataProvider.GetPageSize()) //到达底部
         {
-            int newOffset = dataProvider.GetPageOffset() + rowCount2;
+            int newOffset = dataProvider.GetPageOffset() + pageStep;
             int newFirstRow = 1;
-            if (newOffset >= dataProvider.GetRowCount() - rowCount2)
+            if (newOffset >= dataProvider.GetRowCount() - pageStep)
             {
-                int newOffsetTemp = dataProvider.GetRowCount() - rowCount2;
+                int newOffsetTemp = dataProvider.GetRowCount() - pageStep;
                 newFirstRow += newOffset - newOffsetTemp;
                 newOffset = newOffsetTemp;
             }
@@ -245,8 +245,8 @@ public class TabContent : MonoBehaviour
         }
         else if (firstRow == 0 && dataProvider.GetPageOffset() > 0) //到达顶部
         {
-            int newOffset = dataProvider.GetPageOffset() - rowCount2;
-            int newFirstRow = rowCount2 - 1;
+            int newOffset = dataProvider.GetPageOffset() - pageStep;
+            int newFirstRow = pageStep - 1;
             if (newOffset < 0)
             {
                 newFirstRow += newOffset;

@@ -23,7 +23,7 @@ public class TableRow : AbstractWidget
 	{
 		if (prefabRow == null)
 		{
-			prefabRow = (GameObject)Resources.Load<GameObject>(PREFAB_ROW);
+			prefabRow = Resources.Load<GameObject>(PREFAB_ROW);
 		}
 		
 		GameObject obj = GameObject.Instantiate(prefabRow) as GameObject;
@@ -78,7 +78,7 @@ public class TableRow : AbstractWidget
     {
         if (prefabCellBtn == null)
         {
-            prefabCellBtn = (GameObject)Resources.Load<GameObject>(PREFAB_CELL_BTN);
+            prefabCellBtn = Resources.Load<GameObject>(PREFAB_CELL_BTN);
         }
 
         GameObject obj;
@@ -97,7 +97,7 @@ public class TableRow : AbstractWidget
 	{
 		if (prefabCellIcon == null)
 		{
-			prefabCellIcon = (GameObject)Resources.Load<GameObject>(PREFAB_CELL_ICON);
+			prefabCellIcon = Resources.Load<GameObject>(PREFAB_CELL_ICON);
 		}
 
 		GameObject obj = GameObject.Instantiate(prefabCellIcon) as GameObject;
@@ -115,7 +115,7 @@ public class TableRow : AbstractWidget
 	{
 		if (prefabCellStr == null)
 		{
-			prefabCellStr = (GameObject)Resources.Load<GameObject>(PREFAB_CELL_STR);
+			prefabCellStr = Resources.Load<GameObject>(PREFAB_CELL_STR);
 		}
 
 		GameObject obj = GameObject.Instantiate(prefabCellStr) as GameObject;

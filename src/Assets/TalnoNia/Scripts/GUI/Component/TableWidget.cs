@@ -238,7 +238,7 @@ public class TableWidget : AbstractWidget
 	public bool IsSelfVisiable()
 	{
 		int? self = dataProvider.GetResponse().myPosition;
-		int? s = self - dataProvider.GetPageOffset();
-		return IsRowVisiable(s.Value);
+		int? row = self - dataProvider.GetPageOffset();
+		return IsRowVisiable(row.Value);
 	}
 }

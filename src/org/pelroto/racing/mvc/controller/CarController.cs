@@ -39,7 +39,7 @@ public class CarController : AbstractController
 		PushView(this);
 
         carView.SetNeededController(this, commonController);	
-		if((entry == 1)||(entry == 2))
+		if((entry == (int)EntryEnum.level)||(entry == (int)EntryEnum.exam))
 		{
 			UMengConstant.CheckFirstIntoCar();
 		}
@@ -162,7 +162,7 @@ public class CarController : AbstractController
 
 			RaceGhostManager.currentLevelInfo = au;
 		
-			LevelInfoMatch level = (LevelInfoMatch) au;
+			LevelInfoMatch level = au;
 			VehicleInfo heroInfo = new VehicleInfo(true, GameSettings.HeroName, GameSettings.HeroHead, CarInfoManager.GetCurrentCarInfo());
 			
 			RaceGhostManager.StartNornalLevel(

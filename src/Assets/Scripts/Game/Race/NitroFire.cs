@@ -25,9 +25,9 @@ public class NitroFire : MonoBehaviour
 	[HideInInspector]
 	public Transform cameraTransform;
 	[HideInInspector]
-	public Transform t;
+	public Transform cachedTransform;
 	[HideInInspector]
-	public Transform p;
+	public Transform parentTransform;
 
 	Color NitroColor
 	{
@@ -52,8 +52,8 @@ public class NitroFire : MonoBehaviour
 		colorId = Shader.PropertyToID( COLOR_NAME );
 		material = transform.gameObject.renderer.material;
 		cameraTransform = RaceGhostManager.envCameraManager.GetCurrentCamera().transform;
-		t = transform;
-		p = t.parent;
+		cachedTransform = transform;
+		parentTransform = cachedTransform.parent;
 		
 		orgColor = material.GetColor( colorId );
 		orgAlpha = orgColor.a;
@@ -113,11 +113,11 @@ public class NitroFire : MonoBehaviour
 		if (cameraTransform != null)
 		{
 			// Update transform
-			Vector3 v = p.InverseTransformPoint( cameraTransform.position );
+			Vector3 v = parentTransform.InverseTransformPoint( cameraTransform.position );
 			float a= Mathf.Atan2( v.x, v.y ) * Mathf.Rad2Deg;
-			v = t.localEulerAngles;
+			v = cachedTransform.localEulerAngles;
 			v.z = -a;
-			t.localEulerAngles = v;       
+			cachedTransform.localEulerAngles = v;       
 		}
 
 		if( currentTime > alphaTime )
